@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace ZenneLin.tsgAuthentication
+{
+    [GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
+    [Serializable]
+    [DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [XmlType(Namespace = "urn:v1_3_0.authentication.partner.tsg.telenor.com")]
+    public class GetApplicationStatusResponse
+    {
+        ApplicationStatus applicationStatusField;
+
+        Response responseField;
+
+        [XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public ApplicationStatus applicationStatus
+        {
+            get
+            {
+                return this.applicationStatusField;
+            }
+            set
+            {
+                this.applicationStatusField = value;
+            }
+        }
+
+        [XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public Response response
+        {
+            get
+            {
+                return this.responseField;
+            }
+            set
+            {
+                this.responseField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace ZenneLin.tsgAuthentication
+{
+    [GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
+    [Serializable]
+    [DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [XmlType(Namespace = "urn:v1_3_0.authentication.partner.tsg.telenor.com")]
+    public class SupervisorAccess
+    {
+        string enterpriseIdField;
+
+        bool administratorField;
+
+        int[] managableDepartmentsField;
+
+        [XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string enterpriseId
+        {
+            get
+            {
+                return this.enterpriseIdField;
+            }
+            set
+            {
+                this.enterpriseIdField = value;
+            }
+        }
+
+        [XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public bool administrator
+        {
+            get
+            {
+                return this.administratorField;
+            }
+            set
+            {
+                this.administratorField = value;
+            }
+        }
+
+        [XmlElementAttribute("managableDepartments", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public int[] managableDepartments
+        {
+            get
+            {
+                return this.managableDepartmentsField;
+            }
+            set
+            {
+                this.managableDepartmentsField = value;
+            }
+        }
+    }
+}
