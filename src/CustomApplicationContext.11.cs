@@ -1,20 +1,9 @@
 using BusylightSDK;
-using CDSWebApiService;
 using IdentityModel;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using NLog;
 using SmartCall;
-using SmartCall.Classes;
-using SmartCall.CrmSosialt;
-using SmartCall.CrmSuperoffice;
-using SmartCall.CrmbyLars;
-using SmartCall.Stivalg;
-using SmartCallForms;
-using SoCore;
-using SOCRM;
-using SoDataBase;
-using SoDataBase.FirstTime;
 using SuperOffice.SuperID.Client;
 using System;
 using System.IO;
@@ -32,7 +21,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using static ZenneLin.ExchangeWebServices;
 using Logger = NLog.Logger;
 
 namespace ZenneLin

@@ -4,6 +4,7 @@ namespace ZenneLin
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.Windows.Forms;
+    using ConnectionId = ZenneLin.CSTA_Line.connectionID;
 
     public partial class CustomApplicationContext : ApplicationContext
     {

@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SuperOffice.CRM.Services;
-using SuperOffice.CRM.ArchiveLists;
 using Microsoft.Win32;
 using System.Net;
 using System.IO;

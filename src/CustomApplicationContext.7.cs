@@ -28,7 +28,6 @@ using System.Diagnostics;
 
 using System.Web.Services.Description;
 
-using CDSWebApiService;
 
 
 

@@ -6,6 +6,7 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using System.Xml;
+using SmartCall;
 
 namespace ZenneLin
 {

@@ -6,7 +6,6 @@ using Microsoft.Web.WebView2.WinForms;
 using System.Threading;
 using System.Web.Security;
 using System.Windows.Forms;
-using SoDataBase;
 
 namespace ZenneLin
 {

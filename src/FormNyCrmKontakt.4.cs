@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using SuperOffice;
 using SuperOffice.COM.Application;
-using SuperOffice.CRM.ArchiveLists;
 using SuperOffice.CRM.Services;
 using System.Threading.Tasks;
 using System.Net.Http;

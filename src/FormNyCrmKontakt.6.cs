@@ -8,7 +8,6 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Web.UI;
 using System.Windows.Forms;
-using static ZenneLin.FormAdresse;
 
 namespace ZenneLin
 {

@@ -7,24 +7,17 @@ using System.Net.Http.Headers;
 using Microsoft.Web.WebView2.WinForms;
 using SuperOffice;
 using SuperOffice.CRM.Services;
-using SS = ZenneLin.Subscription;
 using System.Security.Policy;
-using static ZenneLin.FormOppdaterSuperOffice;
 using IdentityModel;
 using static System.Net.Mime.MediaTypeNames;
 using System.Net.Http;
 using Microsoft.Win32;
-using CDS;
 using System.Threading.Tasks;
-using SuperOffice.CRM.Data;
-using SuperOffice.Services;
-using ZenneLin.Entities;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SuperOffice.CRM.Services;
-using SuperOffice.WebServices;
 using System.Runtime.Remoting.Contexts;
 
 namespace ZenneLin

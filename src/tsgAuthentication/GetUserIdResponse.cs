@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
+using Response = ZenneLin.TSGPartnerPhoneControl_.Response;
 using System.Xml.Serialization;
 
 namespace ZenneLin.tsgAuthentication

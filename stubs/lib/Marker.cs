@@ -1,0 +1,1 @@
+namespace ZenneLin.Stubs { internal static class Marker { } }
