@@ -64,7 +64,6 @@ namespace ZenneLin
                         crmInfofelter[3] = "";
                         crmInfofelter[4] = "";
                         crmInfofelter[5] = "";
-                        {
                             logg("lookupCrmDatabase:Salesforce (1)");
                             status = "8";
                             logg("lookupCrmDatabase:Salesforce (2)");
@@ -253,7 +252,6 @@ namespace ZenneLin
                                     }
                                 }
                             }
-                        }
 
                         // Companies
                         {

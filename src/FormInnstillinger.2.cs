@@ -46,9 +46,9 @@ namespace ZenneLin {
             textBox7.AppendText("KlikkForRingeTast1:" + comboBox2.Text + Environment.NewLine);
             textBox7.AppendText("KlikkForRingeTast2:" + comboBox1.Text + Environment.NewLine);
             int c2cType = 0;
-            if (radioButtonC2Cskype.Checked) c2cType = 1;
-            if (radioButtonC2cTeams.Checked) c2cType = 2;
-            if (radioButtonC2Cmobil.Checked) c2cType = 3;
+            if (radioButtonC2Cskype.Checked) c2cType = 3;
+            if (radioButtonC2cTeams.Checked) c2cType = 4;
+            if (radioButtonC2Cmobil.Checked) c2cType = 2;
             textBox7.AppendText("KlikkForRingeType:" + c2cType.ToString() + Environment.NewLine);
 
             textBox7.AppendText("[Busylight]" + Environment.NewLine);
@@ -88,8 +88,8 @@ namespace ZenneLin {
                 catch(Exception)
                 { }
 
-                textBox7.AppendText("CrmSoWebUrlAktiv:" + comboBoxSoWebUrlAktiv.SelectedIndex.ToString() + Environment.NewLine);
-                textBox7.AppendText("CrmSoWebUrl:" + textBoxSoWebUrl.Text + Environment.NewLine);
+                textBox7.AppendText("CrmWebUrlAktiv:" + comboBoxSoWebUrlAktiv.SelectedIndex.ToString() + Environment.NewLine);
+                textBox7.AppendText("CrmWebUrl:" + textBoxSoWebUrl.Text + Environment.NewLine);
                 try
                 {
                     textBox7.AppendText("crmIgnorerLikePersonFirmaTreff:" + comboBoxSoocrmIgnorerLikePersonFirmaTreff.SelectedIndex.ToString() + Environment.NewLine);
@@ -111,8 +111,8 @@ namespace ZenneLin {
                 textBox7.AppendText("CrmSoUrl2:" + textBox15.Text + Environment.NewLine);
                 textBox7.AppendText("CrmSoNySamtale:" + (checkBox16.Checked ? "1" : "0") + Environment.NewLine);
                 textBox7.AppendText("CrmSoHentFirma:" + (checkBox19.Checked ? "1" : "0") + Environment.NewLine);
-                textBox7.AppendText("CrmSoWebUrlAktiv:" + comboBoxSoOpWebUrlAktiv.SelectedIndex.ToString() + Environment.NewLine);
-                textBox7.AppendText("CrmSoWebUrl:" + textBoxSoOpWebUrl.Text + Environment.NewLine);
+                textBox7.AppendText("CrmWebUrlAktiv:" + comboBoxSoOpWebUrlAktiv.SelectedIndex.ToString() + Environment.NewLine);
+                textBox7.AppendText("CrmWebUrl:" + textBoxSoOpWebUrl.Text + Environment.NewLine);
                 try
                 {
                     textBox7.AppendText("crmIgnorerLikePersonFirmaTreff:" + comboBoxSolcrmIgnorerLikePersonFirmaTreff.SelectedIndex.ToString() + Environment.NewLine);
@@ -130,7 +130,7 @@ namespace ZenneLin {
                 textBox7.AppendText("DynamicsAppId:" + textBoxDynamicsAppId.Text + Environment.NewLine);
                 textBox7.AppendText("DynamicsTenant:" + textBoxDynamicsTenant.Text + Environment.NewLine);
                 textBox7.AppendText("DynamicsOrganizationUri:" + textBoxDynamicsOrganizationUri.Text + Environment.NewLine);
-                textBox7.AppendText("DynamicsBrukerMail:" + textBoxDynamicsUserMail.Text + Environment.NewLine);
+                textBox7.AppendText("DynamicsUserMail:" + textBoxDynamicsUserMail.Text + Environment.NewLine);
                 
                 textBox7.AppendText("CrmHistorikkInn:" + comboBoxDynamicsHistorikkInn.SelectedIndex.ToString() + Environment.NewLine);
                 textBox7.AppendText("CrmHistorikkUt:" + comboBoxDynamicsHistorikkUt.SelectedIndex.ToString() + Environment.NewLine);

@@ -71,12 +71,12 @@ namespace ZenneLin
         {
             try
             {
-                Microsoft.Win32.SaveFileDialog saveFileDialog1 = new Microsoft.Win32.SaveFileDialog();
+                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Filter = "Ini filer|*.ini";
                 saveFileDialog1.Title = "Lagre SmartCall innstillinger";
                 saveFileDialog1.FileName = "SmartCall innstillinger.ini";
                 saveFileDialog1.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                if (saveFileDialog1.ShowDialog() != true)
+                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                     return;
 
                 // If the file name is not an empty string open it for saving.
@@ -189,9 +189,9 @@ namespace ZenneLin
                                         comboBox1.Text = value;
                                         break;
                                     case "KLIKKFORRINGETYPE":
-                                        radioButtonC2Cskype.Checked = (value == "1");
-                                        radioButtonC2cTeams.Checked = (value == "2");
-                                        radioButtonC2Cmobil.Checked = (value == "3");
+                                        radioButtonC2Cskype.Checked = (value == "3");
+                                        radioButtonC2cTeams.Checked = (value == "4");
+                                        radioButtonC2Cmobil.Checked = (value == "2");
                                         break;
                                     case "BUSYLIGHTAKTIVER":
                                         checkBoxBusylightAktiver.Checked = (value == "1");
@@ -852,6 +852,64 @@ namespace ZenneLin
         {
 
 
+        }
+
+        private bool mobilIntegrasjon()
+        {
+            switch (_CustomApplicationContext.programverMobil)
+            {
+                case "0": return !checkBoxIntegrasjonIngen.Checked;
+                case "1": return checkBoxIntegrasjonMbn.Checked;
+                case "2":
+                case "3": return checkBoxIntegrasjonTelia.Checked;
+                case "4": return checkBoxIntegrasjonUnifon.Checked;
+                case "5": return checkBoxIntegrasjonTalkmore.Checked;
+                default: return _CustomApplicationContext.mobilIntegrasjon;
+            }
+        }
+
+        private void sjekkServicemodulEnabled()
+        {
+            checkBox25.Enabled = checkBox24.Checked;
+            checkBox20.Enabled = checkBox24.Checked;
+        }
+
+        private void checkBox24_CheckedChanged(object sender, EventArgs e)
+        {
+            sjekkServicemodulEnabled();
+        }
+
+        private void textBoxLimeUsername_TextChanged(object sender, EventArgs e)
+        {
+            LimeEpostEndret = true;
+        }
+
+        private void textBoxLimeUsername_Leave(object sender, EventArgs e)
+        {
+            if (LimeEpostEndret) sjekkLimeBrukernavn(true);
+        }
+
+        // Finner Lime-brukeren (coworker) med e-postadressen i textBoxLimeUsername
+        private void sjekkLimeBrukernavn(bool visMelding)
+        {
+            string epost = textBoxLimeUsername.Text;
+            LimeEpostEndret = false;
+            try
+            {
+                string svar = System.Threading.Tasks.Task.Run(() => CustomApplicationContext.LimeClient.GetStringAsync("limeobject/coworker/?email=" + Uri.EscapeDataString(epost))).Result;
+                var treff = Newtonsoft.Json.Linq.JObject.Parse(svar).SelectToken("_embedded.limeobjects[0]");
+                if (treff != null)
+                {
+                    crmLimeId = treff["_id"].ToString();
+                    crmLimeName = treff["name"].ToString();
+                }
+                CustomApplicationContext.logg("sjekkLimeBrukernavn " + epost + ": " + crmLimeId + " " + crmLimeName);
+                if (visMelding) MessageBox.Show(treff != null ? "Lime-bruker: " + crmLimeName : "Fant ingen Lime-bruker med e-post " + epost);
+            }
+            catch (Exception ex)
+            {
+                CustomApplicationContext.logg("Feil i sjekkLimeBrukernavn: " + ex.Message);
+            }
         }
     }
 

@@ -10,6 +10,11 @@ namespace ZenneLin
     /// </summary>
     public partial class FormInnstillinger : Form
     {
+        public FormInnstillinger()
+        {
+            InitializeComponent();
+        }
+
         public async void init(CustomApplicationContext cac, bool oppstartMobilPassord)
         {
             _CustomApplicationContext = cac;

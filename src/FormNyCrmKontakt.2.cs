@@ -364,14 +364,14 @@ namespace ZenneLin
                                 // Step 3: Construct JSON data for the contact
                                 string jsonData = $@"
                             {{
-                                ""FirstName"": ""{firstName}"",
-                                ""LastName"": ""{lastName}"",
-                                ""Email"": ""{email}"",
-                                ""Phone"": ""{phone}"",
-                                ""AccountId"": ""{accountId}"",
-                                ""MailingStreet"": ""{Address}"",
-                                ""MailingPostalCode"": ""{Pnr}"",
-                                ""MailingCity"": ""{Psted}""
+                                ""FirstName"": {Newtonsoft.Json.JsonConvert.ToString(firstName)},
+                                ""LastName"": {Newtonsoft.Json.JsonConvert.ToString(lastName)},
+                                ""Email"": {Newtonsoft.Json.JsonConvert.ToString(email)},
+                                ""Phone"": {Newtonsoft.Json.JsonConvert.ToString(phone)},
+                                ""AccountId"": {Newtonsoft.Json.JsonConvert.ToString(accountId)},
+                                ""MailingStreet"": {Newtonsoft.Json.JsonConvert.ToString(Address)},
+                                ""MailingPostalCode"": {Newtonsoft.Json.JsonConvert.ToString(Pnr)},
+                                ""MailingCity"": {Newtonsoft.Json.JsonConvert.ToString(Psted)}
                             }}";
                                 CustomApplicationContext.logg(jsonData);
                                 // Step 4: Send HTTP POST request to create the contact

@@ -374,18 +374,18 @@ namespace ZenneLin
                     // Create JSON data string with placeholders
                     string jsonData = @"
             {
-                ""Name"": """ + placeholderName + @""",
-                ""Phone"": """ + placeholderPhone + @""",
-                ""Website"": """ + placeholderWebsite + @""",
-                ""BillingStreet"": """ + placeholderAddress + @""",
-                ""BillingPostalCode"": """ + placeholderZip + @""",
-                ""BillingCity"": """ + placeholderCity + @""",
+                ""Name"": " + JsonConvert.ToString(placeholderName) + @",
+                ""Phone"": " + JsonConvert.ToString(placeholderPhone) + @",
+                ""Website"": " + JsonConvert.ToString(placeholderWebsite) + @",
+                ""BillingStreet"": " + JsonConvert.ToString(placeholderAddress) + @",
+                ""BillingPostalCode"": " + JsonConvert.ToString(placeholderZip) + @",
+                ""BillingCity"": " + JsonConvert.ToString(placeholderCity) + @",
                 ""BillingCountry"": ""Norway"",
-                ""ShippingStreet"": """ + placeholderAddress2 + @""",
-                ""ShippingPostalCode"": """ + placeholderZip2 + @""",
-                ""ShippingCity"": """ + placeholderCity2 + @""",
+                ""ShippingStreet"": " + JsonConvert.ToString(placeholderAddress2) + @",
+                ""ShippingPostalCode"": " + JsonConvert.ToString(placeholderZip2) + @",
+                ""ShippingCity"": " + JsonConvert.ToString(placeholderCity2) + @",
                 ""ShippingCountry"": ""Norway"",
-                ""Description"": """ + placeholderOrgnummer+ @""",
+                ""Description"": " + JsonConvert.ToString(placeholderOrgnummer) + @",
                 ""Type"": ""Customer""
             }";
                     CustomApplicationContext.logg(jsonData);
@@ -455,16 +455,16 @@ namespace ZenneLin
                     // Create JSON data string with placeholders
                     string jsonData = @"
             {
-                ""Lastname"": """ + placeholderLastname + @""",
-                ""Firstname"": """ + placeholderFirstname + @""",
-                ""Phone"": """ + placeholderPhone + @""",
-                ""BillingStreet"": """ + placeholderAddress + @""",
-                ""BillingPostalCode"": """ + placeholderZip + @""",
-                ""BillingCity"": """ + placeholderCity + @""",
+                ""Lastname"": " + JsonConvert.ToString(placeholderLastname) + @",
+                ""Firstname"": " + JsonConvert.ToString(placeholderFirstname) + @",
+                ""Phone"": " + JsonConvert.ToString(placeholderPhone) + @",
+                ""BillingStreet"": " + JsonConvert.ToString(placeholderAddress) + @",
+                ""BillingPostalCode"": " + JsonConvert.ToString(placeholderZip) + @",
+                ""BillingCity"": " + JsonConvert.ToString(placeholderCity) + @",
                 ""BillingCountry"": ""Norway"",
                 ""ShippingCountry"": ""Norway"",
                 ""Type"": ""Customer"",
-                ""recordtypeId"" : """ + _CustomApplicationContext.SalesforcePersonAccountId + @"""
+                ""recordtypeId"" : " + JsonConvert.ToString(_CustomApplicationContext.SalesforcePersonAccountId) + @"
             }";
                     CustomApplicationContext.logg(jsonData);
                     using (HttpClient client = new HttpClient())

@@ -105,10 +105,10 @@ namespace ZenneLin
                                     { "emailaddress1",textBoxEpostText},
                                     { "address1_line1",textBoxBadrText},
                                     { "address1_postalcode",textBoxBadrPnrText},
-                                    { "address1_city",textBoxPadrStedText},
+                                    { "address1_city",textBoxBadrStedText},
                                     { "address2_line1",textBoxPadrText},
                                     { "address2_postalcode",textBoxPadrPnrText},
-                                    { "address2_city",textBoxBadrStedText},
+                                    { "address2_city",textBoxPadrStedText},
                                     {"telephone1",firmatelefon },
                                     {"primarycontactid@odata.bind", ssContactNewUri },//1. kontakten opprettet
                                 };
@@ -196,8 +196,8 @@ namespace ZenneLin
                     companyLimeobject.phone = telefon;
                     companyLimeobject.postaladdress1 = textBoxPadr.Text;
                     companyLimeobject.postaladdress2 = "";
-                    companyLimeobject.postalcity = textBoxPadrPnr.Text;
-                    companyLimeobject.postalzipcode = textBoxPadrSted.Text;
+                    companyLimeobject.postalcity = textBoxPadrSted.Text;
+                    companyLimeobject.postalzipcode = textBoxPadrPnr.Text;
                     companyLimeobject.visitingaddress1 = textBoxBadr.Text;
                     companyLimeobject.visitingaddress2 = "";
                     companyLimeobject.visitingcity = textBoxBadrSted.Text;

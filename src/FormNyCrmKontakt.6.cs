@@ -356,6 +356,66 @@ namespace ZenneLin
 
         }
 
+        private void button13_Click(object sender, EventArgs e)
+        {
+            okLukk = true;
+            if (radioButtonFirma.Checked) opprettFirma();
+            else if (radioButtonPersonFirma.Checked) oppretteNyPersonNyttFirma(false);
+            else if (radioButtonPersoniFirma.Checked) opprettPersonValgtFirma();
+            else if (radioButtonPersonUtenFirma.Checked) opprettPersonUtenFirma();
+            else if (radioButtonPersonAccount.Checked) oppretteNyPersonAccount();
+            else okLukk = false;
+            if (okLukk && !verSo) Close(); // SuperOffice lukker selv når kontakten er opprettet
+        }
+
+        private void button14_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        // Person uten firma: samme som person i valgt firma, med tomt firma
+        private void opprettPersonUtenFirma()
+        {
+            soContactId = 0; xrmContactId = Guid.Empty; limeContactId = 0; HScontactId = ""; HScontactName = "";
+            label1.Text = "Firma: -";
+            opprettPersonValgtFirma();
+        }
+
+        // Ukjent innringer (Zendesk): opprettes uten skjermbilde, resultatet legges i crmId/crmPerson/crmFirma
+        public async Task opprettAutomatiskAsync()
+        {
+            if (textBoxFirmanavn.Text != "")
+            {
+                await oppretteNyPersonNyttFirma(true);
+                return;
+            }
+            // Privatperson: bare brukeren, uten organisasjon
+            ZendeskServiceUser user = new ZendeskServiceUser { name = (textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text).Trim(), phone = textBoxPersonTelefon.Text, email = textBoxPersonEpost.Text };
+            using (HttpClient httpClient = new HttpClient())
+            {
+                httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + _CustomApplicationContext.ZendeskServiceAccessToken);
+                httpClient.DefaultRequestHeaders.UserAgent.ParseAdd("SmartCall/7.32.2");
+                HttpResponseMessage response = await httpClient.PostAsync("https://" + _CustomApplicationContext.ZendeskServiceUri + "/api/v2/users", new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(new { user = user }), System.Text.Encoding.UTF8, "application/json"));
+                string responseContent = await response.Content.ReadAsStringAsync();
+                CustomApplicationContext.logg(responseContent);
+                if (response.IsSuccessStatusCode)
+                {
+                    _CustomApplicationContext.crmId[0] = Newtonsoft.Json.Linq.JObject.Parse(responseContent)["user"]["id"].ToString();
+                    _CustomApplicationContext.crmPerson[0] = true;
+                    _CustomApplicationContext.crmFirma[0] = "";
+                    _CustomApplicationContext.crmAntallTreff = 1;
+                }
+            }
+        }
+
+        // Søker etter firma i Lime, svaret er {"_embedded":{"limeobjects":[...]}}
+        static async Task<string> limeSearchAsync(string sokeTekst, CustomApplicationContext _CustomApplicationContext)
+        {
+            HttpResponseMessage response = await CustomApplicationContext.LimeClient.GetAsync("limeobject/company/?name=" + Uri.EscapeDataString(sokeTekst)).ConfigureAwait(false);
+            CustomApplicationContext.logg(response.ToString());
+            return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+        }
+
         private void sjekkenabled()
         {
             if (!verForbruker)
@@ -376,5 +436,13 @@ namespace ZenneLin
                 }
             }
         }
+    }
+
+    public class ZendeskServiceUser
+    {
+        public string name { get; set; }
+        public string phone { get; set; }
+        public string email { get; set; }
+        public string organization_id { get; set; }
     }
 }

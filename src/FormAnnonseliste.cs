@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+
+namespace ZenneLin
+{
+    // Annonselisten: de siste viste annonsene i annonselistelogg (kolonne, rad), annonselisteloggantall rader
+    public partial class FormAnnonseliste : Form
+    {
+        public FormAnnonseliste()
+        {
+            InitializeComponent();
+        }
+
+        public void init(CustomApplicationContext cac)
+        {
+            for (int i = 0; i < cac.annonselisteloggantall; i++)
+            {
+                listViewAnnonser.Items.Add(new ListViewItem(new string[] {
+                    cac.annonselistelogg[1, i], cac.annonselistelogg[2, i], cac.annonselistelogg[3, i], cac.annonselistelogg[4, i] }));
+            }
+        }
+    }
+}

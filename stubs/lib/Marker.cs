@@ -1,1 +1,0 @@
-namespace ZenneLin.Stubs { internal static class Marker { } }

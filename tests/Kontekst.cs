@@ -1,0 +1,66 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+namespace ZenneLin.Tests
+{
+    // Starter programmet bak lisenssjekkene slik DESIGN.md beskriver: CustomApplicationContext lages på en
+    // egen UI-tråd (STA med meldingsløkke), gjenforsøkstimeren for GetConfigValues10 stoppes, og testen
+    // kaller selv oppstartDel3Async med en ConfigValue10 den bygger.
+    static class Kontekst
+    {
+        public const string RegKey = "Software\\Valtator\\SmartCall for Lync";
+        public static readonly Type Cac = Hjelp.Type("CustomApplicationContext");
+        static Control ui;
+
+        // Utfører arbeidet på UI-tråden (som eier alle vinduer) og venter på svaret
+        public static T PaaUi<T>(Func<T> arbeid)
+        {
+            if (ui == null)
+            {
+                var klar = new ManualResetEvent(false);
+                var traad = new Thread(() => { ui = new Control(); ui.CreateControl(); var h = ui.Handle; klar.Set(); Application.Run(); });
+                traad.SetApartmentState(ApartmentState.STA);
+                traad.IsBackground = true;
+                traad.Start();
+                klar.WaitOne();
+            }
+            return (T)ui.Invoke(arbeid);
+        }
+
+        public static void PaaUi(Action arbeid) => PaaUi<object>(() => { arbeid(); return null; });
+
+        // Lager konteksten med de registerverdiene testen gir (alt annet som ved første start)
+        public static object Lag(params (string navn, string verdi)[] innstillinger)
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(RegKey, false);
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegKey))
+                foreach (var (navn, verdi) in innstillinger) rk.SetValue(navn, verdi);
+            return PaaUi(() =>
+            {
+                object cac = Activator.CreateInstance(Cac);
+                Felt<System.Windows.Forms.Timer>(cac, "_timerSjekkServertilgang").Stop();
+                return cac;
+            });
+        }
+
+        public static T Felt<T>(object obj, string navn) =>
+            (T)Cac.GetField(navn, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(obj);
+
+        public static void SettFelt(object obj, string navn, object verdi) =>
+            Cac.GetField(navn, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).SetValue(obj, verdi);
+
+        public static object Kall(object cac, string metode, params object[] args) => Hjelp.Kall(Cac, cac, metode, args);
+
+        // Kaller en async-metode på UI-tråden og venter på resultatet
+        public static T KallAsync<T>(object cac, string metode, params object[] args)
+        {
+            Task<T> oppgave = PaaUi(() => (Task<T>)Kall(cac, metode, args));
+            if (!oppgave.Wait(60000)) throw new TimeoutException(metode);
+            return oppgave.Result;
+        }
+    }
+}
