@@ -62,6 +62,7 @@ namespace ZenneLin
                 if (MBNstandaloneVersjon || MBNclickToCallVersjon) infoForm2.settCaption("SmartCall for Mobil levert av " + forhandlernavn + " - Telefon " + forhandlerTlf);
                 else if (TeliastandaloneVersjon || TeliaClickToCallVersjon || UnifonstandaloneVersjon || TalkmorestandaloneVersjon) infoForm2.settCaption("SmartCall for Mobil levert av " + forhandlernavn + " - Telefon " + forhandlerTlf);
                 else infoForm2.settCaption("SmartCall for Skype levert av " + forhandlernavn + " - Telefon " + forhandlerTlf);
+                if (MBNstandaloneVersjon || TeliastandaloneVersjon || MBNclickToCallVersjon || TeliaClickToCallVersjon || UnifonstandaloneVersjon || TalkmorestandaloneVersjon) infoForm2.fjernSkypeMenyer();
 
                 infoForm2.Show();
             }
@@ -690,11 +691,11 @@ namespace ZenneLin
 
         private void testInnStart()
         {
-            testStart(false);
+            testStart(true);
         }
         private void testUtStart()
         {
-            testStart(true);
+            testStart(false);
         }
 
         private void testStopp()

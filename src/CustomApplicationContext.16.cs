@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Net.Http;
+using System.Net.Http.Headers;
+using Busylight;
+using Microsoft.Win32;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -87,11 +91,132 @@ namespace ZenneLin
             ExitThread();
         }
 
+        bool oppstartDel3Startet = false;
+
+        // Oppstart del 3: tar i bruk det serveren bestemte, starter operatørintegrasjon, CRM-innlogging, timere og hurtigtast
         private async Task<bool> oppstartDel3Async(ConfigValue10 cv)
         {
-            logg("oppstartDel3Async");
-            settIconStatus(iconStatusOk, "");
+            if (oppstartDel3Startet) return true;
+            oppstartDel3Startet = true;
+            string status = "1";
+            try
+            {
+                logg("Oppstart del 3");
+                xFullversjon = cv.xFullversjon;
+                MBNFullversjon = cv.MBNFullversjon;
+                MBNstandaloneVersjon = cv.MBNstandaloneVersjon;
+                MBNclickToCallVersjon = cv.MBNclickToCallVersjon;
+                TeliaFullversjon = cv.TeliaFullversjon;
+                TeliastandaloneVersjon = cv.TeliastandaloneVersjon;
+                TeliaClickToCallVersjon = cv.TeliaClickToCallVersjon;
+                UnifonstandaloneVersjon = cv.UnifonstandaloneVersjon;
+                TalkmorestandaloneVersjon = cv.TalkmorestandaloneVersjon;
+                TelenorMittMbn = cv.TelenorMittMbn;
+                TeliaMobilstatus = cv.TeliaMobilstatus;
+                TeliaNummeroppslag = cv.TeliaNummeroppslag;
+                Legal365 = cv.Legal365;
+                ZendeskElis = cv.ZendeskElis;
+                spesialCrm = cv.spesialCrm;
+                spesialCrmWeburl = cv.spesialCrmWeburl ?? "";
+                spesialCrmListe = new Dictionary<string, string>();
+                foreach (string par in (cv.spesialCrmListe ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                    spesialCrmListe[par.Split('=')[0]] = par.Substring(par.IndexOf('=') + 1);
+                TeliaUserid = cv.TeliaUserid ?? "";
+                TeliaPassword = cv.TeliaPassword ?? "";
+                int.TryParse(cv.TeliaCustomerId, out TeliaCustomerId);
+                SOversion = cv.SOversion ?? "";
+                if (!string.IsNullOrEmpty(cv.programversjon)) programversjon = cv.programversjon;
+                if (!string.IsNullOrEmpty(cv.programverMobil)) programverMobil = cv.programverMobil;
+                TelenorVersjon = programverMobil == "1";
+                TeliaVersjon = programverMobil == "2" || programverMobil == "3";
+                UnifonVersjon = programverMobil == "4";
+                TalkmoreVersjon = programverMobil == "5";
+                logg("Versjon: programversjon " + programversjon + " programverMobil " + programverMobil + (xFullversjon ? " full" : ""));
+
+                status = "2";
+                using (RegistryKey masterKey = Registry.CurrentUser.CreateSubKey("Software\\Valtator\\SmartCall for Lync"))
+                {
+                    pstnMobil8 = lesRegistryStr(masterKey, "pstnMobil8");
+                    pstnMobil10 = lesRegistryStr(masterKey, "pstnMobil10");
+                    pstnFast8 = lesRegistryStr(masterKey, "pstnFast8");
+                    PhoneroTeliaCallerId = lesRegistryStr(masterKey, "callerId");
+                    busylightAktiver = cv.busylightAktiver || lesRegistryBool(masterKey, "busylightAktiver");
+                }
+
+                status = "3";
+                if (busylightAktiver)
+                {
+                    busylight = new KuandoSDK("SmartCall");
+                    ps = new PulseSequence { Color = BusylightColor.Red, Step1 = 3, Step2 = 21, Step3 = 36, Step4 = 50, Step5 = 36, Step6 = 21, Step7 = 10 };
+                    BusyLightLedig("setter ledig ved oppstart", "");
+                }
+
+                status = "4";
+                _timerLukkSamtalevindu = new System.Timers.Timer(oppslagsvinduSekunder * 1000) { AutoReset = false };
+                _timerLukkSamtalevindu.Elapsed += timerLukkSamtalevindu_Elapsed;
+                _timerProgramstatus.Tick += (s, e) => _timerProgramstatus.Interval = 3600000;
+                _timerProgramstatus.Tick += timerProgramstatus_Tick;
+                _timerProgramstatus.Interval = 30000;
+                _timerProgramstatus.Start();
+                _timerPing.Tick += timerPing_Tick;
+                _timerPing.Interval = 60000;
+                _timerPing.Start();
+                SystemEvents.SessionEnding += SystemEvents_SessionEnding;
+                if (TelenorMittMbn) fMittMbn = new FormMittMbn();
+
+                status = "5";
+                if (clickToCallTastevalgAktivert && Enum.TryParse(clickToCallKey, true, out Keys tast))
+                {
+                    HotKeyManager = new HotkeyManager();
+                    string modifier = clickToCallKeyModifier.ToUpper();
+                    int mod = (modifier.Contains("CTRL") ? MOD_CONTROL : 0) | (modifier.Contains("ALT") ? MOD_ALT : 0) | (modifier.Contains("SHIFT") ? MOD_SHIFT : 0);
+                    bool registrert = RegisterHotKey(HotKeyManager.Handle, 12399, mod, (int)tast);
+                    logg("Hurtigtast " + clickToCallKeyModifier + "+" + clickToCallKey + (registrert ? " registrert" : " ikke registrert"));
+                }
+
+                status = "6";
+                if (mobilIntegrasjon)
+                {
+                    if (TeliaVersjon) OppstartTelia();
+                    else if (UnifonVersjon) await OppstartUnifonAsync();
+                    else if (TalkmoreVersjon) await OppstartTalkmoreAsync();
+                }
+
+                status = "7";
+                if (medCrm)
+                {
+                    if (crmVersjon == "2" || crmVersjon == "3") await nyCrmLoginAsync();
+                    else if (crmVersjon == "4") await xrmLoginAsync("oppstart");
+                    else if (crmVersjon == "5")
+                    {
+                        LimeClient = new HttpClient { BaseAddress = new Uri(CrmLimeApi.EndsWith("/") ? CrmLimeApi : CrmLimeApi + "/") };
+                        LimeClient.DefaultRequestHeaders.Add("x-api-key", CrmLimeKey);
+                        LimeClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/hal+json"));
+                    }
+                    else if (crmVersjon == "7") await HSloginAsync("oppstart", false);
+                    else if (crmVersjon == "8") await ZendeskServiceLoginAsync("oppstart", false);
+                    else if (crmVersjon == "10") await SalesforceLoginAsync("oppstart", false);
+                }
+
+                settIconStatus(iconStatusOk, "");
+                logg("Oppstart del 3 fullført");
+            }
+            catch (Exception ex)
+            {
+                logg("Exception Message (oppstartDel3Async " + status + "): " + ex.Message);
+            }
             return true;
+        }
+
+        // Lukker samtalevinduene for samtaler som er avsluttet når visningstiden er ute
+        private void timerLukkSamtalevindu_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            timerLukkSamtalevinduAktiv = false;
+            sjekkForm.Invoke(new MethodInvoker(() =>
+            {
+                if (!samtale1aktiv && infoForm1 != null) infoForm1.Close();
+                if (!samtale2aktiv && infoForm2 != null) infoForm2.Close();
+            }));
         }
 
         void textBoxTelenorLoggAppendText(string tekst)

@@ -334,7 +334,7 @@ namespace ZenneLin {
                                                     masterKey.SetValue("CrmSoUrl1", CrmSoUrl1);
                                                 } else if (felt == "CrmSoUrl2".ToUpper()) {
                                                     CrmSoUrl2 = verdi;
-                                                    masterKey.SetValue("oppslagUR2L", CrmSoUrl2);
+                                                    masterKey.SetValue("CrmSoUrl2", CrmSoUrl2);
                                                 } else if (felt == "CrmSoSingleSignon".ToUpper()) {
                                                     crmSoSingleSignon = verdi == "1";
                                                     masterKey.SetValue("crmSoSingleSignon", crmSoSingleSignon?"1":"0");
@@ -348,38 +348,38 @@ namespace ZenneLin {
                                                 } else if (felt == "CrmOppslagKundekortWin".ToUpper()) {
                                                     if (verdi == "1") {
                                                         CrmOppslagTypeWeburl = false;
-                                                        masterKey.SetValue("CrmOppslagTypeWeburl", CrmOppslagTypeWeburl);
+                                                        masterKey.SetValue("CrmOppslagTypeWeburl", CrmOppslagTypeWeburl?"1":"0");
                                                     }
                                                 } else if (felt == "CrmOppslagKundekortWeb".ToUpper()) {
                                                     if (verdi == "1") {
                                                         CrmOppslagTypeWeburl = true;
-                                                        masterKey.SetValue("CrmOppslagTypeWeburl", CrmOppslagTypeWeburl);
+                                                        masterKey.SetValue("CrmOppslagTypeWeburl", CrmOppslagTypeWeburl?"1":"0");
                                                     }
                                                 } else if (felt == "CrmSoFirmakort".ToUpper()) {
                                                     CrmSoFirmakort = verdi == "1";
-                                                    masterKey.SetValue("CrmSoFirmakort", CrmSoFirmakort);
+                                                    masterKey.SetValue("CrmSoFirmakort", CrmSoFirmakort?"1":"0");
                                                 } else if (felt == "CrmSoPersonkort".ToUpper()) {
                                                     CrmSoPersonkort = verdi == "1";
-                                                    masterKey.SetValue("CrmSoPersonkort", CrmSoPersonkort);
+                                                    masterKey.SetValue("CrmSoPersonkort", CrmSoPersonkort?"1":"0");
                                                 } else if (felt == "CrmSoMedServicemodul".ToUpper()) {
                                                     CrmSoMedServicemodul = verdi == "1";
-                                                    masterKey.SetValue("CrmSoMedServicemodul", CrmSoMedServicemodul);
+                                                    masterKey.SetValue("CrmSoMedServicemodul", CrmSoMedServicemodul?"1":"0");
                                                 } else if (felt == "CrmSoService".ToUpper()) {
                                                     CrmSoService = verdi == "1";
-                                                    masterKey.SetValue("CrmSoService", CrmSoService);
+                                                    masterKey.SetValue("CrmSoService", CrmSoService?"1":"0");
                                                 } else if (felt == "CrmSoNySak".ToUpper()) {
                                                     CrmSoNySak = verdi == "1";
-                                                    masterKey.SetValue("CrmSoNySak", CrmSoNySak);
+                                                    masterKey.SetValue("CrmSoNySak", CrmSoNySak?"1":"0");
                                                 } else if (felt == "CrmSoNySamtale".ToUpper()) {
                                                     CrmSoNysamtale = verdi == "1";
-                                                    masterKey.SetValue("CrmSoNySamtale", CrmSoNysamtale);
+                                                    masterKey.SetValue("CrmSoNysamtale", CrmSoNysamtale?"1":"0");
                                                 } else if (felt == "CrmSoVisKontakt".ToUpper()) {
                                                     CrmSoVisKontakt = verdi == "1";
-                                                    masterKey.SetValue("CrmSoVisKontakt", CrmSoVisKontakt);
+                                                    masterKey.SetValue("CrmSoVisKontakt", CrmSoVisKontakt?"1":"0");
                                                 } else if (felt == "CrmSoNySamtaleUt".ToUpper()) {
                                                     try {
                                                         CrmSoNysamtaleUt = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("CrmSoNySamtaleUt", CrmSoNysamtaleUt.ToString());
+                                                        masterKey.SetValue("CrmSoNysamtaleUt", CrmSoNysamtaleUt.ToString());
                                                     }
                                                     catch (Exception) {
                                                         CrmSoNysamtaleUt = 3;
@@ -387,20 +387,20 @@ namespace ZenneLin {
                                                 } else if (felt == "CrmSoNySamtaleInn".ToUpper()) {
                                                     try {
                                                         CrmSoNysamtaleInn = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("CrmSoNySamtaleInn", CrmSoNysamtaleInn.ToString());
+                                                        masterKey.SetValue("CrmSoNysamtaleInn", CrmSoNysamtaleInn.ToString());
                                                     }
                                                     catch (Exception) {
                                                         CrmSoNysamtaleInn = 4;
                                                     }
                                                 } else if (felt == "CrmSoHentFirma".ToUpper()) {
                                                     CrmSoHentFirma = verdi == "1";
-                                                    masterKey.SetValue("CrmSoHentFirma", CrmSoHentFirma);
+                                                    masterKey.SetValue("CrmSoHentFirma", CrmSoHentFirma?"1":"0");
                                                 } else if (felt == "CrmFjernPluss47".ToUpper()) {
                                                     CrmFjernPluss47 = verdi == "1";
-                                                    masterKey.SetValue("CrmFjernPluss47", CrmFjernPluss47);
+                                                    masterKey.SetValue("CrmFjernPluss47", CrmFjernPluss47?"1":"0");
                                                 } else if (felt == "CrmFjernPlussUtland".ToUpper()) {
                                                     CrmFjernPlussUtland = verdi == "1";
-                                                    masterKey.SetValue("CrmFjernPlussUtland", CrmFjernPlussUtland);
+                                                    masterKey.SetValue("CrmFjernPlussUtland", CrmFjernPlussUtland?"1":"0");
                                                 } else if (felt == "DynamicsBrukernavn".ToUpper()) {
                                                     DynamicsBrukernavn = verdi;
                                                     masterKey.SetValue("DynamicsBrukernavn", DynamicsBrukernavn);
@@ -429,13 +429,13 @@ namespace ZenneLin {
                                                 } else if (felt == "crmDynamicsHistorikkInn".ToUpper()) {
                                                     try {
                                                         CrmHistorikkInn = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("crmHistorikkInn", CrmHistorikkInn.ToString());
+                                                        masterKey.SetValue("CrmHistorikkInn", CrmHistorikkInn.ToString());
                                                     }
                                                     catch (Exception) { }
                                                 } else if (felt == "crmDynamicsHistorikkUt".ToUpper()) {
                                                     try {
                                                         CrmHistorikkUt = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("crmHistorikkUt", CrmHistorikkUt.ToString());
+                                                        masterKey.SetValue("CrmHistorikkUt", CrmHistorikkUt.ToString());
                                                     }
                                                     catch (Exception) { }
                                                 } else if (felt == "crmIgnorerLikePersonFirmaTreff".ToUpper())
@@ -447,11 +447,11 @@ namespace ZenneLin {
                                                     catch (Exception) { }
                                                 } else if (felt == "CrmZdTicket".ToUpper()) {
                                                     CrmZdTicket = verdi == "1";
-                                                    masterKey.SetValue("CrmZdTicket", CrmZdTicket);
+                                                    masterKey.SetValue("CrmZdTicket", CrmZdTicket?"1":"0");
                                                 } else if (felt == "crmDynamicsTimeføring".ToUpper()) {
                                                     try {
                                                         CrmDynamicsTimeforing = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("crmDynamicsTimeforing", CrmDynamicsTimeforing.ToString());
+                                                        masterKey.SetValue("CrmDynamicsTimeforing", CrmDynamicsTimeforing.ToString());
                                                     }
                                                     catch (Exception) {}
                                                 } else if (felt == "crmSakAutomatisk".ToUpper()) {
@@ -462,11 +462,11 @@ namespace ZenneLin {
                                                     catch (Exception) {}
                                                 } else if (felt == "crmDynamicsLoggFirma".ToUpper()) {
                                                     CrmDynamicsLoggFirma = verdi == "1";
-                                                    masterKey.SetValue("crmDynamicsLoggFirma", CrmDynamicsLoggFirma?"1":"0");
+                                                    masterKey.SetValue("CrmDynamicsLoggFirma", CrmDynamicsLoggFirma?"1":"0");
                                                 } else if (felt == "crmHistorikkAapne".ToUpper())
                                                 {
                                                     CrmHistorikkAapne = verdi == "1";
-                                                    masterKey.SetValue("crmHistorikkAapne", CrmHistorikkAapne?"1":"0");
+                                                    masterKey.SetValue("CrmHistorikkAapne", CrmHistorikkAapne?"1":"0");
                                                 } else if (felt == "CrmSamtalePerson".ToUpper()) {
                                                     try {
                                                         CrmSamtalePerson = Convert.ToInt16(verdi);
@@ -504,17 +504,17 @@ namespace ZenneLin {
                                                     masterKey.SetValue("CrmLimeClient", CrmLimeClient);
                                                 } else if (felt == "crmLimeEmail".ToUpper()) {
                                                     CrmLimeEmail = verdi;
-                                                    masterKey.SetValue("crmLimeEmail", CrmLimeEmail);
+                                                    masterKey.SetValue("CrmLimeEmail", CrmLimeEmail);
                                                 } else if (felt == "crmLimeHistorikkInn".ToUpper() || felt == "crmHistorikkInn".ToUpper()) {
                                                     try {
                                                         CrmHistorikkInn = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("crmHistorikkInn", CrmHistorikkInn.ToString());
+                                                        masterKey.SetValue("CrmHistorikkInn", CrmHistorikkInn.ToString());
                                                     }
                                                     catch (Exception) { }
                                                 } else if (felt == "crmLimeHistorikkUt".ToUpper() || felt == "crmHistorikkUt".ToUpper()) {
                                                     try {
                                                         CrmHistorikkUt = Convert.ToInt16(verdi);
-                                                        masterKey.SetValue("crmHistorikkUt", CrmHistorikkUt.ToString());
+                                                        masterKey.SetValue("CrmHistorikkUt", CrmHistorikkUt.ToString());
                                                     }
                                                     catch (Exception) { }
                                                 } else if (felt == "CrmLimePersonMobil".ToUpper()) {
@@ -597,7 +597,7 @@ namespace ZenneLin {
                             if (lesRegistryBool(masterKey, "clickToCallMedSkype")) clickToCallType = 3;
                             else clickToCallType = 0;
                         }
-                        if (!int.TryParse(lesRegistryStr(masterKey, "clickToCallType"), out clickToCallType)) clickToCallType = 0;
+                        else if (!int.TryParse(lesRegistryStr(masterKey, "clickToCallType"), out clickToCallType)) clickToCallType = 0;
                         try {
                             busylightVolum = Convert.ToInt32(lesRegistryStr(masterKey, "busylightVolum"));
                         }
@@ -620,7 +620,7 @@ namespace ZenneLin {
 
                         annonseversjon = !lesRegistryBool(masterKey, "statusvisninger");
                         fjernMBN = lesRegistryBool(masterKey, "fjernMBN");
-                        visBegge1881sok = lesRegistryBool(masterKey, "visBegge1881Sok");
+                        visBegge1881sok = lesRegistryBool(masterKey, "visBegge1881sok");
                         fjern1881api = lesRegistryBool(masterKey, "fjern1881api");
                         deaktiver1881oppslag = lesRegistryBool(masterKey, "deaktiver1881oppslag");
                         testoppslag = lesRegistryBool(masterKey, "testoppslag");
@@ -757,7 +757,7 @@ namespace ZenneLin {
                         }
 
                         if (!int.TryParse(lesRegistryStr(masterKey, "CrmAutoOppslagsmodusUt"), out CrmAutoOppslagsmodusUt)) CrmAutoOppslagsmodusUt = 5;
-                        if (!int.TryParse(lesRegistryStr(masterKey, "CrmAutoOppslagsmodusinn"), out CrmAutoOppslagsmodusInn)) CrmAutoOppslagsmodusInn = 5;
+                        if (!int.TryParse(lesRegistryStr(masterKey, "CrmAutoOppslagsmodusInn"), out CrmAutoOppslagsmodusInn)) CrmAutoOppslagsmodusInn = 5;
                         DynamicsBrukernavn = lesRegistryStr(masterKey, "DynamicsBrukernavn");
                         DynamicsPassord = Program.pwCrypt(lesRegistryStr(masterKey, "DynamicsPassord"), pwkey, false);
                         DynamicsUserMail = lesRegistryStr(masterKey, "DynamicsUserMail");

@@ -276,7 +276,7 @@ namespace ZenneLin
                             // "SalesforceRefreshToken" read in SalesforceLoginAsync. Windows
                             // registry value names are case-insensitive, so both refer to the same
                             // value.
-                            masterKey.SetValue("SalesforcerefreshToken", SalesforceRefreshtoken);
+                            masterKey.SetValue("SalesforceRefreshToken", SalesforceRefreshtoken);
                             masterKey.SetValue("SalesforceAccessToken", SalesforceAccessToken);
                         }
 
@@ -685,7 +685,7 @@ namespace ZenneLin
                 {
                     string medConfigUpdateConfigFileName = System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe.Config";
                     string medConfigUpdateAppFileName = System.Windows.Forms.Application.StartupPath + @"\AppConfigUpdate.exe";
-                    string medConfigUpdateAppFileName2 = System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe";
+                    string medConfigUpdateAppFileName2 = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ZenneLin.exe");
 
                     // If the config file or the updater is missing, the user is shown a message
                     // and the code falls through to a plain relaunch.
@@ -733,12 +733,12 @@ namespace ZenneLin
 
                     // Relaunches the main program directly when the updater was not started.
                     if (medDll2 == false)
-                        Process.Start(System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe");
+                        Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ZenneLin.exe"));
 
                 }
                 else
                 {
-                    Process.Start(System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe");
+                    Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ZenneLin.exe"));
                 }
                 // Killing the current process ends it right away, so no normal shutdown code runs
                 // after the new instance has been launched.

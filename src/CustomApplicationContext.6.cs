@@ -645,7 +645,7 @@ namespace ZenneLin
                 else if (TerminalId == MobilConversationId2Terminalid)
                 {
                     // Same linking for slot 2. The B leg is kept in MobilConversationId2CallidB.
-                    if (MobilConversationId1Callid == "ClickToCall")
+                    if (MobilConversationId2Callid == "ClickToCall")
                     {
                         logg("nyMobilsamtale:Etablering av samtale, event for click to call, samtale allerede registrert");
                         MobilConversationId2Callid = callId;
@@ -727,7 +727,7 @@ namespace ZenneLin
                             conversationMobil2Outgoing = Outgoing;
 
                             logg("Setter samtale2id lik " + callId);
-                            MobilConversationId1Nummer = TerminalId;
+                            MobilConversationId2Nummer = TerminalId;
                             samtale2telefon = TerminalId;
                             samtale2start = System.DateTime.Now.ToString();
                             if (Outgoing)

@@ -630,7 +630,7 @@ namespace ZenneLin
                 {
                     logg("Programstatus:restart");
                     avsluttTjenester(true, 9);
-                    Process.Start(System.Windows.Forms.Application.StartupPath + "\\ZenneLin.exe");
+                    Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ZenneLin.exe"));
                     Process.GetCurrentProcess().Kill();
                 }
                 else if (a == "4")

@@ -64,7 +64,7 @@ namespace ZenneLin
                             samtaleid = 2;
                         }
 
-                        infoForm.Invoke(new System.Windows.Forms.MethodInvoker(() =>
+                        sjekkForm.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                         {
                             if (VisOppslagsvindu)
                             {
@@ -323,7 +323,7 @@ namespace ZenneLin
                                 status = "9.5-1";
                                 int crmResultat = await lookupCrmDatabaseAsync(callerId, samtaleid, true, true);
 
-                                infoForm.Invoke(new System.Windows.Forms.MethodInvoker(() =>
+                                sjekkForm.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                                 {
                                     status = "9.5-2";
                                     logg("[loadDataForCaller:] Antall treff etter CRM oppslag(1): " + crmAntallTreff.ToString());

@@ -30,10 +30,45 @@ namespace ZenneLin.Tests
             }
         }
 
-        // Kjører arbeidet på en egen STA-tråd (som Program.Main) og lukker hvert vindu som åpnes mens det pågår
+        // Kjører et scenario i Barneprosess som egen prosess; gir exit-koden (null ved tidsavbrudd) og det den skrev.
+        // etterpaa kjøres før prosessene scenariet startet avsluttes
+        public static (int? exit, string utskrift) KjorBarneprosess(string scenario, int sekunder, Action etterpaa = null)
+        {
+            var psi = new ProcessStartInfo("mono", "\"" + typeof(Hjelp).Assembly.Location + "\" " + scenario) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(psi))
+            {
+                var utskrift = p.StandardOutput.ReadToEndAsync();
+                int? exit = p.WaitForExit(sekunder * 1000) ? p.ExitCode : (int?)null;
+                if (exit == null) p.Kill();
+                etterpaa?.Invoke();
+                DrepZenneLin();
+                return (exit, utskrift.Result);
+            }
+        }
+
+        // Avslutter ZenneLin.exe-prosesser som et scenario har startet; gir antallet
+        public static int DrepZenneLin()
+        {
+            int antall = 0;
+            foreach (string mappe in System.IO.Directory.GetDirectories("/proc"))
+            {
+                if (!int.TryParse(System.IO.Path.GetFileName(mappe), out int pid)) continue;
+                try
+                {
+                    if (!System.IO.File.ReadAllText(mappe + "/cmdline").Contains("ZenneLin.exe")) continue;
+                    Process.GetProcessById(pid).Kill();
+                    antall++;
+                }
+                catch (Exception) { }
+            }
+            return antall;
+        }
+
+        // Kjører arbeidet på en egen STA-tråd (som Program.Main) og lukker hvert vindu som åpnes mens det pågår; gir disse vinduene
         public static List<Form> KjorOgLukkVinduer(Action arbeid, int sekunder)
         {
-            var lukket = new List<Form>();
+            var lukket = new List<Form>(Application.OpenForms.Cast());
+            int foer = lukket.Count;
             Exception feil = null;
             var traad = new Thread(() => { try { arbeid(); } catch (Exception e) { feil = e; } });
             traad.SetApartmentState(ApartmentState.STA);
@@ -50,7 +85,7 @@ namespace ZenneLin.Tests
             }
             if (traad.IsAlive) throw new TimeoutException("Arbeidet ble ikke ferdig");
             if (feil != null) throw new TargetInvocationException(feil);
-            return lukket;
+            return lukket.GetRange(foer, lukket.Count - foer);
         }
 
         static IEnumerable<Form> Cast(this FormCollection forms)

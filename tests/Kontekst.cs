@@ -33,12 +33,16 @@ namespace ZenneLin.Tests
 
         public static void PaaUi(Action arbeid) => PaaUi<object>(() => { arbeid(); return null; });
 
-        // Lager konteksten med de registerverdiene testen gir (alt annet som ved første start)
+        // Lager konteksten med de registerverdiene testen gir (alt annet som ved første start, men uten oppdateringssjekk)
         public static object Lag(params (string navn, string verdi)[] innstillinger)
         {
             Registry.CurrentUser.DeleteSubKeyTree(RegKey, false);
             using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegKey))
+            {
+                rk.SetValue("AutoUpdate", "0");
                 foreach (var (navn, verdi) in innstillinger) rk.SetValue(navn, verdi);
+            }
+            Hjelp.Type("Program").GetField("lisenskey").SetValue(null, "TEST" + "-nokkel");
             return PaaUi(() =>
             {
                 object cac = Activator.CreateInstance(Cac);
@@ -46,6 +50,27 @@ namespace ZenneLin.Tests
                 return cac;
             });
         }
+
+        // Lager konteksten og kjører oppstartDel3Async med konfigurasjonen testen gir; lisenssjekk-timerne stoppes før de går
+        public static object Start(ServiceReference1.ConfigValue10 cv, params (string navn, string verdi)[] innstillinger)
+        {
+            object cac = Lag(innstillinger);
+            KallAsync<bool>(cac, "oppstartDel3Async", cv);
+            PaaUi(() =>
+            {
+                Felt<System.Windows.Forms.Timer>(cac, "_timerProgramstatus").Stop();
+                Felt<System.Windows.Forms.Timer>(cac, "_timerPing").Stop();
+            });
+            return cac;
+        }
+
+        // Åpner tray-menyen slik et høyreklikk gjør (Opening bygger den) og gir menypunktene
+        public static ToolStripItemCollection Meny(object cac) => PaaUi(() =>
+        {
+            ContextMenuStrip meny = Felt<NotifyIcon>(cac, "notifyIcon").ContextMenuStrip;
+            Kall(cac, "meny_ContextMenuStrip_Opening", meny, new System.ComponentModel.CancelEventArgs());
+            return meny.Items;
+        });
 
         public static T Felt<T>(object obj, string navn) =>
             (T)Cac.GetField(navn, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(obj);

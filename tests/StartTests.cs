@@ -18,11 +18,13 @@ namespace ZenneLin.Tests
             Type program = Hjelp.Type("Program");
 
             var vinduer = Hjelp.KjorOgLukkVinduer(() => Hjelp.Kall(program, null, "Main"), 60);
+            NLog.LogManager.Configuration = null;
 
             Assert.Equal("FormProgramlisens", vinduer[0].GetType().Name);
             Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
                 && (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == "Programmet avsluttes pga manglende lisens.");
             Assert.Null(program.GetField("applicationContext").GetValue(null));
+            Assert.Equal("https://www.valtator.example/smartcall", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")).Last());
         }
 
         [Fact]

@@ -70,6 +70,78 @@ namespace ZenneLin.ServiceReference1 {
     [System.Runtime.Serialization.DataContractAttribute(Name="ConfigValue10", Namespace="http://schemas.datacontract.org/2004/07/SmartCallService")]
     [System.SerializableAttribute()]
     public partial class ConfigValue10 : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool xFullversjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool MBNFullversjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool MBNstandaloneVersjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool MBNclickToCallVersjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TeliaFullversjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TeliastandaloneVersjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TeliaClickToCallVersjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool UnifonstandaloneVersjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TalkmorestandaloneVersjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TelenorMittMbn { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TeliaMobilstatus { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TeliaNummeroppslag { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool busylightAktiver { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Legal365 { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool ZendeskElis { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool spesialCrm { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string programversjon { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string programverMobil { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TeliaUserid { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TeliaPassword { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TeliaCustomerId { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SOversion { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string spesialCrmWeburl { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string spesialCrmListe { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
