@@ -79,6 +79,7 @@ namespace ZenneLin
         void ringer(string nummer, string info, string navn, string callId, RingerType type, string kø)
         {
             logg("ringer(" + nummer + "," + info + "," + callId + "," + type.ToString() + ")");
+            if (busylightAktiver) BusyLightRing("ringer " + nummer);
             nyMobilSamtaleAsync(callId, nummer, type == RingerType.Ut, false, false, "", kø);
         }
 
@@ -88,6 +89,7 @@ namespace ZenneLin
             string tekst = new VoyagerKrypto().decryptDataBase32(nummer.Trim('#'));
             logg("hentSamtaleinfo(" + tekst + "," + callId + ")");
             string telefon = tekst.Substring("TelefontestSmartCall001".Length, 8);
+            if (busylightAktiver) BusyLightOpptatt("hentSamtaleinfo " + telefon, callId);
             nyMobilSamtaleAsync(callId, telefon, !innkommende, false, false, "", "");
         }
 

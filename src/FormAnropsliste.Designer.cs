@@ -33,7 +33,7 @@ namespace ZenneLin
             this.columnHeaderNummer = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeaderNavn = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeaderInfo = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-            this.columnHeaderSlutt = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
+            this.columnHeaderCrm = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.SuspendLayout();
             // 
             // listViewAnrop
@@ -43,7 +43,7 @@ namespace ZenneLin
             this.columnHeaderNummer,
             this.columnHeaderNavn,
             this.columnHeaderInfo,
-            this.columnHeaderSlutt});
+            this.columnHeaderCrm});
             this.listViewAnrop.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listViewAnrop.FullRowSelect = true;
             this.listViewAnrop.HideSelection = false;
@@ -53,6 +53,7 @@ namespace ZenneLin
             this.listViewAnrop.TabIndex = 0;
             this.listViewAnrop.UseCompatibleStateImageBehavior = false;
             this.listViewAnrop.View = System.Windows.Forms.View.Details;
+            this.listViewAnrop.DoubleClick += new System.EventHandler(this.listViewAnrop_DoubleClick);
             // 
             // columnHeaderTid
             // 
@@ -74,10 +75,10 @@ namespace ZenneLin
             this.columnHeaderInfo.Text = "Info";
             this.columnHeaderInfo.Width = 140;
             // 
-            // columnHeaderSlutt
+            // columnHeaderCrm
             // 
-            this.columnHeaderSlutt.Text = "Slutt";
-            this.columnHeaderSlutt.Width = 120;
+            this.columnHeaderCrm.Text = "CRM";
+            this.columnHeaderCrm.Width = 120;
             // 
             // FormAnropsliste
             // 
@@ -99,6 +100,6 @@ namespace ZenneLin
         private System.Windows.Forms.ColumnHeader columnHeaderNummer;
         private System.Windows.Forms.ColumnHeader columnHeaderNavn;
         private System.Windows.Forms.ColumnHeader columnHeaderInfo;
-        private System.Windows.Forms.ColumnHeader columnHeaderSlutt;
+        private System.Windows.Forms.ColumnHeader columnHeaderCrm;
     }
 }
