@@ -12,6 +12,7 @@ dotnet build tests/ZenneLin.Tests.csproj -c Release -nologo -v q
 stubs/setup.sh
 # Mono keeps HKCU under $HOME/.mono/registry: a temporary HOME keeps the user's settings untouched.
 testhome="$(mktemp -d)"
+mkdir -p "$testhome/Downloads"
 export HOME="$testhome" MONO_REGISTRY_PATH="$testhome/.mono/registry" MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH" LD_PRELOAD="$PWD/stubs/native/bin/libzennelinurl.so"
 export ZENNELIN_BROWSER_LOG="$testhome/browser.log"
 set +e
