@@ -621,7 +621,7 @@ namespace ZenneLin
 
                         ProcessStartInfo proc = new ProcessStartInfo();
                         proc.UseShellExecute = true;
-                        proc.WorkingDirectory = @"c:\";
+                        proc.WorkingDirectory = System.IO.Path.GetPathRoot(path1);
                         proc.FileName = path1;
                         proc.Verb = "runas";
                         proc.Arguments = "";

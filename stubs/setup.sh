@@ -21,8 +21,10 @@ dynamics.crm.example zendesk.crm.example salesforce.crm.example lime.crm.example
 VERTER=$(echo $VERTER)
 
 stopp() {
-    if [ -f "$PID" ] && kill "$(cat "$PID")" 2>/dev/null; then
-        for _ in $(seq 50); do kill -0 "$(cat "$PID")" 2>/dev/null || break; sleep 0.2; done
+    local pid
+    pid=$(cat "$PID" 2>/dev/null) || true
+    if [ -n "$pid" ] && kill "$pid" 2>/dev/null; then
+        for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
     fi
     rm -f "$PID"
 }
@@ -59,12 +61,17 @@ hosts=$(sed '/^# BEGIN ZenneLin stubs/,/^# END ZenneLin stubs/d' /etc/hosts)
 printf '%s\n# BEGIN ZenneLin stubs\n127.0.0.1 %s\n# END ZenneLin stubs\n' "$hosts" "$VERTER" > /etc/hosts
 
 dotnet build "$STUBS/server/ZenneLin.Server.csproj" -c Release -nologo -v q
+# the installers the update host serves: a managed stand-in, so that Mono can start it after the download
+installer=$STUBS/data/www.vendor.example/filer/smartcall
+mcs -nologo -out:"$installer/SetupZenneLin.exe" "$STUBS/installer/SetupZenneLin.cs" >/dev/null
+cp "$installer/SetupZenneLin.exe" "$installer/SetupZenneLin-for-SuperOffice.exe"
 stopp
 setsid mono "$STUBS/server/bin/Release/net48/ZenneLin.Server.exe" "$STUBS/data" "$STATE/server.pfx" > "$STATE/server.log" 2>&1 < /dev/null &
-echo $! > "$PID"
+pid=$!
+echo $pid > "$PID"
 for _ in $(seq 120); do
     grep -q "ZenneLin.Server svarer" "$STATE/server.log" && exit 0
-    kill -0 "$(cat "$PID")" 2>/dev/null || break
+    kill -0 $pid 2>/dev/null || break
     sleep 0.5
 done
 echo "The local replacement server did not start; its output ($STATE/server.log):" >&2

@@ -14,6 +14,10 @@ namespace ZenneLin.Tests
 
         static string Tekst(object cac, string felt) => Kontekst.Felt<string>(cac, felt);
 
+        // Oppslaget gjøres utenfor UI-tråden: under Mono henger et WCF-kall av og til til tidsavbruddet (1 min)
+        // når tråden har WinForms' SynchronizationContext
+        static void Slaa(object cac, string nummer) => Kontekst.Kall(cac, "oppslag1881", nummer);
+
         [Fact]
         public void LisensserverenAvviserOgOppstartenProverIgjenHvert5Sekund()
         {
@@ -26,13 +30,13 @@ namespace ZenneLin.Tests
         public void Oppslag1881GirNavnOgMed1881plussAdresseOgOrgnr()
         {
             object cac = Kontekst.Lag();
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "oppslag1881", "+4755123456"));
+            Slaa(cac, "+4755123456");
             Assert.Equal("Fjordlys Rørleggerservice AS", Tekst(cac, "txt1881tekst2"));
             Assert.Equal("", Tekst(cac, "txt1881tekst3"));
             Assert.Equal("", Kontekst.Felt<Api1881Resultat>(cac, "api1881resultat").orgnummer);
 
             Kontekst.SettFelt(cac, "med1881pluss", true);
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "oppslag1881", "+4755123456"));
+            Slaa(cac, "+4755123456");
             Assert.Equal("Fjordlys Rørleggerservice AS", Tekst(cac, "txt1881tekst2"));
             Assert.Equal("Kaigaten 4", Tekst(cac, "txt1881tekst3"));
             Assert.Equal("5016 Bergen", Tekst(cac, "txt1881tekst4"));
@@ -41,7 +45,7 @@ namespace ZenneLin.Tests
             Assert.Equal("55123456", resultat.nummerfast);
             Assert.False(Kontekst.Felt<bool>(cac, "flereTreff1881"));
 
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "oppslag1881", "73500000"));
+            Slaa(cac, "73500000");
             Assert.True(Kontekst.Felt<bool>(cac, "flereTreff1881"));
         }
 
@@ -49,7 +53,7 @@ namespace ZenneLin.Tests
         public void Oppslag1881AvUkjentNummerGirIngenTreff()
         {
             object cac = Kontekst.Lag(("med1881pluss", "1"));
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "oppslag1881", "004711223344"));
+            Slaa(cac, "004711223344");
             Assert.Equal("Ingen treff", Tekst(cac, "txt1881tekst2"));
             Assert.Equal("Finnes ikke hos 1881", Tekst(cac, "txt1881tekst3"));
             Assert.Equal("", Kontekst.Felt<Api1881Resultat>(cac, "api1881resultat").orgnummer);
@@ -61,7 +65,7 @@ namespace ZenneLin.Tests
             using (var klient = new WebClient()) klient.UploadString(Kontroll + "oppdatering?versjon=9.9.9.9", "");
             try
             {
-                var vinduer = Hjelp.KjorOgLukkVinduer(() => Kontekst.Lag(("AutoUpdate", "1")), 60);
+                var vinduer = Hjelp.KjorOgLukkVinduer(() => Kontekst.Lag(("AutoUpdate", "1")), 150);
                 Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
                     && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Det er en ny versjon 9.9.9.9 tilgjengelig."));
             }

@@ -243,6 +243,19 @@ namespace ZenneLin.ServiceReference1 {
                 base(binding, remoteAddress) {
         }
         
+        // Mono's WCF client can wait for a reply until the timeout when it is called on a thread with the
+        // WinForms SynchronizationContext (the UI thread), so the calls the program makes run without it.
+        static T UtenKontekst<T>(System.Func<T> kall) {
+            System.Threading.SynchronizationContext kontekst = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try {
+                return kall();
+            }
+            finally {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(kontekst);
+            }
+        }
+        
         public string ping(string value1, string value2, string value3) {
             return base.Channel.ping(value1, value2, value3);
         }
@@ -324,7 +337,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public ConfigValue10 GetConfigValues10(string value1, string value2, string value3) {
-            return base.Channel.GetConfigValues10(value1, value2, value3);
+            return UtenKontekst(() => base.Channel.GetConfigValues10(value1, value2, value3));
         }
         
         public System.Threading.Tasks.Task<ConfigValue10> GetConfigValues10Async(string value1, string value2, string value3) {
@@ -380,7 +393,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public string GetSrvPingV1(string value1, string value2, string value3, bool value4, string value5, bool value6) {
-            return base.Channel.GetSrvPingV1(value1, value2, value3, value4, value5, value6);
+            return UtenKontekst(() => base.Channel.GetSrvPingV1(value1, value2, value3, value4, value5, value6));
         }
         
         public System.Threading.Tasks.Task<string> GetSrvPingV1Async(string value1, string value2, string value3, bool value4, string value5, bool value6) {
@@ -444,7 +457,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public string programstatus(string value1, string value2) {
-            return base.Channel.programstatus(value1, value2);
+            return UtenKontekst(() => base.Channel.programstatus(value1, value2));
         }
         
         public System.Threading.Tasks.Task<string> programstatusAsync(string value1, string value2) {
@@ -460,7 +473,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public string hentnummer2(string value1, string value2, string value3) {
-            return base.Channel.hentnummer2(value1, value2, value3);
+            return UtenKontekst(() => base.Channel.hentnummer2(value1, value2, value3));
         }
         
         public System.Threading.Tasks.Task<string> hentnummer2Async(string value1, string value2, string value3) {
@@ -476,7 +489,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public RootObject sok1881tekst(string value1, string value2, string value3) {
-            return base.Channel.sok1881tekst(value1, value2, value3);
+            return UtenKontekst(() => base.Channel.sok1881tekst(value1, value2, value3));
         }
         
         public System.Threading.Tasks.Task<RootObject> sok1881tekstAsync(string value1, string value2, string value3) {
