@@ -32,6 +32,26 @@ namespace ZenneLin.Tests
         }
 
         [Fact]
+        public void ImportertIniOgEldreInnstillingerLesesInnVedStart()
+        {
+            string ini = Path.Combine(Application.StartupPath, "SmartCall innstillinger.ini");
+            File.WriteAllLines(ini, new[] { "CrmSoFirmakort:1", "CrmAutoOppslagsmodusInn:3", "CrmSoUrl2:https://so.crm.example/" });
+            try
+            {
+                object cac = Kontekst.Lag(("clickToCallMedSkype", "1"));
+
+                Assert.True(Kontekst.Felt<bool>(cac, "CrmSoFirmakort"));
+                Assert.Equal(3, Kontekst.Felt<int>(cac, "CrmAutoOppslagsmodusInn"));
+                Assert.Equal("https://so.crm.example/", Kontekst.Felt<string>(cac, "CrmSoUrl2"));
+                Assert.Equal(3, Kontekst.Felt<int>(cac, "clickToCallType"));
+            }
+            finally
+            {
+                File.Delete(ini);
+            }
+        }
+
+        [Fact]
         public void AvsluttStopperTjenesteneOgLagrer()
         {
             object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true });
