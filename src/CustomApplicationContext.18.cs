@@ -66,16 +66,6 @@ namespace ZenneLin
             public List<ZendeskServiceUser> results { get; set; }
         }
 
-        public class ZendeskServiceUser
-        {
-            public long id { get; set; }
-            public string name { get; set; }
-            public string phone { get; set; }
-            public string email { get; set; }
-            public string organization_id { get; set; }
-            public string role { get; set; }
-        }
-
         async Task<int> lookupCrmDatabaseDynamics(string crmOppslagUrl, int samtaleId, bool vanlig1881oppslag)
         {
             return await lookupCrmDatabaseDynamicsAsync(crmOppslagUrl, samtaleId, vanlig1881oppslag, this);

@@ -444,5 +444,7 @@ namespace ZenneLin
         public string phone { get; set; }
         public string email { get; set; }
         public string organization_id { get; set; }
+        [Newtonsoft.Json.JsonProperty(NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string role { get; set; }
     }
 }

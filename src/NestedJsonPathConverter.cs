@@ -7,7 +7,7 @@ using Newtonsoft.Json.Serialization;
 
 namespace ZenneLin
 {
-    // Leser og skriver egenskaper med [JsonProperty("a.b")] som nestede stier (f.eks. "_embedded.limeobjects" i Lime-svar)
+    // Leser egenskaper med [JsonProperty("a.b")] som nestede stier (f.eks. "_embedded.limeobjects" i Lime-svar)
     public class NestedJsonPathConverter : JsonConverter
     {
         public override bool CanConvert(Type objectType)
@@ -29,24 +29,10 @@ namespace ZenneLin
             return target;
         }
 
-        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
-        {
-            JObject jo = new JObject();
-            foreach (PropertyInfo prop in value.GetType().GetProperties().Where(p => p.CanRead))
-            {
-                object verdi = prop.GetValue(value);
-                if (verdi == null && serializer.NullValueHandling == NullValueHandling.Ignore) continue;
-                string[] deler = navn(prop, serializer).Split('.');
-                JObject node = jo;
-                for (int i = 0; i < deler.Length - 1; i++)
-                {
-                    if (!(node[deler[i]] is JObject neste)) node[deler[i]] = neste = new JObject();
-                    node = neste;
-                }
-                node[deler[deler.Length - 1]] = verdi == null ? JValue.CreateNull() : JToken.FromObject(verdi, serializer);
-            }
-            jo.WriteTo(writer);
-        }
+        // Skriving går som vanlig (ingen skrevne typer har nestede stier)
+        public override bool CanWrite => false;
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => throw new NotSupportedException();
 
         static string navn(PropertyInfo prop, JsonSerializer serializer)
         {
