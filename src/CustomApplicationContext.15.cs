@@ -36,7 +36,7 @@ namespace ZenneLin
         {
             public HotkeyManager()
             {
-                var cp = new CreateParams();
+                var cp = new CreateParams { Caption = "" };
                 this.CreateHandle(cp);
             }
 

@@ -214,6 +214,8 @@ namespace ZenneLin
             timerLukkSamtalevinduAktiv = false;
             sjekkForm.Invoke(new MethodInvoker(() =>
             {
+                foreach (FormSamtalestatus vindu in avsluttedeSamtalevinduer) if (!vindu.IsDisposed) vindu.Close();
+                avsluttedeSamtalevinduer.Clear();
                 if (!samtale1aktiv && infoForm1 != null) infoForm1.Close();
                 if (!samtale2aktiv && infoForm2 != null) infoForm2.Close();
             }));

@@ -14,6 +14,9 @@ namespace ZenneLin
 
     public partial class CustomApplicationContext : ApplicationContext
     {
+        // Vinduene til avsluttede samtaler som _timerLukkSamtalevindu skal lukke, også når plassen er tatt av en ny samtale
+        readonly List<FormSamtalestatus> avsluttedeSamtalevinduer = new List<FormSamtalestatus>();
+
         // Avslutter samtalen med callId: frigjør plassen, legger samtalen i anropslisten, lukker vinduet, setter Busylight ledig og logger i CRM
         public void avsluttMobilSamtale(string callId)
         {
@@ -61,6 +64,8 @@ namespace ZenneLin
             if (_timerLukkSamtalevindu != null && oppslagsvinduSekunder > 0)
             {
                 timerLukkSamtalevinduAktiv = true;
+                FormSamtalestatus vindu = samtale == 1 ? infoForm1 : infoForm2;
+                if (vindu != null) avsluttedeSamtalevinduer.Add(vindu);
                 _timerLukkSamtalevindu.Stop();
                 _timerLukkSamtalevindu.Start();
             }

@@ -272,10 +272,6 @@ namespace ZenneLin
                         else
                         {
 
-                            // This value name differs only in case from the
-                            // "SalesforceRefreshToken" read in SalesforceLoginAsync. Windows
-                            // registry value names are case-insensitive, so both refer to the same
-                            // value.
                             masterKey.SetValue("SalesforceRefreshToken", SalesforceRefreshtoken);
                             masterKey.SetValue("SalesforceAccessToken", SalesforceAccessToken);
                         }
@@ -683,7 +679,7 @@ namespace ZenneLin
                 bool medDll2 = false;
                 if (medConfigUpdate)
                 {
-                    string medConfigUpdateConfigFileName = System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe.Config";
+                    string medConfigUpdateConfigFileName = System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe.config";
                     string medConfigUpdateAppFileName = System.Windows.Forms.Application.StartupPath + @"\AppConfigUpdate.exe";
                     string medConfigUpdateAppFileName2 = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ZenneLin.exe");
 

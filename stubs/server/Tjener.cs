@@ -1,11 +1,11 @@
 // The local replacement server (see README): it stands in for every host the program calls. HTTP on
 // 127.0.0.1:80, HTTPS and WSS on 127.0.0.1:443 with the test certificate that stubs/setup.sh makes, routed by
-// Host header and path; a host with no route gets the files under stubs/data/<host>/. Each service adds its
-// routes (Rute) and websocket feeds (Feed) at the start, as Leverandor does. The control endpoint on
+// Host header and path; a host with no route gets the files under stubs/data/<host>/. Each service is a class with a
+// static Registrer that adds its routes (Rute) and websocket feeds (Feed) at the start, as Leverandor does. The control endpoint on
 // http://localhost:8790/ shows what reached the server and lets a test or a try push events to a feed:
 //   GET  /logg                  every request, websocket connection and message, as JSON
 //   GET  /lager                 the vendor service's own store (pings, messages, view log)
-//   POST /nullstill             empties the log and the store and lists the update files' own version again
+//   POST /nullstill             empties the log, and each service's static Nullstill resets its store
 //   POST /oppdatering?versjon=V the update files list version V
 //   POST /hendelse/<feed>       the body goes as one text frame to every client connected to the feed
 // Arguments: the data folder (stubs/data) and the certificate (PKCS#12, password "zennelin").
@@ -80,7 +80,9 @@ namespace ZenneLin.Server
         static void Main(string[] args)
         {
             Data = Path.GetFullPath(args[0]);
-            Leverandor.Registrer();
+            // Hver tjeneste (Leverandor, operatørene, CRM-ene …) har en statisk Registrer som legger til rutene sine
+            foreach (Type tjeneste in typeof(Tjener).Assembly.GetTypes())
+                tjeneste.GetMethod("Registrer", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null)?.Invoke(null, null);
             Feed("ably", "/channels/");
 
             Start(new HttpServer(IPAddress.Loopback, 80, false));
@@ -159,7 +161,8 @@ namespace ZenneLin.Server
             else if (sti == "/nullstill" && req.HttpMethod == "POST")
             {
                 lock (logg) logg.Clear();
-                Leverandor.Nullstill();
+                foreach (Type tjeneste in typeof(Tjener).Assembly.GetTypes())
+                    tjeneste.GetMethod("Nullstill", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null)?.Invoke(null, null);
             }
             else if (sti == "/oppdatering" && req.HttpMethod == "POST") Leverandor.Oppdateringsversjon = HttpUtility.ParseQueryString(req.Url.Query)["versjon"];
             else if (sti.StartsWith("/hendelse/") && req.HttpMethod == "POST" && feeder.ContainsKey(sti.Substring(10)))
