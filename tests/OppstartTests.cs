@@ -92,5 +92,16 @@ namespace ZenneLin.Tests
             Assert.DoesNotContain("FERDIG", utskrift);
             Assert.Equal("0", restart);
         }
+
+        [Fact]
+        public void KlikkForRingeRegistrererHurtigtastenOgFullforerOppstarten()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { TalkmorestandaloneVersjon = true, programverMobil = "5" },
+                ("mobilIntegrasjon", "1"), ("apiUser", "4791234567"), ("clickToCall", "1"), ("clickToCallKeyModifier", "CTRL"), ("clickToCallKey", "F9"));
+
+            Assert.NotEqual(System.IntPtr.Zero, Kontekst.Felt<NativeWindow>(cac, "HotKeyManager").Handle);
+            Assert.NotNull(Kontekst.Felt<object>(cac, "ablyChannel"));
+            Assert.Equal(1, Kontekst.Felt<int>(cac, "iconStatus"));
+        }
     }
 }

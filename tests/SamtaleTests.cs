@@ -59,5 +59,27 @@ namespace ZenneLin.Tests
             Assert.Equal("+4721001000", Kontekst.Felt<string>(cac, "samtale1telefon"));
             Assert.True(Kontekst.PaaUi(() => Kontekst.Felt<bool>(cac, "conversationMobil1Outgoing")));
         }
+
+        [Fact]
+        public void VinduetTilHverAvsluttetSamtaleLukkesOgsaaNaarPlassenErTattIgjen()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true }, ("testoppslag", "1"));
+            Kontekst.Felt<System.Timers.Timer>(cac, "_timerLukkSamtalevindu").Interval = 1000;
+            var hjelp = ((ToolStripMenuItem)Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Hjelp")).DropDownItems.Cast<ToolStripItem>();
+            Form Samtale(string punkt)
+            {
+                Kontekst.PaaUi(() => hjelp.Single(i => i.Text == punkt).PerformClick());
+                for (int i = 0; i < 100 && !Kontekst.Felt<bool>(cac, "samtale1aktiv"); i++) Thread.Sleep(100);
+                Form vindu = Kontekst.Felt<Form>(cac, "infoForm1");
+                Kontekst.PaaUi(() => hjelp.Single(i => i.Text == "Avslutt testoppslag").PerformClick());
+                return vindu;
+            }
+
+            Form inn = Samtale("Start testoppslag Inn"), ut = Samtale("Start testoppslag Ut");
+            Assert.NotSame(inn, ut);
+            Thread.Sleep(2500);
+
+            Assert.False(Kontekst.PaaUi(() => inn.Visible || ut.Visible));
+        }
     }
 }
