@@ -162,6 +162,16 @@ namespace ZenneLin
                 _timerPing.Interval = 60000;
                 _timerPing.Start();
                 SystemEvents.SessionEnding += SystemEvents_SessionEnding;
+                if (annonseversjon)
+                {
+                    fyllAnnonser();
+                    _timerAnnonser.Tick += (s, e) => fyllAnnonser();
+                    _timerAnnonser.Interval = 60000;
+                    _timerAnnonser.Start();
+                    _timerVisningslogg.Tick += (s, e) => startVisningslogg();
+                    _timerVisningslogg.Interval = 3600000;
+                    _timerVisningslogg.Start();
+                }
                 if (TelenorMittMbn) fMittMbn = new FormMittMbn();
 
                 status = "5";

@@ -51,6 +51,7 @@ namespace ZenneLin
             this.listViewAnnonser.TabIndex = 0;
             this.listViewAnnonser.UseCompatibleStateImageBehavior = false;
             this.listViewAnnonser.View = System.Windows.Forms.View.Details;
+            this.listViewAnnonser.ItemActivate += new System.EventHandler(this.listViewAnnonser_ItemActivate);
             // 
             // columnHeaderNavn
             // 

@@ -156,6 +156,9 @@ namespace ZenneLin.ServiceReference1 {
     [System.Runtime.Serialization.DataContractAttribute(Name="Ads", Namespace="http://schemas.datacontract.org/2004/07/SmartCallService")]
     [System.SerializableAttribute()]
     public partial class Ads : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Ad[] Annonser { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -163,6 +166,28 @@ namespace ZenneLin.ServiceReference1 {
     [System.Runtime.Serialization.DataContractAttribute(Name="AdsFelles", Namespace="http://schemas.datacontract.org/2004/07/SmartCallService")]
     [System.SerializableAttribute()]
     public partial class AdsFelles : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Ad[] Annonser { get; set; }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="Ad", Namespace="http://schemas.datacontract.org/2004/07/SmartCallService")]
+    [System.SerializableAttribute()]
+    public partial class Ad : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Id { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Navn { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Tlf { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Url { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -401,7 +426,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public Ads GetAds(string value1, string value2) {
-            return base.Channel.GetAds(value1, value2);
+            return UtenKontekst(() => base.Channel.GetAds(value1, value2));
         }
         
         public System.Threading.Tasks.Task<Ads> GetAdsAsync(string value1, string value2) {
@@ -409,7 +434,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public AdsFelles GetAdsFelles(string value1, string value2, string value3) {
-            return base.Channel.GetAdsFelles(value1, value2, value3);
+            return UtenKontekst(() => base.Channel.GetAdsFelles(value1, value2, value3));
         }
         
         public System.Threading.Tasks.Task<AdsFelles> GetAdsFellesAsync(string value1, string value2, string value3) {
@@ -417,7 +442,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public System.IO.Stream GetAd(string value1, string value2) {
-            return base.Channel.GetAd(value1, value2);
+            return UtenKontekst(() => base.Channel.GetAd(value1, value2));
         }
         
         public System.Threading.Tasks.Task<System.IO.Stream> GetAdAsync(string value1, string value2) {
@@ -425,7 +450,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public string Visningslogg(string value1, string value2, string value3, string value4) {
-            return base.Channel.Visningslogg(value1, value2, value3, value4);
+            return UtenKontekst(() => base.Channel.Visningslogg(value1, value2, value3, value4));
         }
         
         public System.Threading.Tasks.Task<string> VisningsloggAsync(string value1, string value2, string value3, string value4) {

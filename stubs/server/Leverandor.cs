@@ -3,8 +3,9 @@
 // www.vendor.example. The licence checks always refuse: GetConfigValues10 and godkjenn answer a SOAP fault,
 // programstatus answers "2" (licence locked). hentnummer2 and sok1881tekst search the directory in
 // stubs/data/1881.json; GetSrvPingV1, SetSrvMessageV1 and Visningslogg go to the server's own store; the
-// message and ad contracts have no members in the client, so those answers are empty contracts, and GetAd
-// answers the file stubs/data/annonser/<id> when there is one. The update host serves stubs/data/www.vendor.example/;
+// message contract has no members in the client, so that answer is an empty contract. GetAdsFelles answers the
+// common ads and GetAds the reseller's own ads in stubs/data/annonser/annonser.json, and GetAd the image
+// stubs/data/annonser/<id>.jpg (empty when there is none). The update host serves stubs/data/www.vendor.example/;
 // its SmartCallUpdater*.xml files list the version the control endpoint sets, if it set one.
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +28,13 @@ namespace ZenneLin.Server
             public string Navn, Adresse, Postnummer, Poststed, Orgnr;
             public string[] Nummer = new string[0];
             public Kontaktpunkt[] Kontaktpunkter = new Kontaktpunkt[0];
+        }
+
+        public class Annonse
+        {
+            public int Id;
+            public string Navn, Tlf, Url;
+            public bool Forhandler;
         }
 
         public class Kontaktpunkt
@@ -62,9 +70,10 @@ namespace ZenneLin.Server
                 case "GetSrvPingV1": Lagre("ping", v); Svar(f, op, "OK"); break;
                 case "SetSrvMessageV1": Lagre("meldinger", v); Svar(f, op, "OK"); break;
                 case "Visningslogg": Lagre("visningslogg", v); Svar(f, op, "OK"); break;
-                case "GetMessages": case "GetSrvMessagesV1": case "GetSrvMessagesV2": case "GetAds": case "GetAdsFelles": Svar(f, op, Kontrakt()); break;
+                case "GetMessages": case "GetSrvMessagesV1": case "GetSrvMessagesV2": Svar(f, op, Kontrakt()); break;
+                case "GetAds": case "GetAdsFelles": Svar(f, op, Kontrakt(Annonser(op == "GetAds"))); break;
                 case "GetAd":
-                    string fil = Path.Combine(Tjener.Data, "annonser", Path.GetFileName(v[1]));
+                    string fil = Path.Combine(Tjener.Data, "annonser", Path.GetFileName(v[1]) + ".jpg");
                     Svar(f, op, System.Convert.ToBase64String(File.Exists(fil) ? File.ReadAllBytes(fil) : new byte[0]));
                     break;
                 case "GetConfigValues10": case "godkjenn": Feil(f, "Lisensen er ikke godkjent"); break;
@@ -73,6 +82,12 @@ namespace ZenneLin.Server
         }
 
         static List<Oppforing> Katalog() => JsonConvert.DeserializeObject<List<Oppforing>>(File.ReadAllText(Path.Combine(Tjener.Data, "1881.json")));
+
+        // Forhandlerens egne annonser eller fellesannonsene, med medlemmene i den rekkefølgen klienten venter
+        static XElement Annonser(bool forhandler) =>
+            new XElement(A + "Annonser", JsonConvert.DeserializeObject<List<Annonse>>(File.ReadAllText(Path.Combine(Tjener.Data, "annonser", "annonser.json")))
+                .Where(a => a.Forhandler == forhandler).Select(a => new XElement(A + "Ad", new XElement(A + "Id", a.Id), new XElement(A + "Navn", a.Navn),
+                    new XElement(A + "Tlf", a.Tlf), new XElement(A + "Url", a.Url))));
 
         // {navn}{adresse}{postnummer sted}{orgnr}{antall treff}, for det første treffet
         static string Hentnummer(string nummer)
