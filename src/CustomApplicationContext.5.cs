@@ -66,7 +66,7 @@ namespace ZenneLin
                     // without the other still counts as not logged in.
                     if (string.IsNullOrWhiteSpace(SalesforceRefreshtoken) || string.IsNullOrWhiteSpace(SalesforceAccessToken))
                     {
-                        SalesforceLoginAsyncDel2Async("SalesforceLoginAsync", nyLogin);
+                        await SalesforceLoginAsyncDel2Async("SalesforceLoginAsync", nyLogin);
                     }
 
                     // A blank access token at this point means no usable login. The user is told
@@ -213,9 +213,9 @@ namespace ZenneLin
                 logg(response.ToString() + Environment.NewLine);
                 string txtContent = await response.Content.ReadAsStringAsync();
                 logg(txtContent + Environment.NewLine);
-                // The first and last characters are stripped from the reply. For example, a quoted
+                // The quotes of the JSON string are dropped from the reply. For example, a quoted
                 // JSON string "abc" becomes abc.
-                authorizationCode = txtContent.Substring(1, txtContent.Length - 2);
+                authorizationCode = txtContent.Trim('"');
                 logg("authorizationCode:<" + authorizationCode + ">" + Environment.NewLine);
                 // The relay answers "Unknown" until a code exists for this state. Any other text
                 // is taken as the authorization code and ends the loop.

@@ -90,16 +90,16 @@ namespace ZenneLin
                             // Thread.Sleep blocks the calling thread for the whole wait rather
                             // than yielding it between polls.
                             Thread.Sleep(2000);
-                            // A reply of exactly "Unknown" means the code has not arrived yet; any
-                            // other body, an error body included, is taken as the code.
+                            // A reply of "Unknown" means the code has not arrived yet; any other body,
+                            // an error body included, is taken as the code.
                             HttpResponseMessage response = await HubspotClient.GetAsync("https://relay.vendor.example/SmartCallRest/Hubspot/Code?state=" + HSstate);
                             logg(response.ToString() + Environment.NewLine);
                             var txtContent = await response.Content.ReadAsStringAsync();
                             logg(txtContent + Environment.NewLine);
-                            authorizationCode =txtContent;
+                            // The relay answers a JSON string, so its quotes are dropped, as in the
+                            // Zendesk poll further down.
+                            authorizationCode = txtContent.Trim('"');
                             logg("authorizationCode:<" + authorizationCode + ">" + Environment.NewLine);
-                            // The raw body is compared as it stands, with no trimming or quote
-                            // stripping, unlike the Zendesk poll further down.
                             ok = authorizationCode != "Unknown";
                             teller++;
                         }
@@ -410,11 +410,9 @@ namespace ZenneLin
                             logg(response.ToString() + Environment.NewLine);
                             var txtContent = await response.Content.ReadAsStringAsync();
                             logg(txtContent + Environment.NewLine);
-                            // The relay body is taken to be wrapped in one character on each side,
-                            // which is dropped. For example, a body of "abc" with its surrounding
-                            // quotes becomes abc. A body shorter than two characters makes
-                            // Substring throw.
-                            authorizationCode = txtContent.Substring(1, txtContent.Length - 2);
+                            // The relay body is a JSON string, whose quotes are dropped. For example,
+                            // a body of "abc" with its surrounding quotes becomes abc.
+                            authorizationCode = txtContent.Trim('"');
                             logg("authorizationCode:<" + authorizationCode + ">" + Environment.NewLine);
                             // Any stripped body other than Unknown ends the loop and is used as
                             // the code.
@@ -458,7 +456,7 @@ namespace ZenneLin
                                 else
                                 {
                                     logg("ZendeskService Login Error: " + response.ReasonPhrase);
-                                    HSloginOk = false;
+                                    ZendeskServiceLoginOk = false;
                                     try
                                     {
                                         var responseContent = await response.Content.ReadAsStringAsync();
@@ -486,9 +484,9 @@ namespace ZenneLin
                 ZendeskServiceLoginJobber = false;
             } else if (ZendeskServiceAccessToken != "")
                 ZendeskServiceLoginOk = true;
-            // The agent lookup runs only when the ZendeskElis flag is set. It uses the token
+            // The agent lookup runs only when the ZendeskValbelor flag is set. It uses the token
             // whether it came from memory, the registry or the new login.
-            if (ZendeskServiceLoginOk && ZendeskElis)
+            if (ZendeskServiceLoginOk && ZendeskValbelor)
             {
                 // antall counts the results visited, and funnet marks that the first non end-user
                 // match has been handled.
@@ -557,10 +555,10 @@ namespace ZenneLin
                                                 dynamic groupObject = Newtonsoft.Json.JsonConvert.DeserializeObject(responseContent);
                                                 string groupName = groupObject.group.name;
                                                 logg("Gruppe: " + groupName);
-                                                // ZendeskElisTeam is written only on a successful
+                                                // ZendeskValbelorTeam is written only on a successful
                                                 // group fetch; on failure it keeps whatever value it
                                                 // had before.
-                                                ZendeskElisTeam = groupName;
+                                                ZendeskValbelorTeam = groupName;
                                             }
                                             else
                                             {
@@ -597,10 +595,10 @@ namespace ZenneLin
                 // a match with an empty team gives the missing-group message.
                 if (!funnet)
                     MessageBox.Show("Bruker ble ikke funnet i Zendesk, sjekk oppsett av mobilnummer og at det finnes en bruker i Zendesk med dette nummer.");
-                else if (ZendeskElisTeam == "")
+                else if (ZendeskValbelorTeam == "")
                     MessageBox.Show("Gruppe for brukeren ble ikke funnet og vil ikke rapporteres korrekt i tickjets som opprettes");
             }
-            // Returns true whatever happened; the outcome is in the login flag, ZendeskElisTeam
+            // Returns true whatever happened; the outcome is in the login flag, ZendeskValbelorTeam
             // and the log.
             return true;
         }

@@ -440,6 +440,8 @@ namespace ZenneLin
 
     public class ZendeskServiceUser
     {
+        [Newtonsoft.Json.JsonProperty(NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public long? id { get; set; }
         public string name { get; set; }
         public string phone { get; set; }
         public string email { get; set; }
