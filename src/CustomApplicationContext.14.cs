@@ -294,7 +294,7 @@ namespace ZenneLin
 
                             }
 
-                            if (HSexpires.AddSeconds(30) > DateTime.Now) await HubspotAccessToken();
+                            if (HSexpires.AddSeconds(30) < DateTime.Now) await HubspotAccessToken();
 
                             using (var httpClient = new HttpClient())
                             {
@@ -444,7 +444,7 @@ namespace ZenneLin
                     }
 
                     // 8 Zendesk (Elis)
-                    else if (crmVersjon == "8" && ZendeskElis)
+                    else if (crmVersjon == "8" && ZendeskValbelor)
                     {
                     }
                     // 8 Zendesk med Insight (Layout) 

@@ -35,8 +35,6 @@ namespace ZenneLin
         public bool TelenorVersjon = false;
         public static bool ikkeLagreLime = false;
         bool deaktiverTelenorMbnUtgaendeOppslag = false;
-        public bool ZendeskElis = false;
-        public string ZendeskElisTeam = "";
 
         SemaphoreSlim semaphore = new SemaphoreSlim(1, 1);
 
@@ -115,7 +113,7 @@ namespace ZenneLin
                 TeliaMobilstatus = cv.TeliaMobilstatus;
                 TeliaNummeroppslag = cv.TeliaNummeroppslag;
                 Legal365 = cv.Legal365;
-                ZendeskElis = cv.ZendeskElis;
+                ZendeskValbelor = cv.ZendeskElis;
                 spesialCrm = cv.spesialCrm;
                 spesialCrmWeburl = cv.spesialCrmWeburl ?? "";
                 spesialCrmListe = new Dictionary<string, string>();
@@ -194,7 +192,11 @@ namespace ZenneLin
                         LimeClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/hal+json"));
                     }
                     else if (crmVersjon == "7") await HSloginAsync("oppstart", false);
-                    else if (crmVersjon == "8") await ZendeskServiceLoginAsync("oppstart", false);
+                    else if (crmVersjon == "8")
+                    {
+                        await ZendeskServiceLoginAsync("oppstart", false);
+                        if (CrmZdTicket) startZendeskMeldingstjener();
+                    }
                     else if (crmVersjon == "10") await SalesforceLoginAsync("oppstart", false);
                 }
 

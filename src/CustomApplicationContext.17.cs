@@ -76,7 +76,9 @@ namespace ZenneLin
             }
             if (busylightAktiver) BusyLightLedig("avsluttMobilSamtale", callId);
 
-            if (medCrm && crmIdSamtale != "" && ((Outgoing && CrmHistorikkUt == 3) || (!Outgoing && CrmHistorikkInn == 3) || crmSakAutomatisk == 2 || CrmDynamicsTimeforing == 2))
+            // Zendesk: en ukjent innringer blir ny kontakt (CrmHistorikkInn 2)
+            if (medCrm && ((crmIdSamtale != "" && ((Outgoing && CrmHistorikkUt == 3) || (!Outgoing && CrmHistorikkInn == 3) || crmSakAutomatisk == 2 || CrmDynamicsTimeforing == 2))
+                || (crmIdSamtale == "" && crmVersjon == "8" && !Outgoing && CrmHistorikkInn == 2)))
                 crmoppslag(telefon, Outgoing, false, true, false, 'H', 0, samtale, false);
         }
 

@@ -359,7 +359,7 @@ namespace ZenneLin
                         //Zendesk
                         if (trace == 'E') ZendeskTicketOpprettet = false;
 
-                        if (crmAntallTreff == 1 || trace != 'F')
+                        if (crmAntallTreff == 1 || (trace != 'F' && trace != 'H'))
 
                         {
 

@@ -285,7 +285,7 @@ namespace ZenneLin
                         if (crmPersonOppslag == true)
                             entityType = "user";
                         else
-                            entityType = "organization/";
+                            entityType = "organization";
                         string message = entityType + ":" + crmIdOppslag;
                         logg("Zendesk Sending request(1): " + message);
                         await ZendeskSendMessageToAllClients(message);
