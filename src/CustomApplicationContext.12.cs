@@ -210,6 +210,7 @@ namespace ZenneLin
                 lisensItem.Click += new System.EventHandler(meny_lisens_Click);
                 endringsloggItem.Click += new System.EventHandler(meny_showEndringslogg_Click);
                 hvaErItem.Click += new System.EventHandler(meny_showHvaErSmartCall_Click);
+                diagnosebItem.Click += new System.EventHandler(meny_visMobilstatusVinduItem_Click);
 
                 if (crmVersjon == "2" && xFullversjon)
                 {
@@ -343,6 +344,7 @@ namespace ZenneLin
         }
         private void meny_show1881APIItem_Click(object sender, EventArgs e)
         {
+            if (!med1881pluss) advarsel1881API();
             Show1881API();
         }
         private void meny_annonseliste_Click(object sender, EventArgs e)

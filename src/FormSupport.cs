@@ -1,9 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace ZenneLin
 {
-    // Kontaktinformasjon for support (supportNavn, -Tlf, -Mail, -Url)
+    // Kontaktinformasjon for support (supportNavn, -Tlf, -Mail, -Url); telefon, e-post og nettside åpnes ved klikk
     public partial class FormSupport : Form
     {
         public FormSupport()
@@ -24,6 +25,21 @@ namespace ZenneLin
         {
             Text = "SmartCall avsluttes";
             labelOverskrift.Text = "SmartCall avsluttes. Kontakt systemansvarlig eller leverandør:";
+        }
+
+        private void labelTlf_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start("tel:" + labelTlf.Text);
+        }
+
+        private void labelMail_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start("mailto:" + labelMail.Text);
+        }
+
+        private void labelUrl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start(labelUrl.Text);
         }
     }
 }

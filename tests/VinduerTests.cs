@@ -1,0 +1,55 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZenneLin.ServiceReference1;
+
+namespace ZenneLin.Tests
+{
+    // Vinduene tray-menyen åpner: katalogsøket i 1881 (search1881API mot stubs/server/Bedrift1881.cs)
+    [Collection("Program")]
+    public class VinduerTests
+    {
+        static T Kontroll<T>(Form vindu, string navn) => (T)vindu.GetType().GetField(navn, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vindu);
+
+        static void Klikk(object cac, string tekst) =>
+            Kontekst.PaaUi(() => Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == tekst).PerformClick());
+
+        static string[][] Sok(Form vindu, string sok) => Kontekst.PaaUi(() =>
+        {
+            Kontroll<TextBox>(vindu, "textBoxSok").Text = sok;
+            Kontroll<Button>(vindu, "buttonSok").PerformClick();
+            return Kontroll<ListView>(vindu, "listViewTreff").Items.Cast<ListViewItem>()
+                .Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
+        });
+
+        [Fact]
+        public void KatalogsokListerTreffeneMedNumreOgIngenTreffGirIngenResultater()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true }, ("med1881pluss", "1"));
+            Klikk(cac, "Katalogsøk (1881)");
+            Form vindu = Kontekst.Felt<Form>(cac, "f1881API");
+            Assert.True(Kontekst.PaaUi(() => vindu.Visible));
+
+            string[][] treff = Sok(vindu, "munkegata");
+            Assert.Equal(new[] { "Per Hansen", "Nidaros Regnskap AS" }, treff.Select(t => t[0]));
+            Assert.Equal("Munkegata 20, 7011 Trondheim", treff[0][1]);
+            Assert.Equal("73500000, 98765432", treff[0][2]);
+            Assert.Equal("", Kontekst.PaaUi(() => Kontroll<Label>(vindu, "labelStatus").Text));
+
+            Assert.Empty(Sok(vindu, "Finnmarksgata"));
+            Assert.Equal("Ingen resultater", Kontekst.PaaUi(() => Kontroll<Label>(vindu, "labelStatus").Text));
+            Kontekst.PaaUi(() => vindu.Close());
+        }
+
+        [Fact]
+        public void KatalogsokUten1881PlussGirAdvarsel()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true });
+            var vinduer = Hjelp.KjorOgLukkVinduer(() => Klikk(cac, "Katalogsøk (1881)"), 60);
+            Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
+                && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Denne funksjonen krever et abonnement fra 1881."));
+            Assert.Null(Kontekst.Felt<Form>(cac, "f1881API"));
+        }
+    }
+}
