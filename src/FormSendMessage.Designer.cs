@@ -30,6 +30,7 @@ namespace ZenneLin
         {
             this.label1 = new System.Windows.Forms.Label();
             this.textBoxMelding = new System.Windows.Forms.TextBox();
+            this.buttonSend = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label1
@@ -50,11 +51,22 @@ namespace ZenneLin
             this.textBoxMelding.Size = new System.Drawing.Size(460, 150);
             this.textBoxMelding.TabIndex = 1;
             // 
+            // buttonSend
+            // 
+            this.buttonSend.Location = new System.Drawing.Point(397, 184);
+            this.buttonSend.Name = "buttonSend";
+            this.buttonSend.Size = new System.Drawing.Size(75, 23);
+            this.buttonSend.TabIndex = 2;
+            this.buttonSend.Text = "Send";
+            this.buttonSend.UseVisualStyleBackColor = true;
+            this.buttonSend.Click += new System.EventHandler(this.buttonSend_Click);
+            // 
             // FormSendMessage
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(484, 191);
+            this.ClientSize = new System.Drawing.Size(484, 219);
+            this.Controls.Add(this.buttonSend);
             this.Controls.Add(this.textBoxMelding);
             this.Controls.Add(this.label1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -71,5 +83,6 @@ namespace ZenneLin
 
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox textBoxMelding;
+        private System.Windows.Forms.Button buttonSend;
     }
 }

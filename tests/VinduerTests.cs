@@ -6,7 +6,8 @@ using ZenneLin.ServiceReference1;
 
 namespace ZenneLin.Tests
 {
-    // Vinduene tray-menyen åpner: katalogsøket i 1881 (search1881API mot stubs/server/Bedrift1881.cs)
+    // Vinduene tray-menyen åpner: katalogsøket i 1881 (search1881API mot stubs/server/Bedrift1881.cs) og
+    // meldingene administratoren sender til brukerne (SetSrvMessageV1, hentet med _timerMessage)
     [Collection("Program")]
     public class VinduerTests
     {
@@ -50,6 +51,33 @@ namespace ZenneLin.Tests
             Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
                 && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Denne funksjonen krever et abonnement fra 1881."));
             Assert.Null(Kontekst.Felt<Form>(cac, "f1881API"));
+        }
+
+        [Fact]
+        public void MeldingFraAdministratorNaarBrukerSomMottarMeldingerOgIkkeAndre()
+        {
+            var cv = new ConfigValue10 { xFullversjon = true };
+            object admin = Kontekst.Start(cv, ("adminKode", "TEST"));
+            Klikk(admin, "Send melding til brukere");
+            Form vindu = Kontekst.Felt<Form>(admin, "fSendMessage");
+            Kontekst.PaaUi(() =>
+            {
+                Kontroll<TextBox>(vindu, "textBoxMelding").Text = "Kundemøte flyttet til kl 14";
+                Kontroll<Button>(vindu, "buttonSend").PerformClick();
+            });
+            Assert.True(Kontekst.PaaUi(() => vindu.IsDisposed));
+
+            foreach (bool mottar in new[] { true, false })
+            {
+                object bruker = Kontekst.Start(cv, ("mottaEksterneMeldinger", mottar ? "1" : "0"));
+                var timer = Kontekst.Felt<Timer>(bruker, "_timerMessage");
+                Assert.Equal(mottar, Kontekst.PaaUi(() => timer.Enabled));
+                var vinduer = Hjelp.KjorOgLukkVinduer(() => Kontekst.PaaUi(() =>
+                    typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { System.EventArgs.Empty })), 90);
+                Kontekst.PaaUi(() => timer.Stop());
+                Assert.Equal(mottar, vinduer.Any(f => f.GetType().Name == "MessageBoxForm"
+                    && (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == "Kundemøte flyttet til kl 14"));
+            }
         }
     }
 }
