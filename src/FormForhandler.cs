@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace ZenneLin
 {
-    // Forhandlerens kontaktinformasjon (forhandlernavn, -Tlf, -Mail, -Url); telefon, e-post og nettside åpnes ved klikk
+    // Forhandlerens kontaktinformasjon (forhandlernavn, -Tlf, -Mail, -Url)
     public partial class FormForhandler : Form
     {
         public FormForhandler()
@@ -20,19 +20,18 @@ namespace ZenneLin
             labelUrl.Text = cac.forhandlerUrl;
         }
 
-        private void labelTlf_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        // Telefon, e-post og nettside åpnes med programmet som er knyttet til lenken
+        private void lenke_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start("tel:" + labelTlf.Text);
-        }
-
-        private void labelMail_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-            Process.Start("mailto:" + labelMail.Text);
-        }
-
-        private void labelUrl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-            Process.Start(labelUrl.Text);
+            string lenke = sender == labelTlf ? "tel:" + labelTlf.Text : sender == labelMail ? "mailto:" + labelMail.Text : labelUrl.Text;
+            try
+            {
+                Process.Start(lenke);
+            }
+            catch (Exception ex)
+            {
+                CustomApplicationContext.logg("Exception Message (" + lenke + "): " + ex.Message);
+            }
         }
     }
 }

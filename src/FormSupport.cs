@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace ZenneLin
 {
-    // Kontaktinformasjon for support (supportNavn, -Tlf, -Mail, -Url); telefon, e-post og nettside åpnes ved klikk
+    // Kontaktinformasjon for support (supportNavn, -Tlf, -Mail, -Url)
     public partial class FormSupport : Form
     {
         public FormSupport()
@@ -27,19 +27,18 @@ namespace ZenneLin
             labelOverskrift.Text = "SmartCall avsluttes. Kontakt systemansvarlig eller leverandør:";
         }
 
-        private void labelTlf_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        // Telefon, e-post og nettside åpnes med programmet som er knyttet til lenken
+        private void lenke_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start("tel:" + labelTlf.Text);
-        }
-
-        private void labelMail_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-            Process.Start("mailto:" + labelMail.Text);
-        }
-
-        private void labelUrl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-            Process.Start(labelUrl.Text);
+            string lenke = sender == labelTlf ? "tel:" + labelTlf.Text : sender == labelMail ? "mailto:" + labelMail.Text : labelUrl.Text;
+            try
+            {
+                Process.Start(lenke);
+            }
+            catch (Exception ex)
+            {
+                CustomApplicationContext.logg("Exception Message (" + lenke + "): " + ex.Message);
+            }
         }
     }
 }
