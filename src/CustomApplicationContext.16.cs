@@ -161,6 +161,12 @@ namespace ZenneLin
                 _timerPing.Tick += timerPing_Tick;
                 _timerPing.Interval = 60000;
                 _timerPing.Start();
+                if (mottaEksterneMeldinger)
+                {
+                    _timerMessage.Tick += timerMessage_Tick;
+                    _timerMessage.Interval = 60000;
+                    _timerMessage.Start();
+                }
                 SystemEvents.SessionEnding += SystemEvents_SessionEnding;
                 if (TelenorMittMbn) fMittMbn = new FormMittMbn();
 

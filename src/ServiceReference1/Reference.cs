@@ -149,6 +149,25 @@ namespace ZenneLin.ServiceReference1 {
     [System.Runtime.Serialization.DataContractAttribute(Name="Messages", Namespace="http://schemas.datacontract.org/2004/07/SmartCallService")]
     [System.SerializableAttribute()]
     public partial class Messages : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Melding[] Meldinger { get; set; }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="Melding", Namespace="http://schemas.datacontract.org/2004/07/SmartCallService")]
+    [System.SerializableAttribute()]
+    public partial class Melding : object {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Avsender { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Tekst { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime Tid { get; set; }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -369,7 +388,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public Messages GetSrvMessagesV1(string value1, string value2, System.DateTime value7) {
-            return base.Channel.GetSrvMessagesV1(value1, value2, value7);
+            return UtenKontekst(() => base.Channel.GetSrvMessagesV1(value1, value2, value7));
         }
         
         public System.Threading.Tasks.Task<Messages> GetSrvMessagesV1Async(string value1, string value2, System.DateTime value7) {
@@ -385,7 +404,7 @@ namespace ZenneLin.ServiceReference1 {
         }
         
         public string SetSrvMessageV1(string value1, string value2, string value3, string value4, string value5, string value6, string value7, System.DateTime value8, System.DateTime value9, bool value10) {
-            return base.Channel.SetSrvMessageV1(value1, value2, value3, value4, value5, value6, value7, value8, value9, value10);
+            return UtenKontekst(() => base.Channel.SetSrvMessageV1(value1, value2, value3, value4, value5, value6, value7, value8, value9, value10));
         }
         
         public System.Threading.Tasks.Task<string> SetSrvMessageV1Async(string value1, string value2, string value3, string value4, string value5, string value6, string value7, System.DateTime value8, System.DateTime value9, bool value10) {

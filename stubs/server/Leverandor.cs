@@ -2,8 +2,9 @@
 // licence.example, service.example and lookup.example /service.svc, and for its update host
 // www.vendor.example. The licence checks always refuse: GetConfigValues10 and godkjenn answer a SOAP fault,
 // programstatus answers "2" (licence locked). hentnummer2 and sok1881tekst search the directory in
-// stubs/data/1881.json; GetSrvPingV1, SetSrvMessageV1 and Visningslogg go to the server's own store; the
-// message and ad contracts have no members in the client, so those answers are empty contracts, and GetAd
+// stubs/data/1881.json; GetSrvPingV1, SetSrvMessageV1 and Visningslogg go to the server's own store, and
+// GetSrvMessagesV1 answers the stored messages of the licence sent after the given time and still valid; the
+// other message and ad contracts have no members in the client, so those answers are empty contracts, and GetAd
 // answers the file stubs/data/annonser/<id> when there is one. The update host serves stubs/data/www.vendor.example/;
 // its SmartCallUpdater*.xml files list the version the control endpoint sets, if it set one.
 using System.Collections.Generic;
@@ -62,7 +63,8 @@ namespace ZenneLin.Server
                 case "GetSrvPingV1": Lagre("ping", v); Svar(f, op, "OK"); break;
                 case "SetSrvMessageV1": Lagre("meldinger", v); Svar(f, op, "OK"); break;
                 case "Visningslogg": Lagre("visningslogg", v); Svar(f, op, "OK"); break;
-                case "GetMessages": case "GetSrvMessagesV1": case "GetSrvMessagesV2": case "GetAds": case "GetAdsFelles": Svar(f, op, Kontrakt()); break;
+                case "GetSrvMessagesV1": Svar(f, op, Kontrakt(new XElement(A + "Meldinger", Meldinger(v[0], System.DateTime.Parse(v[2]))))); break;
+                case "GetMessages": case "GetSrvMessagesV2": case "GetAds": case "GetAdsFelles": Svar(f, op, Kontrakt()); break;
                 case "GetAd":
                     string fil = Path.Combine(Tjener.Data, "annonser", Path.GetFileName(v[1]));
                     Svar(f, op, System.Convert.ToBase64String(File.Exists(fil) ? File.ReadAllBytes(fil) : new byte[0]));
@@ -87,6 +89,14 @@ namespace ZenneLin.Server
             new XElement(A + "Hit", new XElement(A + "Company", new XElement(A + "ContactPoints", o.Kontaktpunkter.Select(k =>
                 new XElement(A + "ContactPoint", new XElement(A + "Type", k.Type), new XElement(A + "Value", k.Verdi), new XElement(A + "Values", k.Verdier.Select(p =>
                     new XElement(A + "ContactPointValue", new XElement(A + "Key", p.Key), new XElement(A + "Value", p.Value)))))))));
+
+        // SetSrvMessageV1: lisensnummer, lisensnøkkel, avsender, tekst, …, sendt, gyldig til; gir meldingene til lisensen sendt etter tid og fortsatt gyldige
+        static IEnumerable<XElement> Meldinger(string lisensnummer, System.DateTime tid)
+        {
+            lock (Lager)
+                return Lager["meldinger"].Where(m => m[0] == lisensnummer && System.DateTime.Parse(m[7]) > tid && System.DateTime.Parse(m[8]) > System.DateTime.Now)
+                    .Select(m => new XElement(A + "Melding", new XElement(A + "Avsender", m[2]), new XElement(A + "Tekst", m[3]), new XElement(A + "Tid", m[7]))).ToList();
+        }
 
         static void Lagre(string navn, string[] verdier)
         {
