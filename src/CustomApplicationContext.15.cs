@@ -144,7 +144,7 @@ namespace ZenneLin
                     if (Program.applicationContext.TelenorCallVinduAktivt)
                         Program.applicationContext.avsluttMobilSamtale("Telenor");
                     Program.applicationContext.TelenorCallActive = false;
-                    Program.applicationContext.nyMobilSamtaleAsync("Telenor", anr, false, false, true,anr, calledAnr);
+                    Program.applicationContext.nyMobilSamtaleAsync("Telenor", anr, false, true, true,anr, calledAnr);
                     Program.applicationContext.TelenorCallSiste = DateTime.Now;
                     Program.applicationContext.TelenorCallVinduAktivt = true;
 

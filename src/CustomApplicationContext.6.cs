@@ -437,6 +437,7 @@ namespace ZenneLin
                     // Incoming messages are passed to AblyMessageHandler.OnMessage.
                     // avsluttTjenester unsubscribes this same delegate.
                     ablyChannel.Subscribe(ablyMessageHandler.OnMessage);
+                    _timerLukkSamtalevindu.Elapsed += timerLukkTelenorSamtale_Elapsed;
                     logg("Talkmore API start fullført");
                     ok = true;
                 }
@@ -497,15 +498,15 @@ namespace ZenneLin
             return true;
         }
         /// <summary>
-        /// callId is only logged. The literal "ukjent" is passed on instead, so repeated events for
-        /// the same call are matched by TerminalId rather than by call id.
+        /// Registers a call from an operator event under its own call id, so a second call on the same
+        /// number is told apart from a repeat event.
         /// </summary>
         private void nyTeliasamtale(string callId, string inviterUri, bool Outgoing)
         {
             logg("nyTeliasamtale:" + callId + " " + inviterUri + " " + Outgoing.ToString());
             // The task is not awaited, so this method returns before registration and lookup have
             // finished.
-            nyMobilSamtaleAsync("ukjent", inviterUri, Outgoing, false, true, "", "");
+            nyMobilSamtaleAsync(callId, inviterUri, Outgoing, false, true, "", "");
         }
 
         /// <summary>

@@ -7,7 +7,7 @@
 //   GET  /lager                 the vendor service's own store (pings, messages, view log)
 //   POST /nullstill             empties the log, and each service's static Nullstill resets its store
 //   POST /oppdatering?versjon=V the update files list version V
-//   POST /hendelse/<feed>       the body goes as one text frame to every client connected to the feed
+//   POST /hendelse/<feed>       the body goes as one text frame to every client connected to the feed (ably, phonero, unifon)
 // Arguments: the data folder (stubs/data) and the certificate (PKCS#12, password "zennelin").
 using System;
 using System.Collections.Generic;
@@ -62,6 +62,7 @@ namespace ZenneLin.Server
         static readonly List<Post> logg = new List<Post>();
         static readonly List<(string vert, string sti, Action<Foresporsel> behandler)> ruter = new List<(string, string, Action<Foresporsel>)>();
         static readonly Dictionary<string, string> feeder = new Dictionary<string, string>();
+        static readonly Dictionary<string, Func<WebSocketSharp.Net.HttpListenerRequest, bool>> godkjennere = new Dictionary<string, Func<WebSocketSharp.Net.HttpListenerRequest, bool>>();
         static readonly List<HttpServer> tjenere = new List<HttpServer>();
 
         public static void Rute(string sti, Action<Foresporsel> behandler, params string[] verter)
@@ -69,8 +70,13 @@ namespace ZenneLin.Server
             foreach (string vert in verter) ruter.Add((vert, sti, behandler));
         }
 
-        // En websocket-feed: alle stier som begynner med sti (Ably har kanalen i stien)
-        public static void Feed(string navn, string sti) => feeder[navn] = sti;
+        // En websocket-feed: alle stier som begynner med sti (Ably har kanalen i stien); godkjenn avviser en tilkobling
+        // som ikke har gyldig sesjon (403)
+        public static void Feed(string navn, string sti, Func<WebSocketSharp.Net.HttpListenerRequest, bool> godkjenn = null)
+        {
+            feeder[navn] = sti;
+            if (godkjenn != null) godkjennere[navn] = godkjenn;
+        }
 
         public static void Logg(Post post)
         {
@@ -112,6 +118,11 @@ namespace ZenneLin.Server
             lytter.AuthenticationSchemeSelector = req =>
             {
                 string feed = feeder.Keys.FirstOrDefault(f => req.IsWebSocketRequest && req.Url.AbsolutePath.StartsWith(feeder[f]));
+                if (feed != null && godkjennere.TryGetValue(feed, out var godkjenn) && !godkjenn(req))
+                {
+                    Logg(new Post { Vert = req.Url.Host, Metode = "WEBSOCKET", Sti = req.Url.PathAndQuery, Hoder = Hoder(req.Headers), Kropp = feed, Status = 403 });
+                    return WebSocketSharp.Net.AuthenticationSchemes.None;
+                }
                 lock (tjener)
                     if (feed != null && !tjener.WebSocketServices.TryGetServiceHost(req.Url.AbsolutePath, out _))
                         tjener.AddWebSocketService<Klient>(req.Url.AbsolutePath, k => k.Feed = feed);
@@ -176,7 +187,7 @@ namespace ZenneLin.Server
         }
 
         // Sender teksten til alle klienter som er koblet til feeden; gir antallet
-        static int Push(string feed, string tekst)
+        public static int Push(string feed, string tekst)
         {
             int antall = 0;
             foreach (HttpServer tjener in tjenere)

@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+using ZenneLin.ServiceReference1;
+
+namespace ZenneLin.Tests
+{
+    // Operatørene gjennom programmets egen innlogging mot den lokale tjeneren: en hendelse fra kontrollpunktet
+    // åpner samtalevinduet og en avslutning frigjør plassen; en avvist innlogging; et oppringt nummer når tjeneren
+    [Collection("Program")]
+    public class OperatorTests
+    {
+        const string Kontroll = "http://localhost:8790/";
+
+        static string Post(string sti, string kropp)
+        {
+            // kontrollpunktet lukker av og til en gjenbrukt forbindelse: da prøves det igjen
+            for (int i = 0; ; i++)
+                try
+                {
+                    using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 }) return klient.UploadString(Kontroll + sti, kropp);
+                }
+                catch (WebException) when (i < 2) { Thread.Sleep(300); }
+        }
+
+        static string Logg() { using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 }) return klient.DownloadString(Kontroll + "logg"); }
+
+        static void Vent(Func<bool> betingelse, int sekunder = 20)
+        {
+            for (int i = 0; i < sekunder * 10 && !betingelse(); i++) Thread.Sleep(100);
+            Assert.True(betingelse());
+        }
+
+        static bool Aktiv(object cac) => Kontekst.Felt<bool>(cac, "samtale1aktiv");
+
+        static string Navn(object cac) => Kontekst.PaaUi(() =>
+        {
+            Form vindu = Kontekst.Felt<Form>(cac, "infoForm1");
+            return vindu != null && vindu.Visible ? ((Control)vindu.GetType().GetField("label2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(vindu)).Text : "";
+        });
+
+        static object Telia(string passord) => Kontekst.Start(new ConfigValue10
+        { xFullversjon = true, programverMobil = "3", TeliaUserid = "telia-test", TeliaPassword = passord, TeliaMobilstatus = true },
+            ("mobilIntegrasjon", "1"), ("med1881pluss", "1"), ("clickToCallType", "2"));
+
+        static string Phonero(string callId, string retning, string nummer, string status) =>
+            "{\"topic\":\"callStatus\",\"data\":{\"callId\":\"" + callId + "\",\"direction\":\"" + retning + "\",\"remoteNumber\":\"" + nummer + "\",\"state\":\"" + status + "\"}}";
+
+        [Fact]
+        public void TeliaRingerInnOgSamtalenAvsluttesFraTraymenyen()
+        {
+            Post("nullstill", "");
+            object cac = Telia("Phonero-2026");
+            Assert.True(Kontekst.Felt<bool>(cac, "TeliaRunning"));
+            Vent(() => Logg().Contains("subscribe\\\",\\\"topic\\\":\\\"callStatus"));
+
+            Post("hendelse/phonero", Phonero("ph-1", "in", "+4791234567", "ringing"));
+            Vent(() => Navn(cac) == "Kari Nordmann");
+            Assert.Equal("ph-1", Kontekst.Felt<string>(cac, "MobilConversationId1Callid"));
+            Post("hendelse/phonero", Phonero("ph-1", "in", "+4791234567", "ended"));
+            Vent(() => !Aktiv(cac));
+
+            Post("hendelse/phonero", Phonero("ph-2", "in", "+4791234567", "ringing"));
+            Vent(() => Aktiv(cac));
+            var meny = Kontekst.Meny(cac).Cast<ToolStripItem>();
+            Kontekst.PaaUi(() => meny.Single(i => i.Text == "Avslutte pågående samtale").PerformClick());
+            Vent(() => !Aktiv(cac));
+            Assert.Contains("\"Metode\":\"DELETE\",\"Sti\":\"/calls/ph-2\"", Logg());
+        }
+
+        [Fact]
+        public void TeliaInnloggingSomAvvisesGirIngenTilkobling()
+        {
+            Post("nullstill", "");
+            object cac = Telia("feil");
+            Assert.False(Kontekst.Felt<bool>(cac, "TeliaRunning"));
+            Assert.Equal(4, Logg().Split(new[] { "\"Sti\":\"/authenticate\"" }, StringSplitOptions.None).Length - 1);
+            Assert.DoesNotContain("\"Metode\":\"WEBSOCKET\"", Logg());
+        }
+
+        [Fact]
+        public void StartNySamtaleRingerGjennomPhoneroOgFaarSamtalensId()
+        {
+            Post("nullstill", "");
+            object cac = Telia("Phonero-2026");
+            Kontekst.PaaUi(() => new System.Windows.Forms.Timer { Interval = 1000, Enabled = true }.Tick += (s, e) =>
+            {
+                ((System.Windows.Forms.Timer)s).Stop();
+                Form spørsmål = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Start ny samtale");
+                spørsmål.Controls.OfType<TextBox>().Single().Text = "912 34 567";
+                ((Button)spørsmål.AcceptButton).PerformClick();
+            });
+            Kontekst.PaaUi(() => Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Start ny samtale").PerformClick());
+            Vent(() => Kontekst.Felt<string>(cac, "MobilConversationId1Callid") == "phonero-1");
+            Assert.Contains("{\\\"to\\\":\\\"91234567\\\"", Logg());
+            Assert.True(Kontekst.Felt<bool>(cac, "conversationMobil1Outgoing"));
+        }
+
+        [Fact]
+        public void HurtigtastenRingerDetMerkedeNummeretIBrowserensTeams()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true }, ("clickToCallType", "4"));
+            Kontekst.PaaUi(() => { Clipboard.SetText("+47 55 12 34 56"); Kontekst.Kall(cac, "call"); });
+            string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
+            Vent(() => File.Exists(logg) && File.ReadAllLines(logg).Last() == "https://teams.microsoft.com/l/call/0/0?users=4:+4755123456");
+        }
+
+        static object Unifon(string bruker) => Kontekst.Start(new ConfigValue10 { xFullversjon = true, programverMobil = "4", UnifonstandaloneVersjon = true },
+            ("mobilIntegrasjon", "1"), ("med1881pluss", "1"), ("apiUser", bruker), ("UnifonQueueAll", "0"), ("UnifonQueuelist", "Sentralbord;Salg"),
+            ("apiPw", (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", "Unifon-2026", "<pw-key>", true)));
+
+        static string UnifonHendelse(string callId, string status, string kø) =>
+            "{\"event\":\"call\",\"callId\":\"" + callId + "\",\"state\":\"" + status + "\",\"direction\":\"in\",\"from\":\"+4791234567\",\"to\":\"+4790000001\",\"queue\":\"" + kø + "\"}";
+
+        [Fact]
+        public void UnifonLoggerInnRingerInnFraValgtKoOgAvsluttes()
+        {
+            Post("nullstill", "");
+            object cac = Unifon("unifon-test");
+            Assert.True(Kontekst.Felt<bool>(cac, "UnifonRunning"));
+            Assert.Equal("Ola Unifon", Kontekst.Felt<string>(cac, "UnifonNavn"));
+            Assert.Equal("90000001", Kontekst.Felt<string>(cac, "pstnMobil8"));
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Kontekst.RegKey))
+            {
+                Assert.Equal(Kontekst.Felt<string>(cac, "UnifonRefreshToken"), rk.GetValue("UnifonRefreshToken"));
+                Assert.Equal("22000001", rk.GetValue("pstnFast8"));
+            }
+
+            Post("hendelse/unifon", UnifonHendelse("u-1", "ringing", "Support"));
+            Thread.Sleep(1500);
+            Assert.False(Aktiv(cac));
+
+            Post("hendelse/unifon", UnifonHendelse("u-2", "ringing", "Salg"));
+            Vent(() => Navn(cac) == "Kari Nordmann");
+            Assert.Equal("Salg", Kontekst.Felt<string>(cac, "samtale1info"));
+            Post("hendelse/unifon", UnifonHendelse("u-2", "ringing", "Salg"));
+            Post("hendelse/unifon", UnifonHendelse("u-2", "ended", "Salg"));
+            Vent(() => !Aktiv(cac));
+            Assert.Equal(1, Kontekst.Felt<int>(cac, "anropsantall"));
+        }
+
+        [Fact]
+        public void UnifonInnloggingSomAvvisesGirIngenTilkobling()
+        {
+            Post("nullstill", "");
+            object cac = Unifon("ukjent");
+            Assert.False(Kontekst.Felt<bool>(cac, "UnifonRunning"));
+            Assert.Contains("\"Sti\":\"/bn/auth/login\"", Logg());
+            Assert.DoesNotContain("\"Metode\":\"WEBSOCKET\"", Logg());
+        }
+
+        [Fact]
+        public void TalkmoreMeldingAapnerVinduetSomLukkesEtterVisningstiden()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true, programverMobil = "5" },
+                ("mobilIntegrasjon", "1"), ("med1881pluss", "1"), ("apiUser", "talkmore-test"), ("oppslagsvinduSekunder", "3"));
+            var program = Hjelp.Type("Program").GetField("applicationContext");
+            program.SetValue(null, cac);
+            try
+            {
+                Vent(() => Post("hendelse/ably", "anr=4791234567&svargr=Sentralbord").Contains("\"mottakere\":1"));
+                Vent(() => Navn(cac) == "Kari Nordmann");
+                Assert.Equal("Sentralbord", Kontekst.Felt<string>(cac, "samtale1info"));
+                Vent(() => !Aktiv(cac) && Navn(cac) == "", 15);
+            }
+            finally
+            {
+                program.SetValue(null, null);
+            }
+        }
+
+        [Fact]
+        public void TestknappenForSmsSenderGjennomTelenor()
+        {
+            object cac = Kontekst.Lag();
+            Assert.Contains("processed=\"OK\"", (string)Kontekst.Kall(cac, "SmsSendTelenor", "90000001", "Sms-2026", "90000001", "Testmelding"));
+            Assert.Contains("Invalid password or login number", (string)Kontekst.Kall(cac, "SmsSendTelenor", "90000001", "feil", "90000001", "Testmelding"));
+        }
+    }
+}
