@@ -16,7 +16,7 @@ PID=$STATE/server.pid
 # DynamicsOrganizationUri, ZendeskServiceUri, SalesforceUri, CrmLimeApi, spesialCrmWeburl).
 VERTER="licence.example service.example lookup.example www.vendor.example relay.vendor.example sc.vendor.example
 smartcall.example api.hubapi.com app.hubspot.com login.salesforce.com login.microsoftonline.com online.superoffice.com
-live.ncapi.no api.1881bedrift.no bnapi.unifon.no bedriftsnett-api.phonero.net realtime.ably.io
+live.ncapi.no api.1881bedrift.no bnapi.unifon.no bedriftsnett-api.phonero.net realtime.ably.io telenormobil.no
 dynamics.crm.example zendesk.crm.example salesforce.crm.example lime.crm.example teamdata.crm.example"
 VERTER=$(echo $VERTER)
 
