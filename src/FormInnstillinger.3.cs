@@ -71,12 +71,12 @@ namespace ZenneLin
         {
             try
             {
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+                Microsoft.Win32.SaveFileDialog saveFileDialog1 = new Microsoft.Win32.SaveFileDialog();
                 saveFileDialog1.Filter = "Ini filer|*.ini";
                 saveFileDialog1.Title = "Lagre SmartCall innstillinger";
                 saveFileDialog1.FileName = "SmartCall innstillinger.ini";
                 saveFileDialog1.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                if (saveFileDialog1.ShowDialog() != DialogResult.OK)
+                if (saveFileDialog1.ShowDialog() != true)
                     return;
 
                 // If the file name is not an empty string open it for saving.

@@ -11,6 +11,7 @@ namespace ZenneLin.Tests
     {
         public static int Main(string[] args)
         {
+            if (args[0] == "innstillinger") return InnstillingerTests.LagreIBarneprosess();
             object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true });
             new Thread(() =>
             {
