@@ -486,6 +486,8 @@ namespace ZenneLin
             if ( (!SoLoginOk) && (!soLoginJobber) && (SoOnlineAccessToken == "") )                      // Kjøres bare en gang hver oppstart
             {
                 soLoginJobber = true;
+                try
+                {
                 Microsoft.Win32.RegistryKey masterKey;
                 masterKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Valtator\\SmartCall for Lync");
                 if (masterKey == null)
@@ -639,7 +641,11 @@ namespace ZenneLin
                     }
                     masterKey.Close();
                 }
-                soLoginJobber = false;
+                }
+                finally
+                {
+                    soLoginJobber = false;
+                }
             }
 
             // For å ikke kjøre status i toppniva

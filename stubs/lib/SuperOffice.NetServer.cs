@@ -151,7 +151,7 @@ namespace SuperOffice
     }
 
     // Archive searches: every restriction must hold (AND). Operators: "=" or "equals", "begins",
-    // "contains", without regard to case; on a column whose name holds "phone" only the digits are
+    // "contains", without regard to case; the fields address1, zipcode and city read the street address; on a column whose name holds "phone" only the digits are
     // compared. A column is "table.field" or "field"; "contact.name" on a person row reads the
     // person's contact. The table is chosen by the provider ("AllUsers": associate; a name holding
     // "person" or "contact": that table; else, as for "Dynamic", the table of the first restriction).
@@ -187,6 +187,9 @@ namespace SuperOffice
             if (deler.Length == 2 && deler[0] != tabell)
                 rad = SoLagring.Tabell(data, deler[0]).FirstOrDefault(r => JToken.DeepEquals(r[deler[0] + "_id"], rad[deler[0] + "_id"]));
             JToken verdi = felt == "password" ? null : rad?[felt];
+            // Gateadressen: address1, zipcode, city
+            int[] adr = felt == "address1" ? new[] { 0, 0 } : felt == "zipcode" ? new[] { 1, 0 } : felt == "city" ? new[] { 1, 1 } : null;
+            if (adr != null && rad != null) verdi = SoLagring.Adresse(rad)[adr[0]][adr[1]];
             return verdi is JArray liste ? liste : verdi == null ? Enumerable.Empty<JToken>() : new[] { verdi };
         }
 

@@ -214,14 +214,18 @@ namespace SuperOffice.WebApi.Agents
 
         // restriction: one or more "column operator 'value'" joined by "and", e.g.
         // "userName begins 'ola'"; the search is that of the NetServer stand-in.
-        public System.Threading.Tasks.Task<FindResults> FindFromRestrictions2Async(string restriction, string providerName, int pageSize, int pageNumber)
+        public System.Threading.Tasks.Task<FindResults> FindFromRestrictions2Async(string restriction, string providerName, int pageSize, int pageNumber) =>
+            FindFromRestrictionsColumns2Async(restriction, null, providerName, pageSize, pageNumber);
+
+        // columns: comma-separated, as the NetServer FindAgent takes them; null gives every field of the row.
+        public System.Threading.Tasks.Task<FindResults> FindFromRestrictionsColumns2Async(string restriction, string columns, string providerName, int pageSize, int pageNumber)
         {
             options.KreverToken();
             var restriksjoner = Regex.Matches(restriction, @"(\S+)\s+(\S+)\s+'((?:[^']|'')*)'").Cast<Match>()
                 .Select(m => (m.Groups[1].Value, m.Groups[2].Value, new[] { m.Groups[3].Value.Replace("''", "'") })).ToList();
             return System.Threading.Tasks.Task.FromResult(new FindResults
             {
-                ArchiveRows = SoFinn.Finn(providerName, restriksjoner, null, pageSize, pageNumber)
+                ArchiveRows = SoFinn.Finn(providerName, restriksjoner, columns?.Split(','), pageSize, pageNumber)
                     .Select(t => new ArchiveListItem { PrimaryKey = t.Nokkel, ColumnData = t.Kolonner.ToDictionary(k => k.Key, k => new ArchiveColumnData { DisplayValue = k.Value }) })
                     .ToArray()
             });
