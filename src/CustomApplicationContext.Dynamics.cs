@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Newtonsoft.Json;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -14,8 +17,92 @@ namespace ZenneLin
 
         async Task<int> lookupCrmDatabaseDynamicsAsync(string crmOppslagUrl, int samtaleId, bool vanlig1881oppslag, CustomApplicationContext cac)
         {
-            logg("lookupCrmDatabase:Dynamics");
-            return 0;
+            int resultat = 0;
+            string status = "1";
+            try
+            {
+                txt1881tekst2 = "";
+                txt1881tekst3 = "";
+                txt1881tekst4 = "";
+                for (int i = 0; i < 5; i++) crmId[i] = "";
+                crmAntallTreff = 0;
+                avantIt_projectcount = 0;
+                avant_nyesteSakHenvId = "";
+                logg("lookupCrmDatabase:Dynamics");
+                crmAktiv = true;
+                int antall = 0;
+                if (crmOppslagUrl.Length < 6)
+                    logg("lookupCrmDatabase:dropper oppslag på nummer med 5 eller færre siffer");
+                else
+                {
+                    RenewTokenIfRequired();
+                    // On prem brukes klienten fra påloggingen, online bearer-token
+                    HttpClient client = DynamicsTenant == "" && dynamicsClient != null ? dynamicsClient : new HttpClient();
+                    if (client != dynamicsClient)
+                    {
+                        client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", xrmAccessToken);
+                        client.DefaultRequestHeaders.Add("OData-MaxVersion", "4.0");
+                        client.DefaultRequestHeaders.Add("OData-Version", "4.0");
+                        client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                    }
+                    string api = DynamicsOrganizationUri + "api/data/v9.2/";
+                    string nr = crmOppslagUrl.Replace("'", "''"), f = xrmTelefon(crmOppslagUrl).Replace("'", "''");
+                    string filter = string.Join(" or ", new[] { "telephone1", "mobilephone", "telephone2" }.SelectMany(felt => new[] { nr, f }.Distinct().Select(v => felt + " eq '" + v + "'")));
+                    status = "2";
+                    string svar = await client.GetStringAsync(api + "contacts?$select=contactid,yomifullname,address1_line1,address1_postalcode,address1_city&$expand=parentcustomerid_account($select=accountid,name)&$filter=" + Uri.EscapeDataString(filter)).ConfigureAwait(false);
+                    foreach (xrmContact c in JsonConvert.DeserializeObject<xrmRootobjectContacts>(svar).value)
+                    {
+                        antall++;
+                        if (leggTilCrmTreff(c.contactid, true, c.parentcustomerid_account?.accountid ?? "", c.yomifullname, c.parentcustomerid_account?.name ?? "", "", "", vanlig1881oppslag)) resultat = 2;
+                    }
+                    status = "3";
+                    filter = string.Join(" or ", new[] { nr, f }.Distinct().Select(v => "telephone1 eq '" + v + "'"));
+                    svar = await client.GetStringAsync(api + "accounts?$select=accountid,name,address1_line1,address1_postalcode,address1_city&$filter=" + Uri.EscapeDataString(filter)).ConfigureAwait(false);
+                    foreach (xrmAccount a in JsonConvert.DeserializeObject<xrmRootobjectAccounts>(svar).value)
+                    {
+                        antall++;
+                        if (leggTilCrmTreff(a.accountid, false, "", a.name, a.address1_line1, a.address1_postalcode, a.address1_city, vanlig1881oppslag)) resultat = 1;
+                    }
+                    status = "4";
+                    // Legal365: nyeste sak (ellers tilbud) hos klienten
+                    string klient = crmAntallTreff == 1 ? (crmPerson[0] ? crmFirma[0] : crmId[0]) : "";
+                    if (Legal365 && klient != "")
+                    {
+                        var saker = JsonConvert.DeserializeObject<avantit_legalprojects>(await client.GetStringAsync(api + "avantit_legalprojects?$select=avantit_legalprojectid,createdon&$filter=" + Uri.EscapeDataString("_avantit_client_value eq " + klient) + "&$orderby=createdon desc").ConfigureAwait(false)).value;
+                        var tilbud = JsonConvert.DeserializeObject<avantit_presales>(await client.GetStringAsync(api + "avantit_presales?$select=avantit_presaleid,createdon&$filter=" + Uri.EscapeDataString("_avantit_client_value eq " + klient) + "&$orderby=createdon desc").ConfigureAwait(false)).value;
+                        avantIt_projectcount = saker.Length + tilbud.Length;
+                        avant_nyesteSakHenvErSak = saker.Length > 0;
+                        avant_nyesteSakHenvId = saker.Length > 0 ? saker[0].avantit_legalprojectid : tilbud.Length > 0 ? tilbud[0].avantit_presaleid : "";
+                        logg("lookupCrmDatabase:Legal365 saker " + avantIt_projectcount + " nyeste " + avant_nyesteSakHenvId);
+                    }
+                }
+                if (antall > 0) settSamtaleCrm(samtaleId, crmId[0], crmPerson[0] ? "1" : "0");
+                else
+                {
+                    logg("lookupCrmDatabase:resultat: Ikke funnet");
+                    resultat = 0;
+                    settSamtaleCrm(samtaleId, "", "");
+                }
+                crmAktiv = false;
+            }
+            catch (Exception ee)
+            {
+                resultat = 0;
+                logg("Exception Message (lookupCrmDatabaseDynamics:(" + status + ")): " + ee?.ToString());
+            }
+            return resultat;
+        }
+
+        // Nummeret slik innstillingene (CrmFormatMobil/Fast/Landskode) sier det står i Dynamics
+        string xrmTelefon(string nr)
+        {
+            if (nr.Length != 8) return nr;
+            bool mobil = nr[0] == '4' || nr[0] == '9';
+            int format = mobil ? CrmFormatMobil : CrmFormatFast;
+            if (format == 1) nr = nr.Substring(0, 2) + " " + nr.Substring(2, 2) + " " + nr.Substring(4, 2) + " " + nr.Substring(6, 2);
+            else if (format == 2 && !mobil) nr = nr.Substring(0, 3) + " " + nr.Substring(3, 2) + " " + nr.Substring(5, 3);
+            string[] landskode = { "", "47", "47 ", "+47", "+47 " };
+            return CrmFormatLandskode > 0 && CrmFormatLandskode < 5 ? landskode[CrmFormatLandskode] + nr : nr;
         }
 
         async void crmOpprettSak(string callerId, bool Outgoing, bool medtimer, string _crmId, string _crmFirma, bool _crmPerson, string trace)

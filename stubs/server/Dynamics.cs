@@ -1,0 +1,84 @@
+// Stand-in for the Dynamics 365 Web API (api/data/v9.2/) at dynamics.crm.example: entity sets kept in one store,
+// seeded from stubs/data/dynamics/<entityset>.json at the start and by POST /nullstill. GET <set>?$select&$filter
+// answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
+// $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
+// 204 with the record's URL in Location. Without an Authorization header it asks for credentials (401, Basic).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace ZenneLin.Server
+{
+    public static class Dynamics
+    {
+        public static readonly Dictionary<string, JArray> Lager = new Dictionary<string, JArray>();
+        const string Api = "/api/data/v9.2/";
+
+        public static void Registrer()
+        {
+            Tjener.Rute(Api, Behandle, "dynamics.crm.example");
+            Nullstill();
+        }
+
+        public static void Nullstill()
+        {
+            lock (Lager)
+            {
+                Lager.Clear();
+                foreach (string fil in Directory.GetFiles(Path.Combine(Tjener.Data, "dynamics"), "*.json"))
+                    Lager[Path.GetFileNameWithoutExtension(fil)] = JArray.Parse(File.ReadAllText(fil));
+            }
+        }
+
+        static JArray Sett(string navn)
+        {
+            if (!Lager.TryGetValue(navn, out JArray sett)) Lager[navn] = sett = new JArray();
+            return sett;
+        }
+
+        static void Behandle(Foresporsel f)
+        {
+            if (!f.Post.Hoder.Keys.Any(k => k.Equals("Authorization", StringComparison.OrdinalIgnoreCase)))
+            {
+                f.Respons.AddHeader("WWW-Authenticate", "Basic realm=\"Dynamics\"");
+                f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
+                return;
+            }
+            string sti = f.Sti.Substring(Api.Length);
+            lock (Lager)
+            {
+                if (f.Post.Metode == "GET")
+                {
+                    JArray sett = Sett(sti);
+                    var termer = Regex.Matches(f.Query["$filter"] ?? "", @"contains\((\w+),\s*'((?:[^']|'')*)'\)|(\w+) eq '?((?:[^']|'')*?)'?(?=\s+or\s|\s+and\s|\)|$)").Cast<Match>()
+                        .Select(m => m.Groups[1].Success ? (m.Groups[1].Value, m.Groups[2].Value.Replace("''", "'"), true) : (m.Groups[3].Value, m.Groups[4].Value.Replace("''", "'"), false)).ToList();
+                    var rader = sett.Cast<JObject>().Where(r => termer.Count == 0 || termer.Any(t => t.Item3
+                        ? ((string)r[t.Item1] ?? "").IndexOf(t.Item2, StringComparison.OrdinalIgnoreCase) >= 0
+                        : string.Equals((string)r[t.Item1], t.Item2, StringComparison.OrdinalIgnoreCase)));
+                    if ((f.Query["$orderby"] ?? "").EndsWith(" desc")) rader = rader.OrderByDescending(r => (string)r[f.Query["$orderby"].Split(' ')[0]]);
+                    var svar = rader.Select(r =>
+                    {
+                        JObject kopi = (JObject)r.DeepClone();
+                        if ((f.Query["$expand"] ?? "").StartsWith("parentcustomerid_account"))
+                            kopi["parentcustomerid_account"] = Sett("accounts").FirstOrDefault(a => (string)a["accountid"] == (string)r["_parentcustomerid_value"]);
+                        return kopi;
+                    });
+                    f.Svar(200, "application/json", new JObject { ["value"] = new JArray(svar) }.ToString(Formatting.None));
+                    return;
+                }
+                // POST: the program's hand-built bodies may end with ",}"
+                JObject rad = JObject.Parse(Regex.Replace(f.Post.Kropp, @",\s*}$", "}"));
+                string id = Guid.NewGuid().ToString();
+                rad[sti.TrimEnd('s') + "id"] = id;
+                rad["createdon"] = DateTime.UtcNow.ToString("o");
+                Sett(sti).Add(rad);
+                f.Respons.AddHeader("Location", "https://dynamics.crm.example" + Api + sti + "(" + id + ")");
+                f.Svar(204, "application/json", "");
+            }
+        }
+    }
+}
