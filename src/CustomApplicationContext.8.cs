@@ -522,7 +522,7 @@ namespace ZenneLin
                 return "{ \"txt\": \"IkkeLagreLime testing\", \"_id\": 14147}";
             }
         }
-        static async Task<string> limeUpdateHistoryAsync(string id, string _object)
+        internal static async Task<string> limeUpdateHistoryAsync(string id, string _object)
         {
             logg("LimeHistory update:" + id + " " + _object);
             if (ikkeLagreLime == false)
@@ -538,7 +538,7 @@ namespace ZenneLin
                 return "{ \"txt\": \"IkkeLagreLime testing\", \"_id\": 14147}";
             }
         }
-        static async Task<string> limeGetHistoryAsync(string id)
+        internal static async Task<string> limeGetHistoryAsync(string id)
         {
             HttpResponseMessage response = await LimeClient.GetAsync("limeobject/history/" + id + "/").ConfigureAwait(false);
             logg("LimeHistory " + id + " " + response.ToString());

@@ -29,6 +29,7 @@ namespace ZenneLin
         private void InitializeComponent()
         {
             this.textBoxNotat = new System.Windows.Forms.TextBox();
+            this.buttonLagre = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // textBoxNotat
@@ -41,14 +42,27 @@ namespace ZenneLin
             this.textBoxNotat.Size = new System.Drawing.Size(384, 161);
             this.textBoxNotat.TabIndex = 0;
             // 
+            // buttonLagre
+            // 
+            this.buttonLagre.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.buttonLagre.Location = new System.Drawing.Point(0, 161);
+            this.buttonLagre.Name = "buttonLagre";
+            this.buttonLagre.Size = new System.Drawing.Size(384, 25);
+            this.buttonLagre.TabIndex = 1;
+            this.buttonLagre.Text = "Lagre";
+            this.buttonLagre.UseVisualStyleBackColor = true;
+            this.buttonLagre.Click += new System.EventHandler(this.buttonLagre_Click);
+            // 
             // FormLimeNotat
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(384, 161);
+            this.ClientSize = new System.Drawing.Size(384, 186);
             this.Controls.Add(this.textBoxNotat);
+            this.Controls.Add(this.buttonLagre);
             this.Name = "FormLimeNotat";
             this.Text = "Notat på samtalen";
+            this.Load += new System.EventHandler(this.FormLimeNotat_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -57,5 +71,6 @@ namespace ZenneLin
         #endregion
 
         private System.Windows.Forms.TextBox textBoxNotat;
+        private System.Windows.Forms.Button buttonLagre;
     }
 }
