@@ -76,7 +76,7 @@ namespace ZenneLin
         public void crmLimeOppslag(string oppslagurl, string crmNummerOppslag, string trace)
         {
             logg("crmLimeOppslag:" + oppslagurl + " " + crmNummerOppslag + " " + trace);
-            if (crmNummerOppslag.Length > 2)
+            if (crmNummerOppslag.Length > 2 || !this.CrmLimeClient.ToUpper().StartsWith("LIMECRM"))
             {
                 if (this.CrmLimeClient.ToUpper().Substring(0, 7).ToString() == "LIMECRM")
                 {
@@ -502,9 +502,9 @@ namespace ZenneLin
             else
             {
                 if (medpluss == true)
-                    return "+" + landskode + nummer;
+                    return "+" + landskode + (blank ? " " : "") + nummer;
                 else
-                    return landskode + nummer;
+                    return landskode + (blank ? " " : "") + nummer;
             }
         }
         static async Task<string> limeCreateHistoryAsync(string _object)

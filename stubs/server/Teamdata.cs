@@ -1,7 +1,8 @@
 // Stand-in for Teamdata's member lookup at teamdata.crm.example (spesialCrmWeburl + the number, e.g.
 // https://teamdata.crm.example/medlem/telefon/91234567): the member with that phone number from
 // stubs/data/teamdata/medlemmer.json, as one JSON object with MemberNumber, MemberUrl, Name, MemberType and
-// AccountStatus in that order; an unknown number gets 404.
+// AccountStatus in that order; for an unknown number the answer holds no member (no MemberNumber), which the
+// program reads as no hit.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -25,7 +26,7 @@ namespace ZenneLin.Server
             string nummer = f.Sti.Substring("/medlem/telefon/".Length);
             var medlemmer = JsonConvert.DeserializeObject<List<Medlem>>(File.ReadAllText(Path.Combine(Tjener.Data, "teamdata", "medlemmer.json")));
             Medlem m = medlemmer.FirstOrDefault(x => x.Telefon.Contains(nummer));
-            if (m == null) f.Svar(404, "application/json", "{\"Message\":\"Ingen medlem med telefon " + nummer + "\"}");
+            if (m == null) f.Svar(200, "application/json", "{\"Message\":\"Ingen medlem med telefon " + nummer + "\"}");
             else f.Svar(200, "application/json", JsonConvert.SerializeObject(new { m.MemberNumber, m.MemberUrl, m.Name, m.MemberType, m.AccountStatus }));
         }
     }
