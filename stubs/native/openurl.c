@@ -1,6 +1,7 @@
 /* Stand-in plumbing for the browser (the README names it): Mono 6.8's Process.Start(url) looks the URL up as a
  * program and never falls back to xdg-open (its fallback returns early). Preloaded with LD_PRELOAD, this library
- * lets Mono take an http(s) URL for a program and runs xdg-open (found on PATH: stubs/bin/xdg-open) with it. */
+ * lets Mono take an http(s) URL, or a limecrm: link of the Lime Windows client, for a program and runs xdg-open
+ * (found on PATH: stubs/bin/xdg-open) with it. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <fcntl.h>
@@ -9,9 +10,17 @@
 #include <sys/stat.h>
 #include <unistd.h>
 
+static const char *lenke(const char *path)
+{
+    const char *u = path ? strstr(path, "http:/") : NULL;
+    if (path && !u) u = strstr(path, "https:/");
+    if (path && !u) u = strcasestr(path, "limecrm:");
+    return u;
+}
+
 static int url(const char *path)
 {
-    return path && (strstr(path, "http:/") || strstr(path, "https:/"));
+    return lenke(path) != NULL;
 }
 
 #define EKTE(navn, type) static type ekte; if (!ekte) ekte = (type)dlsym(RTLD_NEXT, navn)
@@ -46,8 +55,7 @@ int execve(const char *path, char *const argv[], char *const envp[])
 {
     EKTE("execve", execve_t);
     if (url(path)) {
-        const char *u = strstr(path, "http:/") ? strstr(path, "http:/") : strstr(path, "https:/");
-        char *nye[] = { "xdg-open", (char *)(argv && argv[0] && url(argv[0]) ? strstr(argv[0], "http") : u), NULL };
+        char *nye[] = { "xdg-open", (char *)(argv && argv[0] && url(argv[0]) ? lenke(argv[0]) : lenke(path)), NULL };
         return execvpe("xdg-open", nye, envp);
     }
     return ekte(path, argv, envp);
