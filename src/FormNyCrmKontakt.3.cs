@@ -201,7 +201,7 @@ namespace ZenneLin
                             address2 = placeholderAddress2,
                             city = placeholderCity,
                             zip = placeholderZip,
-                            orgnummer_ = placeholderOrgnummer 
+                            orgnummer = placeholderOrgnummer
                         };
                     }
                     else

@@ -1,7 +1,8 @@
 // Stand-in for HubSpot: the sign-in page app.hubspot.com/oauth/authorize and, at api.hubapi.com, the token endpoint
 // /oauth/v1/token, the account details, the token details, owners, contact and company records (read, create and
 // search with filterGroups on EQ) and the call engagements /engagements/v1/engagements. One store: the portal, owners,
-// contacts and companies of stubs/data/hubspot/crm.json, with what the program creates added until /nullstill.
+// contacts and companies of stubs/data/hubspot/crm.json, with what the program creates added until /nullstill (a new
+// contact's association to a company becomes its associatedcompanyid).
 // hs_searchable_calculated_phone_number and …_mobile_number are the digits of phone and mobilephone without the
 // country code, as HubSpot keeps them.
 using System;
@@ -71,6 +72,10 @@ namespace ZenneLin.Server
                     {
                         JObject ny = JObject.Parse(f.Post.Kropp);
                         ny["id"] = (objekter.Count > 0 ? objekter.Max(o => (long)o["id"]) : 500) + 1 + "";
+                        // En kontakt knyttet til et firma (assosiasjon 1) får firmaet som associatedcompanyid, slik oppslaget leser det
+                        JToken firma = ny["associations"]?.FirstOrDefault(a => a["types"].Any(t => (int)t["associationTypeId"] == 1))?["to"]?["id"];
+                        if (deler[3] == "contacts" && !string.IsNullOrEmpty((string)firma)) ny["properties"]["associatedcompanyid"] = (string)firma;
+                        ny.Remove("associations");
                         objekter.Add(ny);
                         Relay.Json(f, 201, ny);
                     }

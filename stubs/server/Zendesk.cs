@@ -65,7 +65,7 @@ namespace ZenneLin.Server
                     }
                     ny["id"] = poster.Select(o => (long)o["id"]).DefaultIfEmpty(samling == "tickets" ? 100 : 10000).Max() + 1;
                     if (samling == "users" && ny["role"] == null) ny["role"] = "end-user";
-                    if (ny["organization_id"] != null && ny["organization_id"].Type == JTokenType.String) ny["organization_id"] = long.Parse((string)ny["organization_id"]);
+                    if (ny["organization_id"] != null && ny["organization_id"].Type == JTokenType.String) ny["organization_id"] = (string)ny["organization_id"] == "" ? null : (JToken)long.Parse((string)ny["organization_id"]);
                     if (samling == "tickets") ny["status"] = "new";
                     poster.Add(ny);
                     Relay.Json(f, 201, new JObject(new JProperty(entall, ny)));

@@ -1,0 +1,75 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZenneLin.Tests
+{
+    // Ny kontakt fra samtalevinduet: innringeren er ukjent i CRM, "+ Ny kontakt" åpner FormNyCrmKontakt fylt fra 1881,
+    // brukeren skriver personens navn og trykker Opprett
+    [Collection("Program")]
+    public class NyKontaktTests
+    {
+        // Ringer fra nummeret og trykker på "+ Ny kontakt" i samtalevinduet; gir vinduet
+        static Form Vindu(object cac, string nummer)
+        {
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "ny-" + nummer, nummer, false, false, true, "", "");
+            return Kontekst.PaaUi(() =>
+            {
+                Form samtale = Kontekst.Felt<Form>(cac, "infoForm1");
+                Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null);
+                return Kontekst.Felt<Form>(cac, "fNyCrmKontakt");
+            });
+        }
+
+        static T Kontroll<T>(Form vindu, string navn) =>
+            (T)vindu.GetType().GetField(navn, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vindu);
+
+        // Skriver personens navn og trykker Opprett
+        static void Opprett(Form vindu, string fornavn, string etternavn) => Kontekst.PaaUi(() =>
+        {
+            Kontroll<TextBox>(vindu, "textBoxPersonfornavn").Text = fornavn;
+            Kontroll<TextBox>(vindu, "textBoxPersonetternavn").Text = etternavn;
+            Kontroll<Button>(vindu, "button13").PerformClick();
+        });
+
+        [Theory]
+        [InlineData("7", "/crm/v3/objects/companies", "/crm/v3/objects/contacts", "https://app.hubspot.com/contacts/4710001/record/0-1/503")]
+        [InlineData("8", "/api/v2/organizations", "/api/v2/users", "https://zendesk.crm.example/agent/users/")]
+        [InlineData("10", "/services/data/v59.0/sobjects/Account/", "/services/data/v59.0/sobjects/Contact/", "https://salesforce.crm.example/lightning/r/Contact/")]
+        public void PersonINyttFirmaOpprettesKobletOgFinnesVedNesteSamtale(string crm, string firmaSti, string personSti, string kort)
+        {
+            object cac = Crm.Start(("crmVersjon", crm), ("ZendeskServiceUri", "zendesk.crm.example"), ("SalesforceUri", "salesforce.crm.example"), ("med1881pluss", "1"));
+            Form vindu = Vindu(cac, "55123456");
+            Assert.Equal("Fjordlys Rørleggerservice AS", Kontroll<TextBox>(vindu, "textBoxFirmanavn").Text);
+            Assert.Equal("5016", Kontroll<TextBox>(vindu, "textBoxBadrPnr").Text);
+            Assert.Equal("Bergen", Kontroll<TextBox>(vindu, "textBoxBadrSted").Text);
+            Assert.Equal("https://www.fjordlys.example", Kontroll<TextBox>(vindu, "textBoxWeb").Text);
+
+            Opprett(vindu, "Siri", "Vik");
+
+            string firma = (string)Crm.Poster("POST", firmaSti).Single()["Kropp"];
+            string person = (string)Crm.Poster("POST", personSti).Single()["Kropp"];
+            Assert.Contains("Fjordlys Rørleggerservice AS", firma);
+            Assert.Contains("Vik", person);
+            Assert.NotEqual(0, Crm.Slaa(cac, "55123456"));
+            Assert.True(Kontekst.Felt<bool[]>(cac, "crmPerson")[0]);
+            Assert.NotEqual("", Crm.Treff(cac, "crmFirma"));
+            Assert.Contains(Crm.Treff(cac, "crmFirma"), person);
+            Assert.Contains(kort, Crm.Nettleser());
+            Assert.Contains(Crm.Treff(cac, "crmId"), Crm.Nettleser());
+        }
+
+        [Fact]
+        public void UtenNavnOpprettesIngenting()
+        {
+            object cac = Crm.Start(("crmVersjon", "7"));
+            Form vindu = Vindu(cac, "22334455");
+
+            Opprett(vindu, "", "");
+
+            Assert.False(Kontekst.PaaUi(() => vindu.IsDisposed));
+            Assert.Empty(Crm.Poster("POST", "/crm/v3/objects/contacts", 0));
+        }
+    }
+}
