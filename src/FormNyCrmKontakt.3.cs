@@ -125,7 +125,7 @@ namespace ZenneLin
                     string oppslagurl = "/object/company/" + limeresponseCompany.Limeobjects[0]._id.ToString();
                     oppslagurl = _CustomApplicationContext.CrmLimeClient + oppslagurl;
                     CustomApplicationContext.logg("crmoppslagLime: " + oppslagurl);
-                    _CustomApplicationContext.crmLimeOppslag(oppslagurl, "", "opprettFirma");
+                    _CustomApplicationContext.crmLimeOppslag(oppslagurl, fikstelefon(textBoxTelefon.Text), "opprettFirma");
                 }
                 else
                 {
