@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ZenneLin.Tests
@@ -58,6 +59,23 @@ namespace ZenneLin.Tests
             Assert.Contains(Crm.Treff(cac, "crmFirma"), person);
             Assert.Contains(kort, Crm.Nettleser());
             Assert.Contains(Crm.Treff(cac, "crmId"), Crm.Nettleser());
+        }
+
+        // Zendesk oppretter en ukjent innringer uten skjermbilde; uten orgnr blir det en bruker uten organisasjon
+        [Fact]
+        public void UkjentPrivatpersonBlirZendeskBrukerUtenOrganisasjon()
+        {
+            object cac = Crm.Start(("crmVersjon", "8"), ("ZendeskServiceUri", "zendesk.crm.example"), ("CrmHistorikkInn", "2"), ("med1881pluss", "1"));
+
+            Crm.Samtale(cac, "zd-privat", "91234567");
+
+            JObject bruker = (JObject)JObject.Parse((string)Crm.Poster("POST", "/api/v2/users").Single()["Kropp"])["user"];
+            JObject sak = (JObject)JObject.Parse((string)Crm.Poster("POST", "/api/v2/tickets.json").Single()["Kropp"])["ticket"];
+            Assert.Equal("Kari Nordmann", (string)bruker["name"]);
+            Assert.Null((string)bruker["organization_id"]);
+            Assert.Empty(Crm.Poster("POST", "/api/v2/organizations", 0));
+            Assert.Equal(Kontekst.Felt<string[]>(cac, "crmId")[0], (string)sak["requester_id"]);
+            Assert.Equal(2, Crm.Slaa(cac, "91234567"));
         }
 
         [Fact]
