@@ -37,10 +37,12 @@ namespace ZenneLin.Tests
         [Theory]
         [InlineData("7", "/crm/v3/objects/companies", "/crm/v3/objects/contacts", "https://app.hubspot.com/contacts/4710001/record/0-1/503")]
         [InlineData("8", "/api/v2/organizations", "/api/v2/users", "https://zendesk.crm.example/agent/users/")]
+        [InlineData("5", "/lime/api/v1/limeobject/company/", "/lime/api/v1/limeobject/person/", "https://lime.crm.example/lime/object/person/")]
         [InlineData("10", "/services/data/v59.0/sobjects/Account/", "/services/data/v59.0/sobjects/Contact/", "https://salesforce.crm.example/lightning/r/Contact/")]
         public void PersonINyttFirmaOpprettesKobletOgFinnesVedNesteSamtale(string crm, string firmaSti, string personSti, string kort)
         {
-            object cac = Crm.Start(("crmVersjon", crm), ("ZendeskServiceUri", "zendesk.crm.example"), ("SalesforceUri", "salesforce.crm.example"), ("med1881pluss", "1"));
+            object cac = Crm.Start(("crmVersjon", crm), ("ZendeskServiceUri", "zendesk.crm.example"), ("SalesforceUri", "salesforce.crm.example"), ("med1881pluss", "1"),
+                ("CrmLimeApi", "https://lime.crm.example/lime/api/v1"), ("CrmLimeKey", "testnokkel"), ("CrmLimeClient", "https://lime.crm.example/lime"), ("CrmLimePersonFast", "1"));
             Form vindu = Vindu(cac, "55123456");
             Assert.Equal("Fjordlys Rørleggerservice AS", Kontroll<TextBox>(vindu, "textBoxFirmanavn").Text);
             Assert.Equal("5016", Kontroll<TextBox>(vindu, "textBoxBadrPnr").Text);
