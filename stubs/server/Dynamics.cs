@@ -40,11 +40,16 @@ namespace ZenneLin.Server
             return sett;
         }
 
+        // websocket-sharp lets no handler set these response headers (restricted); its own internal setter does
+        static void Hode(Foresporsel f, string navn, string verdi) =>
+            f.Respons.Headers.GetType().GetMethod("InternalSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
+                null, new[] { typeof(string), typeof(string), typeof(bool) }, null).Invoke(f.Respons.Headers, new object[] { navn, verdi, true });
+
         static void Behandle(Foresporsel f)
         {
             if (!f.Post.Hoder.Keys.Any(k => k.Equals("Authorization", StringComparison.OrdinalIgnoreCase)))
             {
-                f.Respons.AddHeader("WWW-Authenticate", "Basic realm=\"Dynamics\"");
+                Hode(f, "WWW-Authenticate", "Basic realm=\"Dynamics\"");
                 f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
                 return;
             }
@@ -76,7 +81,7 @@ namespace ZenneLin.Server
                 rad[sti.TrimEnd('s') + "id"] = id;
                 rad["createdon"] = DateTime.UtcNow.ToString("o");
                 Sett(sti).Add(rad);
-                f.Respons.AddHeader("Location", "https://dynamics.crm.example" + Api + sti + "(" + id + ")");
+                Hode(f, "Location", "https://dynamics.crm.example" + Api + sti + "(" + id + ")");
                 f.Svar(204, "application/json", "");
             }
         }

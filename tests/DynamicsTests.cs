@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Net;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZenneLin.ServiceReference1;
+
+namespace ZenneLin.Tests
+{
+    // Dynamics 365 on-prem (crmVersjon 4) mot erstatningen i stubs/server/Dynamics.cs og dens data i stubs/data/dynamics/
+    [Collection("Program")]
+    public class DynamicsTests
+    {
+        static (string, string)[] Innstillinger() => new[] {
+            ("medCrm", "1"), ("crmVersjon", "4"), ("DynamicsOrganizationUri", "https://dynamics.crm.example/"),
+            ("DynamicsBrukernavn", "ola"), ("DynamicsAppId", "ADVOKAT"), ("DynamicsTenant", ""), ("DynamicsUserMail", "ola@advokat.example"),
+            ("DynamicsPassord", (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", "Dyn-2026", "<pw-key>", true)),
+            ("CrmFormatMobil", "0"), ("CrmFormatFast", "0"), ("CrmFormatLandskode", "0") };
+
+        static int Finn(object cac, string nummer) => Kontekst.KallAsync<int>(cac, "lookupCrmDatabaseAsync", nummer, 1, true, true);
+
+        [Fact]
+        public void OppslagFinnerKontaktenOgIkkeUkjentNummer()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
+            Assert.True(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
+
+            Assert.Equal(2, Finn(cac, "93344556"));
+            Assert.Equal("5a1c2e10-0000-4000-8000-000000000001", Kontekst.Felt<string[]>(cac, "crmId")[0]);
+            Assert.Equal("Nina Dahl", Kontekst.Felt<string>(cac, "txt1881tekst2"));
+
+            Assert.Equal(0, Finn(cac, "99887766"));
+            Assert.Equal("", Kontekst.Felt<string>(cac, "samtale1crmId"));
+        }
+    }
+}
