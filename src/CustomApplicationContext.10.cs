@@ -61,12 +61,13 @@ namespace ZenneLin
                             directioncode = "false";
                         }
 
-                        HttpClient client = new HttpClient();
+                        // On prem med påloggingens legitimasjon, online bearer-token
+                        HttpClient client = DynamicsTenant == "" ? new HttpClient(new HttpClientHandler { Credentials = new NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) }) : new HttpClient();
                         client.BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/");
                         // 2 minutters timeout
                         client.Timeout = new TimeSpan(0, 2, 0);
                         System.Net.Http.Headers.HttpRequestHeaders headers = client.DefaultRequestHeaders;
-                        headers.Authorization = new AuthenticationHeaderValue("Bearer", xrmAccessToken);
+                        if (DynamicsTenant != "") headers.Authorization = new AuthenticationHeaderValue("Bearer", xrmAccessToken);
                         headers.Add("OData-MaxVersion", "4.0");
                         headers.Add("OData-Version", "4.0");
                         headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));

@@ -14,7 +14,7 @@ namespace ZenneLin.Tests
             ("medCrm", "1"), ("crmVersjon", "4"), ("DynamicsOrganizationUri", "https://dynamics.crm.example/"),
             ("DynamicsBrukernavn", "ola"), ("DynamicsAppId", "ADVOKAT"), ("DynamicsTenant", ""), ("DynamicsUserMail", "ola@advokat.example"),
             ("DynamicsPassord", (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", "Dyn-2026", "<pw-key>", true)),
-            ("CrmFormatMobil", "0"), ("CrmFormatFast", "0"), ("CrmFormatLandskode", "0") };
+            ("CrmFormatMobil", "0"), ("CrmFormatFast", "0"), ("CrmFormatLandskode", "0"), ("CrmHistorikkInn", "3") };
 
         static int Finn(object cac, string nummer) => Kontekst.KallAsync<int>(cac, "lookupCrmDatabaseAsync", nummer, 1, true, true);
 
@@ -30,6 +30,27 @@ namespace ZenneLin.Tests
 
             Assert.Equal(0, Finn(cac, "99887766"));
             Assert.Equal("", Kontekst.Felt<string>(cac, "samtale1crmId"));
+        }
+    
+
+        [Fact]
+        public void BesvartSamtaleOppretterTelefonsamtaleMedInnringerOgRetning()
+        {
+            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
+
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-1", "93344556", false, false, true, "", "");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-1"));
+
+            JArray poster;
+            using (var klient = new WebClient()) poster = JArray.Parse(klient.DownloadString("http://localhost:8790/logg"));
+            // On prem: først 401-utfordringen, så samme POST med legitimasjonen
+            var samtaler = poster.Where(p => (string)p["Vert"] == "dynamics.crm.example" && (string)p["Metode"] == "POST" && ((string)p["Sti"]).EndsWith("/phonecalls") && (int)p["Status"] == 204).ToList();
+            Assert.Single(samtaler);
+            JObject samtale = JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)samtaler[0]["Kropp"], @",\s*}$", "}"));
+            Assert.Equal("contacts(5a1c2e10-0000-4000-8000-000000000001)", (string)samtale["regardingobjectid_contact@odata.bind"]);
+            Assert.False((bool)samtale["directioncode"]);
+            Assert.Equal("+4793344556", (string)samtale["phonenumber"]);
         }
     }
 }

@@ -2,7 +2,7 @@
 // seeded from stubs/data/dynamics/<entityset>.json at the start and by POST /nullstill. GET <set>?$select&$filter
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
 // $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
-// 204 with the record's URL in Location. Without an Authorization header it asks for credentials (401, Basic).
+// 204 with the record's URL in Location. Without credentials (no Authorization, or a Bearer without a token) it asks for them (401, Basic).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +47,8 @@ namespace ZenneLin.Server
 
         static void Behandle(Foresporsel f)
         {
-            if (!f.Post.Hoder.Keys.Any(k => k.Equals("Authorization", StringComparison.OrdinalIgnoreCase)))
+            string pass = f.Post.Hoder.FirstOrDefault(h => h.Key.Equals("Authorization", StringComparison.OrdinalIgnoreCase)).Value ?? "";
+            if (pass.Trim() == "" || pass.Trim() == "Bearer")
             {
                 Hode(f, "WWW-Authenticate", "Basic realm=\"Dynamics\"");
                 f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
