@@ -600,13 +600,13 @@ namespace ZenneLin
 
                             Program.logger.Info("AvantOpprettTime Account:" + Account);
                             RenewTokenIfRequired();
-                            HttpClient client = new HttpClient()
+                            HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null })
                             {
                                 BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/"),
                                 Timeout = new TimeSpan(0, 2, 0)
                             };
                             HttpRequestHeaders headers = client.DefaultRequestHeaders;
-                            headers.Authorization = new AuthenticationHeaderValue("Bearer", xrmAccessToken);
+                            if (DynamicsTenant != "") headers.Authorization = new AuthenticationHeaderValue("Bearer", xrmAccessToken);
                             headers.Add("OData-MaxVersion", "4.0");
                             headers.Add("OData-Version", "4.0");
                             headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));

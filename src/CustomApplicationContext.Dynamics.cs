@@ -110,9 +110,34 @@ namespace ZenneLin
             logg("crmOpprettSak " + trace);
         }
 
+        // Legal365: timepris og avtalerabatt for saken, timetypen og brukeren (handlingen avantit_SetHourPriceOnTimeEntry)
         async Task<avantlegal_hourprice> avantlegal_timepris(string legalprojectId)
         {
-            return new avantlegal_hourprice();
+            avantlegal_hourprice pris = new avantlegal_hourprice();
+            try
+            {
+                HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new System.Net.NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null });
+                if (DynamicsTenant != "") client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", xrmAccessToken);
+                client.DefaultRequestHeaders.Add("OData-MaxVersion", "4.0");
+                client.DefaultRequestHeaders.Add("OData-Version", "4.0");
+                HourPriceOnTimeEntry inn = new HourPriceOnTimeEntry
+                {
+                    InLegalProject = new InLegalProject { avantit_legalprojectid = legalprojectId, odatatype = "Microsoft.Dynamics.CRM.avantit_legalproject" },
+                    InHourType = new InHourType { avantit_hourtypeid = avant_hourtype, odatatype = "Microsoft.Dynamics.CRM.avantit_hourtype" },
+                    InOwner = new InOwner { ownerid = xrmUserId, odatatype = "Microsoft.Dynamics.CRM.systemuser" },
+                    InDate = DateTime.Now.ToString("yyyy-MM-dd")
+                };
+                HttpResponseMessage svar = await client.PostAsync(DynamicsOrganizationUri + "api/data/v9.2/avantit_SetHourPriceOnTimeEntry",
+                    new StringContent(JsonConvert.SerializeObject(inn), System.Text.Encoding.UTF8, "application/json")).ConfigureAwait(false);
+                string json = await svar.Content.ReadAsStringAsync().ConfigureAwait(false);
+                logg("avantit_SetHourPriceOnTimeEntry: " + json);
+                if (svar.IsSuccessStatusCode) pris = JsonConvert.DeserializeObject<avantlegal_hourprice>(json) ?? pris;
+            }
+            catch (Exception ee)
+            {
+                logg("Exception avantit_SetHourPriceOnTimeEntry " + ee?.ToString());
+            }
+            return pris;
         }
     }
 }

@@ -52,5 +52,34 @@ namespace ZenneLin.Tests
             Assert.False((bool)samtale["directioncode"]);
             Assert.Equal("+4793344556", (string)samtale["phonenumber"]);
         }
+    
+
+        [Fact]
+        public void Legal365TimeforingFarTimeprisenHandlingenGir()
+        {
+            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true, Legal365 = true }, Innstillinger());
+            Assert.Equal(2, Finn(cac, "93344556"));
+            Assert.Equal("4f6a7c50-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "avant_nyesteSakHenvId"));
+            // Timetypen og timene fra Legal365-innstillingene (leses ved online-pålogging)
+            Kontekst.SettFelt(cac, "avant_hourtype", "3e5f6b40-0000-4000-8000-000000000001");
+            Kontekst.SettFelt(cac, "avant_hours", 0.25f);
+
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmOpprettTimeforing", "+4793344556", false, true, "", "", false, "test"));
+
+            JObject time = null;
+            for (int i = 0; i < 100 && time == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                using (var klient = new WebClient())
+                    time = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example"
+                        && ((string)p["Sti"]).EndsWith("/avantit_timeentries") && (int)p["Status"] == 204).Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
+            }
+            Assert.NotNull(time);
+            Assert.Equal(2150, (float)time["avantit_hourprice"]);
+            Assert.Equal(10, (float)time["avantit_discount"]);
+            Assert.Equal("accounts(7b2d3f20-0000-4000-8000-000000000001)", (string)time["avantit_ClientID@odata.bind"]);
+            Assert.Equal("avantit_legalprojects(4f6a7c50-0000-4000-8000-000000000001)", (string)time["avantit_LegalProject@odata.bind"]);
+        }
     }
 }

@@ -2,7 +2,8 @@
 // seeded from stubs/data/dynamics/<entityset>.json at the start and by POST /nullstill. GET <set>?$select&$filter
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
 // $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
-// 204 with the record's URL in Location. Without credentials (no Authorization, or a Bearer without a token) it asks for them (401, Basic).
+// 204 with the record's URL in Location. POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
+// the case's agreement discount. Without credentials (no Authorization, or a Bearer without a token) it asks for them (401, Basic).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,6 +75,16 @@ namespace ZenneLin.Server
                         return kopi;
                     });
                     f.Svar(200, "application/json", new JObject { ["value"] = new JArray(svar) }.ToString(Formatting.None));
+                    return;
+                }
+                // Legal365's action: the hour type's price, less the case's agreement discount
+                if (sti == "avantit_SetHourPriceOnTimeEntry")
+                {
+                    JObject inn = JObject.Parse(f.Post.Kropp);
+                    JToken type = Sett("avantit_hourtypes").FirstOrDefault(t => (string)t["avantit_hourtypeid"] == (string)inn["InHourType"]?["avantit_hourtypeid"]);
+                    JToken sak = Sett("avantit_legalprojects").FirstOrDefault(t => (string)t["avantit_legalprojectid"] == (string)inn["InLegalProject"]?["avantit_legalprojectid"]);
+                    if (type == null) { f.Svar(404, "application/json", "{\"error\":{\"message\":\"Ukjent timetype\"}}"); return; }
+                    f.Svar(200, "application/json", new JObject { ["OutHourPrice"] = type["avantit_hourprice"], ["OutAgreementDiscount"] = sak?["avantit_agreementdiscount"] ?? 0 }.ToString(Formatting.None));
                     return;
                 }
                 // POST: the program's hand-built bodies may end with ",}"
