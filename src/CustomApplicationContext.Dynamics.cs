@@ -105,9 +105,39 @@ namespace ZenneLin
             return CrmFormatLandskode > 0 && CrmFormatLandskode < 5 ? landskode[CrmFormatLandskode] + nr : nr;
         }
 
+        // Dynamics: oppretter en sak (incident) på kunden for samtalen og åpner den i stedet for kundekortet
         async void crmOpprettSak(string callerId, bool Outgoing, bool medtimer, string _crmId, string _crmFirma, bool _crmPerson, string trace)
         {
-            logg("crmOpprettSak " + trace);
+            logg("crmOpprettSak " + callerId + " " + trace);
+            if (_crmId == "") { _crmId = crmId[0]; _crmFirma = crmFirma[0]; _crmPerson = crmPerson[0]; }
+            if (_crmId == "") { logg("crmOpprettSak - crmId er blank"); return; }
+            try
+            {
+                RenewTokenIfRequired();
+                HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new System.Net.NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null });
+                if (DynamicsTenant != "") client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", xrmAccessToken);
+                client.DefaultRequestHeaders.Add("OData-MaxVersion", "4.0");
+                client.DefaultRequestHeaders.Add("OData-Version", "4.0");
+                var sak = new Dictionary<string, string>
+                {
+                    ["title"] = (Outgoing ? "Utgående telefonsamtale " : "Innkommende telefonsamtale ") + callerId + " " + txt1881tekst2,
+                    [_crmPerson ? "customerid_contact@odata.bind" : "customerid_account@odata.bind"] = _crmPerson ? "contacts(" + _crmId + ")" : "accounts(" + _crmId + ")"
+                };
+                if (xrmUserId != "") sak["ownerid@odata.bind"] = "systemusers(" + xrmUserId + ")";
+                HttpResponseMessage svar = await client.PostAsync(DynamicsOrganizationUri + "api/data/v9.2/incidents",
+                    new StringContent(JsonConvert.SerializeObject(sak), System.Text.Encoding.UTF8, "application/json")).ConfigureAwait(false);
+                string lokasjon = svar.Headers.Location?.ToString() ?? "";
+                logg("crmOpprettSak Location:" + lokasjon);
+                int p = lokasjon.IndexOf("incidents(");
+                if (!svar.IsSuccessStatusCode || p < 0) { logg("crmOpprettSak feil: " + svar.StatusCode); return; }
+                string url = xrmUri() + "/main.aspx?" + _DynamicsAppId() + "pagetype=entityrecord&etn=incident&id=" + lokasjon.Substring(p + 10, 36);
+                logg("crmOpprettSak: " + url);
+                System.Diagnostics.Process.Start(url);
+            }
+            catch (Exception ee)
+            {
+                logg("Exception Message (crmOpprettSak): " + ee?.ToString());
+            }
         }
 
         // Legal365: timepris og avtalerabatt for saken, timetypen og brukeren (handlingen avantit_SetHourPriceOnTimeEntry)

@@ -81,5 +81,30 @@ namespace ZenneLin.Tests
             Assert.Equal("accounts(7b2d3f20-0000-4000-8000-000000000001)", (string)time["avantit_ClientID@odata.bind"]);
             Assert.Equal("avantit_legalprojects(4f6a7c50-0000-4000-8000-000000000001)", (string)time["avantit_LegalProject@odata.bind"]);
         }
+    
+
+        [Fact]
+        public void AutomatiskSakOpprettesPaKundenOgApnes()
+        {
+            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger().Concat(new[] { ("crmSakAutomatisk", "2") }).ToArray());
+
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-2", "93344556", false, false, true, "", "");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-2"));
+
+            JObject sak = null;
+            for (int i = 0; i < 100 && sak == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                using (var klient = new WebClient())
+                    sak = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example"
+                        && ((string)p["Sti"]).EndsWith("/incidents") && (int)p["Status"] == 204).Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
+            }
+            Assert.NotNull(sak);
+            Assert.Equal("contacts(5a1c2e10-0000-4000-8000-000000000001)", (string)sak["customerid_contact@odata.bind"]);
+            Assert.StartsWith("Innkommende telefonsamtale +4793344556", (string)sak["title"]);
+            for (int i = 0; i < 50 && !Crm.Nettleser().Contains("etn=incident&id="); i++) System.Threading.Thread.Sleep(100);
+            Assert.Matches(@"https://dynamics\.crm\.example/main\.aspx\?.*etn=incident&id=[0-9a-f-]{36}", Crm.Nettleser());
+        }
     }
 }
