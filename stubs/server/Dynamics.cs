@@ -2,7 +2,8 @@
 // seeded from stubs/data/dynamics/<entityset>.json at the start and by POST /nullstill. GET <set>?$select&$filter
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
 // $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
-// 204 with the record's URL in Location. Without an Authorization header it asks for credentials (401, Basic).
+// 204 with the record's URL in Location. POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
+// the case's agreement discount. Without credentials (no Authorization, or a Bearer without a token) it asks for them (401, Basic).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,11 +41,17 @@ namespace ZenneLin.Server
             return sett;
         }
 
+        // websocket-sharp lets no handler set these response headers (restricted); its own internal setter does
+        static void Hode(Foresporsel f, string navn, string verdi) =>
+            f.Respons.Headers.GetType().GetMethod("InternalSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
+                null, new[] { typeof(string), typeof(string), typeof(bool) }, null).Invoke(f.Respons.Headers, new object[] { navn, verdi, true });
+
         static void Behandle(Foresporsel f)
         {
-            if (!f.Post.Hoder.Keys.Any(k => k.Equals("Authorization", StringComparison.OrdinalIgnoreCase)))
+            string pass = f.Post.Hoder.FirstOrDefault(h => h.Key.Equals("Authorization", StringComparison.OrdinalIgnoreCase)).Value ?? "";
+            if (pass.Trim() == "" || pass.Trim() == "Bearer")
             {
-                f.Respons.AddHeader("WWW-Authenticate", "Basic realm=\"Dynamics\"");
+                Hode(f, "WWW-Authenticate", "Basic realm=\"Dynamics\"");
                 f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
                 return;
             }
@@ -70,13 +77,23 @@ namespace ZenneLin.Server
                     f.Svar(200, "application/json", new JObject { ["value"] = new JArray(svar) }.ToString(Formatting.None));
                     return;
                 }
+                // Legal365's action: the hour type's price, less the case's agreement discount
+                if (sti == "avantit_SetHourPriceOnTimeEntry")
+                {
+                    JObject inn = JObject.Parse(f.Post.Kropp);
+                    JToken type = Sett("avantit_hourtypes").FirstOrDefault(t => (string)t["avantit_hourtypeid"] == (string)inn["InHourType"]?["avantit_hourtypeid"]);
+                    JToken sak = Sett("avantit_legalprojects").FirstOrDefault(t => (string)t["avantit_legalprojectid"] == (string)inn["InLegalProject"]?["avantit_legalprojectid"]);
+                    if (type == null) { f.Svar(404, "application/json", "{\"error\":{\"message\":\"Ukjent timetype\"}}"); return; }
+                    f.Svar(200, "application/json", new JObject { ["OutHourPrice"] = type["avantit_hourprice"], ["OutAgreementDiscount"] = sak?["avantit_agreementdiscount"] ?? 0 }.ToString(Formatting.None));
+                    return;
+                }
                 // POST: the program's hand-built bodies may end with ",}"
                 JObject rad = JObject.Parse(Regex.Replace(f.Post.Kropp, @",\s*}$", "}"));
                 string id = Guid.NewGuid().ToString();
                 rad[sti.TrimEnd('s') + "id"] = id;
                 rad["createdon"] = DateTime.UtcNow.ToString("o");
                 Sett(sti).Add(rad);
-                f.Respons.AddHeader("Location", "https://dynamics.crm.example" + Api + sti + "(" + id + ")");
+                Hode(f, "Location", "https://dynamics.crm.example" + Api + sti + "(" + id + ")");
                 f.Svar(204, "application/json", "");
             }
         }

@@ -1,0 +1,110 @@
+using System.Linq;
+using System.Net;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZenneLin.ServiceReference1;
+
+namespace ZenneLin.Tests
+{
+    // Dynamics 365 on-prem (crmVersjon 4) mot erstatningen i stubs/server/Dynamics.cs og dens data i stubs/data/dynamics/
+    [Collection("Program")]
+    public class DynamicsTests
+    {
+        static (string, string)[] Innstillinger() => new[] {
+            ("medCrm", "1"), ("crmVersjon", "4"), ("DynamicsOrganizationUri", "https://dynamics.crm.example/"),
+            ("DynamicsBrukernavn", "ola"), ("DynamicsAppId", "ADVOKAT"), ("DynamicsTenant", ""), ("DynamicsUserMail", "ola@advokat.example"),
+            ("DynamicsPassord", (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", "Dyn-2026", "<pw-key>", true)),
+            ("CrmFormatMobil", "0"), ("CrmFormatFast", "0"), ("CrmFormatLandskode", "0"), ("CrmHistorikkInn", "3") };
+
+        static int Finn(object cac, string nummer) => Kontekst.KallAsync<int>(cac, "lookupCrmDatabaseAsync", nummer, 1, true, true);
+
+        [Fact]
+        public void OppslagFinnerKontaktenOgIkkeUkjentNummer()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
+            Assert.True(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
+
+            Assert.Equal(2, Finn(cac, "93344556"));
+            Assert.Equal("5a1c2e10-0000-4000-8000-000000000001", Kontekst.Felt<string[]>(cac, "crmId")[0]);
+            Assert.Equal("Nina Dahl", Kontekst.Felt<string>(cac, "txt1881tekst2"));
+
+            Assert.Equal(0, Finn(cac, "99887766"));
+            Assert.Equal("", Kontekst.Felt<string>(cac, "samtale1crmId"));
+        }
+    
+
+        [Fact]
+        public void BesvartSamtaleOppretterTelefonsamtaleMedInnringerOgRetning()
+        {
+            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
+
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-1", "93344556", false, false, true, "", "");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-1"));
+
+            JArray poster;
+            using (var klient = new WebClient()) poster = JArray.Parse(klient.DownloadString("http://localhost:8790/logg"));
+            // On prem: først 401-utfordringen, så samme POST med legitimasjonen
+            var samtaler = poster.Where(p => (string)p["Vert"] == "dynamics.crm.example" && (string)p["Metode"] == "POST" && ((string)p["Sti"]).EndsWith("/phonecalls") && (int)p["Status"] == 204).ToList();
+            Assert.Single(samtaler);
+            JObject samtale = JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)samtaler[0]["Kropp"], @",\s*}$", "}"));
+            Assert.Equal("contacts(5a1c2e10-0000-4000-8000-000000000001)", (string)samtale["regardingobjectid_contact@odata.bind"]);
+            Assert.False((bool)samtale["directioncode"]);
+            Assert.Equal("+4793344556", (string)samtale["phonenumber"]);
+        }
+    
+
+        [Fact]
+        public void Legal365TimeforingFarTimeprisenHandlingenGir()
+        {
+            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true, Legal365 = true }, Innstillinger());
+            Assert.Equal(2, Finn(cac, "93344556"));
+            Assert.Equal("4f6a7c50-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "avant_nyesteSakHenvId"));
+            // Timetypen og timene fra Legal365-innstillingene (leses ved online-pålogging)
+            Kontekst.SettFelt(cac, "avant_hourtype", "3e5f6b40-0000-4000-8000-000000000001");
+            Kontekst.SettFelt(cac, "avant_hours", 0.25f);
+
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmOpprettTimeforing", "+4793344556", false, true, "", "", false, "test"));
+
+            JObject time = null;
+            for (int i = 0; i < 100 && time == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                using (var klient = new WebClient())
+                    time = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example"
+                        && ((string)p["Sti"]).EndsWith("/avantit_timeentries") && (int)p["Status"] == 204).Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
+            }
+            Assert.NotNull(time);
+            Assert.Equal(2150, (float)time["avantit_hourprice"]);
+            Assert.Equal(10, (float)time["avantit_discount"]);
+            Assert.Equal("accounts(7b2d3f20-0000-4000-8000-000000000001)", (string)time["avantit_ClientID@odata.bind"]);
+            Assert.Equal("avantit_legalprojects(4f6a7c50-0000-4000-8000-000000000001)", (string)time["avantit_LegalProject@odata.bind"]);
+        }
+    
+
+        [Fact]
+        public void AutomatiskSakOpprettesPaKundenOgApnes()
+        {
+            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger().Concat(new[] { ("crmSakAutomatisk", "2") }).ToArray());
+
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-2", "93344556", false, false, true, "", "");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-2"));
+
+            JObject sak = null;
+            for (int i = 0; i < 100 && sak == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                using (var klient = new WebClient())
+                    sak = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example"
+                        && ((string)p["Sti"]).EndsWith("/incidents") && (int)p["Status"] == 204).Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
+            }
+            Assert.NotNull(sak);
+            Assert.Equal("contacts(5a1c2e10-0000-4000-8000-000000000001)", (string)sak["customerid_contact@odata.bind"]);
+            Assert.StartsWith("Innkommende telefonsamtale +4793344556", (string)sak["title"]);
+            for (int i = 0; i < 50 && !Crm.Nettleser().Contains("etn=incident&id="); i++) System.Threading.Thread.Sleep(100);
+            Assert.Matches(@"https://dynamics\.crm\.example/main\.aspx\?.*etn=incident&id=[0-9a-f-]{36}", Crm.Nettleser());
+        }
+    }
+}
