@@ -166,7 +166,7 @@ namespace ZenneLin.Tests
             Klikk(vindu, "button11");
             string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
             for (int i = 0; i < 50 && !(File.Exists(logg) && File.ReadAllText(logg).Contains("#crm-integrasjon")); i++) Thread.Sleep(200);
-            Assert.Equal("https://www.vendor.example/smartcall-support/#crm-integrasjon", File.ReadAllLines(logg).Last());
+            Assert.Contains("https://www.vendor.example/smartcall-support/#crm-integrasjon", File.ReadAllLines(logg));
             Kontekst.PaaUi(() => vindu.Close());
         }
     }

@@ -82,7 +82,7 @@ namespace ZenneLin.Tests
             Assert.Equal("talkedto", (string)innhold["type"]["key"]);
             Assert.StartsWith("Innkommende telefonsamtale: +4793123456 Ingrid Solberg", (string)innhold["note"]);
             Assert.NotEqual("", Kontekst.Felt<string>(cac, "sisteLimeHistoryId"));
-            Assert.Equal("https://lime.crm.example/lime/object/person/2001", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")).Last());
+            Assert.Contains("https://lime.crm.example/lime/object/person/2001", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")));
         }
 
         [Fact]

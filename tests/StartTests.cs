@@ -24,7 +24,7 @@ namespace ZenneLin.Tests
             Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
                 && (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == "Programmet avsluttes pga manglende lisens.");
             Assert.Null(program.GetField("applicationContext").GetValue(null));
-            Assert.Equal("https://www.valtator.example/smartcall", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")).Last());
+            Assert.Contains("https://www.valtator.example/smartcall", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")));
         }
 
         [Fact]

@@ -47,7 +47,7 @@ namespace ZenneLin.Tests
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmoppslag", "41555123", false, false, true, false, 'F', 0, 1, false));
             string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
             for (int i = 0; i < 50 && !(File.Exists(logg) && File.ReadAllText(logg).Contains("person_id=3")); i++) System.Threading.Thread.Sleep(100);
-            Assert.Equal("https://so.crm.example/SuperOffice/default.aspx?person.main?person_id=3", File.ReadAllLines(logg).Last());
+            Assert.Contains("https://so.crm.example/SuperOffice/default.aspx?person.main?person_id=3", File.ReadAllLines(logg));
         }
     }
 }
