@@ -82,7 +82,9 @@ namespace ZenneLin.Tests
             Assert.Equal("talkedto", (string)innhold["type"]["key"]);
             Assert.StartsWith("Innkommende telefonsamtale: +4793123456 Ingrid Solberg", (string)innhold["note"]);
             Assert.NotEqual("", Kontekst.Felt<string>(cac, "sisteLimeHistoryId"));
-            Assert.Contains("https://lime.crm.example/lime/object/person/2001", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")));
+            string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
+            for (int i = 0; i < 50 && !File.ReadAllText(logg).Contains("person/2001"); i++) System.Threading.Thread.Sleep(200);
+            Assert.Contains("https://lime.crm.example/lime/object/person/2001", File.ReadAllLines(logg));
         }
 
         [Fact]

@@ -24,7 +24,9 @@ namespace ZenneLin.Tests
             Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
                 && (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == "Programmet avsluttes pga manglende lisens.");
             Assert.Null(program.GetField("applicationContext").GetValue(null));
-            Assert.Contains("https://www.valtator.example/smartcall", File.ReadAllLines(Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG")));
+            string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
+            for (int i = 0; i < 50 && !(File.Exists(logg) && File.ReadAllText(logg).Contains("valtator.example/smartcall")); i++) System.Threading.Thread.Sleep(200);
+            Assert.Contains("https://www.valtator.example/smartcall", File.ReadAllLines(logg));
         }
 
         [Fact]

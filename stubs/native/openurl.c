@@ -1,6 +1,6 @@
 /* Stand-in plumbing for the browser (the README names it): Mono 6.8's Process.Start(url) looks the URL up as a
  * program and never falls back to xdg-open (its fallback returns early). Preloaded with LD_PRELOAD, this library
- * lets Mono take an http(s) URL, or a limecrm: link of the Lime Windows client, for a program and runs xdg-open
+ * lets Mono take an http(s) URL, or a limecrm: (the Lime Windows client), skype:, mailto: or tel: link, for a program and runs xdg-open
  * (found on PATH: stubs/bin/xdg-open) with it. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -15,6 +15,9 @@ static const char *lenke(const char *path)
     const char *u = path ? strstr(path, "http:/") : NULL;
     if (path && !u) u = strstr(path, "https:/");
     if (path && !u) u = strcasestr(path, "limecrm:");
+    if (path && !u) u = strcasestr(path, "skype:");
+    if (path && !u) u = strcasestr(path, "mailto:");
+    if (path && !u) u = strcasestr(path, "tel:");
     return u;
 }
 
