@@ -21,15 +21,10 @@ namespace ZenneLin
             string status = "1";
             try
             {
-                txt1881tekst2 = "";
-                txt1881tekst3 = "";
-                txt1881tekst4 = "";
-                for (int i = 0; i < 5; i++) crmId[i] = "";
-                crmAntallTreff = 0;
+                nullstillCrmTreff();
                 avantIt_projectcount = 0;
                 avant_nyesteSakHenvId = "";
                 logg("lookupCrmDatabase:Dynamics");
-                crmAktiv = true;
                 int antall = 0;
                 if (crmOppslagUrl.Length < 6)
                     logg("lookupCrmDatabase:dropper oppslag på nummer med 5 eller færre siffer");
@@ -53,7 +48,7 @@ namespace ZenneLin
                     foreach (xrmContact c in JsonConvert.DeserializeObject<xrmRootobjectContacts>(svar).value)
                     {
                         antall++;
-                        if (leggTilCrmTreff(c.contactid, true, c.parentcustomerid_account?.accountid ?? "", c.yomifullname, c.parentcustomerid_account?.name ?? "", "", "", vanlig1881oppslag)) resultat = 2;
+                        if (lagreCrmTreff(c.contactid, true, c.parentcustomerid_account?.accountid ?? "", c.yomifullname, c.parentcustomerid_account?.name ?? "", "", vanlig1881oppslag)) resultat = 2;
                     }
                     status = "3";
                     filter = string.Join(" or ", new[] { nr, f }.Distinct().Select(v => "telephone1 eq '" + v + "'"));
@@ -61,7 +56,7 @@ namespace ZenneLin
                     foreach (xrmAccount a in JsonConvert.DeserializeObject<xrmRootobjectAccounts>(svar).value)
                     {
                         antall++;
-                        if (leggTilCrmTreff(a.accountid, false, "", a.name, a.address1_line1, a.address1_postalcode, a.address1_city, vanlig1881oppslag)) resultat = 1;
+                        if (lagreCrmTreff(a.accountid, false, "", a.name, a.address1_line1, (a.address1_postalcode + " " + a.address1_city).Trim(), vanlig1881oppslag)) resultat = 1;
                     }
                     status = "4";
                     // Legal365: nyeste sak (ellers tilbud) hos klienten
@@ -76,13 +71,8 @@ namespace ZenneLin
                         logg("lookupCrmDatabase:Legal365 saker " + avantIt_projectcount + " nyeste " + avant_nyesteSakHenvId);
                     }
                 }
-                if (antall > 0) settSamtaleCrm(samtaleId, crmId[0], crmPerson[0] ? "1" : "0");
-                else
-                {
-                    logg("lookupCrmDatabase:resultat: Ikke funnet");
-                    resultat = 0;
-                    settSamtaleCrm(samtaleId, "", "");
-                }
+                lagreCrmSamtaletreff(samtaleId, antall);
+                if (antall == 0) resultat = 0;
                 crmAktiv = false;
             }
             catch (Exception ee)

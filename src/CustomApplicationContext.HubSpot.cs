@@ -142,7 +142,8 @@ namespace ZenneLin
         }
 
         // Lagrer ett treff som lookupCrmDatabaseSalesforceAsync gjør: navn (og firma for en person) i crmNavn og
-        // tekstlinjene; for et firma er linje3 og linje4 adresse og postnummer/sted. Gir false når det er for mange treff
+        // tekstlinjene; for et firma er linje3 og linje4 adresse og postnummer/sted. Gir false når det er for mange treff.
+        // Brukes av alle CRM-oppslagene (HubSpot, Zendesk, SuperOffice, Dynamics, Lime)
         bool lagreCrmTreff(string id, bool person, string firmaId, string navn, string linje3, string linje4, bool vanlig1881oppslag)
         {
             if (crmAntallTreff >= 3)
@@ -166,10 +167,10 @@ namespace ZenneLin
                 else if (i == 1)
                 {
                     txt1881tekst2 = txt1881tekst2 + " " + txt1881tekst3;
-                    txt1881tekst3 = navn;
+                    txt1881tekst3 = crmNavn[i];
                     txt1881tekst4 = "";
                 }
-                else txt1881tekst4 = navn;
+                else txt1881tekst4 = crmNavn[i];
             }
             logg("lookupCrmDatabase: " + (person ? "Person" : "Firma") + " crmAntallTreff: " + crmAntallTreff + " id: " + id);
             return true;

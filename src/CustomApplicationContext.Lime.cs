@@ -35,14 +35,8 @@ namespace ZenneLin
             int antall = 0;
             try
             {
-                txt1881tekst2 = "";
-                txt1881tekst3 = "";
-                txt1881tekst4 = "";
-                for (int i = 0; i < 5; i++) crmId[i] = "";
-                for (int i = 0; i < 6; i++) crmInfofelter[i] = "";
-                crmAntallTreff = 0;
+                nullstillCrmTreff();
                 logg("lookupCrmDatabase:Lime");
-                crmAktiv = true;
                 if (crmOppslagUrl.Length < 6)
                 {
                     logg("lookupCrmDatabase:dropper oppslag på nummer med 5 eller færre siffer");
@@ -61,36 +55,7 @@ namespace ZenneLin
                         if (funnet.Contains((person ? "p" : "c") + id)) return;
                         funnet.Add((person ? "p" : "c") + id);
                         antall++;
-                        if (crmAntallTreff >= 3)
-                        {
-                            logg("lookupCrmDatabase: For mange treff, vises ikke.");
-                            return;
-                        }
-                        resultat = person ? 2 : 1;
-                        crmAntallTreff++;
-                        int i = crmAntallTreff - 1;
-                        crmId[i] = id;
-                        crmPerson[i] = person;
-                        crmFirma[i] = firma;
-                        crmNavn[i] = person && tekst3 != "" ? navn + " " + tekst3 : navn;
-                        logg("lookupCrmDatabase: " + (person ? "Person" : "Firma") + " crmAntallTreff: " + crmAntallTreff + " " + id + " " + crmNavn[i]);
-                        if (vanlig1881oppslag)
-                        {
-                            if (crmAntallTreff == 1)
-                            {
-                                txt1881tekst2 = navn;
-                                txt1881tekst3 = tekst3;
-                                txt1881tekst4 = tekst4;
-                            }
-                            else if (crmAntallTreff == 2)
-                            {
-                                txt1881tekst2 = txt1881tekst2 + " " + txt1881tekst3;
-                                txt1881tekst3 = crmNavn[i];
-                                txt1881tekst4 = "";
-                            }
-                            else
-                                txt1881tekst4 = crmNavn[i];
-                        }
+                        if (lagreCrmTreff(id, person, firma, navn, tekst3, tekst4, vanlig1881oppslag)) resultat = person ? 2 : 1;
                     }
 
                     status = "3";
@@ -117,18 +82,8 @@ namespace ZenneLin
                 }
 
                 status = "5";
-                if (antall > 0)
-                    logg("lookupCrmDatabase:resultat: Funnet " + antall.ToString());
-                else
-                {
-                    logg("lookupCrmDatabase:resultat: Ikke funnet");
-                    resultat = 0;
-                }
-                string samtaleCrmId = antall > 0 ? crmId[0] : "";
-                string samtaleCrmPerson = antall > 0 ? (crmPerson[0] ? "1" : "0") : "";
-                if (samtaleId == 1) { samtale1crmId = samtaleCrmId; samtale1crmPerson = samtaleCrmPerson; }
-                else if (samtaleId == 2) { samtale2crmId = samtaleCrmId; samtale2crmPerson = samtaleCrmPerson; }
-                else if (samtaleId == 9) { samtale9crmId = samtaleCrmId; samtale9crmPerson = samtaleCrmPerson; }
+                lagreCrmSamtaletreff(samtaleId, antall);
+                if (antall == 0) resultat = 0;
             }
             catch (Exception ee)
             {

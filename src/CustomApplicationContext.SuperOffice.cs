@@ -19,14 +19,8 @@ namespace ZenneLin
             string status = "1";
             try
             {
-                txt1881tekst2 = "";
-                txt1881tekst3 = "";
-                txt1881tekst4 = "";
-                for (int i = 0; i < 5; i++) crmId[i] = "";
-                for (int i = 0; i < 6; i++) crmInfofelter[i] = "";
-                crmAntallTreff = 0;
+                nullstillCrmTreff();
                 logg("lookupCrmDatabase:SuperOffice " + crmVersjon);
-                crmAktiv = true;
                 int antall = 0;
                 if (crmOppslagUrl.Length < 6)
                     logg("lookupCrmDatabase:dropper oppslag på nummer med 5 eller færre siffer");
@@ -77,26 +71,17 @@ namespace ZenneLin
                         antall++;
                         string navn = (p["person.firstname"] + " " + p["person.lastname"]).Trim();
                         string firmaId = soId(p["person.contact_id"]);
-                        if (leggTilCrmTreff(soId(p["person.person_id"]), true, firmaId == "0" ? "" : firmaId, navn, p["contact.name"], "", "", vanlig1881oppslag)) resultat = 2;
+                        if (lagreCrmTreff(soId(p["person.person_id"]), true, firmaId == "0" ? "" : firmaId, navn, p["contact.name"], "", vanlig1881oppslag)) resultat = 2;
                     }
                     foreach (var f in firma)
                     {
                         antall++;
                         string id = soId(f["contact.contact_id"]);
-                        if (leggTilCrmTreff(id, false, id, f["contact.name"], f["contact.address1"], f["contact.zipcode"], f["contact.city"], vanlig1881oppslag)) resultat = 1;
+                        if (lagreCrmTreff(id, false, id, f["contact.name"], f["contact.address1"], (f["contact.zipcode"] + " " + f["contact.city"]).Trim(), vanlig1881oppslag)) resultat = 1;
                     }
                 }
-                if (antall > 0)
-                {
-                    logg("lookupCrmDatabase:resultat: Funnet " + antall);
-                    settSamtaleCrm(samtaleId, crmId[0], crmPerson[0] ? "1" : "0");
-                }
-                else
-                {
-                    logg("lookupCrmDatabase:resultat: Ikke funnet");
-                    resultat = 0;
-                    settSamtaleCrm(samtaleId, "", "");
-                }
+                lagreCrmSamtaletreff(samtaleId, antall);
+                if (antall == 0) resultat = 0;
                 crmAktiv = false;
             }
             catch (Exception ee)
@@ -111,46 +96,5 @@ namespace ZenneLin
 
         // "[I:123]" -> "123"
         static string soId(string verdi) => new string((verdi ?? "").Where(char.IsDigit).ToArray());
-
-        // Lagrer ett treff i crmId/crmPerson/crmFirma/crmNavn og vindustekstene; gir false når det er for mange
-        bool leggTilCrmTreff(string id, bool person, string firmaId, string navn, string firmaEllerGate, string postnr, string sted, bool vanlig1881oppslag)
-        {
-            if (crmAntallTreff >= 3)
-            {
-                logg("lookupCrmDatabase: For mange treff, vises ikke.");
-                return false;
-            }
-            crmAntallTreff++;
-            int i = crmAntallTreff - 1;
-            crmId[i] = id;
-            crmPerson[i] = person;
-            crmFirma[i] = firmaId;
-            crmNavn[i] = person && firmaEllerGate != "" ? navn + " " + firmaEllerGate : navn;
-            logg("lookupCrmDatabase:" + (person ? "person" : "firma") + " resultat: " + id + " " + crmNavn[i]);
-            if (vanlig1881oppslag)
-            {
-                if (crmAntallTreff == 1)
-                {
-                    txt1881tekst2 = navn;
-                    txt1881tekst3 = firmaEllerGate;
-                    txt1881tekst4 = person ? "" : (postnr + " " + sted).Trim();
-                }
-                else if (crmAntallTreff == 2)
-                {
-                    txt1881tekst2 = (txt1881tekst2 + " " + txt1881tekst3).Trim();
-                    txt1881tekst3 = crmNavn[i];
-                    txt1881tekst4 = "";
-                }
-                else txt1881tekst4 = crmNavn[i];
-            }
-            return true;
-        }
-
-        void settSamtaleCrm(int samtaleId, string id, string person)
-        {
-            if (samtaleId == 1) { samtale1crmId = id; samtale1crmPerson = person; }
-            else if (samtaleId == 2) { samtale2crmId = id; samtale2crmPerson = person; }
-            else if (samtaleId == 9) { samtale9crmId = id; samtale9crmPerson = person; }
-        }
     }
 }
