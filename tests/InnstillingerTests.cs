@@ -17,7 +17,7 @@ namespace ZenneLin.Tests
     {
         static readonly ConfigValue10 Telia = new ConfigValue10 { xFullversjon = true, TeliaFullversjon = true, programverMobil = "2" };
         static readonly (string, string)[] TeliaLime = { ("medCrm", "1"), ("crmVersjon", "5"), ("pstnMobil8", "91234567"), ("callerId", "22334455"),
-            ("CrmLimeApi", "https://lime.crm.example/api/v1/"), ("CrmHistorikkInn", "2"), ("busylightVolum", "40"), ("clickToCallType", "4") };
+            ("CrmLimeApi", "https://lime.crm.example/api/v1/"), ("CrmLimeKey", "testnokkel"), ("CrmHistorikkInn", "2"), ("busylightVolum", "40"), ("clickToCallType", "4") };
 
         static T K<T>(Form vindu, string navn) => (T)vindu.GetType().GetField(navn, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vindu);
 
@@ -82,7 +82,15 @@ namespace ZenneLin.Tests
             Kontekst.PaaUi(() => vindu.Close());
         }
 
-        // Barneprosessen: endrer mobilnummer og Lime-historikk i vinduet og trykker OK (lagring og omstart avslutter prosessen)
+        // Skriver e-postadressen i Lime-brukerfeltet og forlater feltet (som slår opp brukeren); gir meldingene
+        static List<string> LimeBruker(Form vindu, string epost) => Utfoer(vindu, () =>
+        {
+            K<TextBox>(vindu, "textBoxLimeUsername").Text = epost;
+            Hjelp.Kall(vindu.GetType(), vindu, "textBoxLimeUsername_Leave", vindu, EventArgs.Empty);
+        });
+
+        // Barneprosessen: endrer mobilnummer og Lime-historikk, angir først en ukjent og så en kjent Lime-bruker og trykker OK
+        // (lagring og omstart avslutter prosessen)
         public static int LagreIBarneprosess()
         {
             Form vindu = Aapne(Kontekst.Start(Telia, TeliaLime));
@@ -91,6 +99,8 @@ namespace ZenneLin.Tests
                 K<TextBox>(vindu, "textBoxPstnMobilPT").Text = "98 76 54 32 1";
                 K<ComboBox>(vindu, "comboBoxLimeHistorikkInn").SelectedIndex = 3;
             });
+            LimeBruker(vindu, "ukjent@firma.example").ForEach(Console.WriteLine);
+            LimeBruker(vindu, "kari.berg@firma.example").ForEach(Console.WriteLine);
             Klikk(vindu, "button1").ForEach(Console.WriteLine);
             Console.WriteLine("FERDIG");
             return 0;
@@ -103,6 +113,8 @@ namespace ZenneLin.Tests
 
             Assert.NotNull(exit);
             Assert.DoesNotContain("FERDIG", utskrift);
+            Assert.Contains("Fant ingen Lime-bruker med e-post ukjent@firma.example", utskrift);
+            Assert.Contains("Lime-bruker: Kari Berg", utskrift);
             var lagret = new List<(string, string)>();
             using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Kontekst.RegKey))
                 foreach (string navn in rk.GetValueNames()) lagret.Add((navn, rk.GetValue(navn).ToString()));
@@ -110,6 +122,31 @@ namespace ZenneLin.Tests
             Assert.Equal("98765432", Kontekst.Felt<string>(cac, "pstnMobil8"));
             Assert.Equal(3, Kontekst.Felt<int>(cac, "CrmHistorikkInn"));
             Assert.Equal("https://lime.crm.example/api/v1/", Kontekst.Felt<string>(cac, "CrmLimeApi"));
+            Assert.Equal("kari.berg@firma.example", Kontekst.Felt<string>(cac, "CrmLimeEmail"));
+            Assert.Equal("3001", Kontekst.Felt<string>(cac, "CrmLimeId"));
+            Assert.Equal("Kari Berg", Kontekst.Felt<string>(cac, "CrmLimeName"));
+        }
+
+        [Fact]
+        public void TestSmsSendesGjennomTelenorOgFeilPassordVises()
+        {
+            Form vindu = Aapne(Kontekst.Start(new ConfigValue10 { xFullversjon = true, MBNFullversjon = true }));
+            foreach (var (passord, svar) in new[] { ("Sms-2026", "SMS sendt korrekt"), ("feil", "Feil brukernavn eller passord") })
+            {
+                Kontekst.PaaUi(() =>
+                {
+                    K<TabControl>(vindu, "tabControl1").SelectedTab = K<TabPage>(vindu, "tabPage9");
+                    K<TextBox>(vindu, "textBox5").Text = "90000001";
+                    K<TextBox>(vindu, "textBox6").Text = passord;
+                });
+                Assert.Empty(Klikk(vindu, "button8"));
+                Assert.Equal(svar, Kontekst.PaaUi(() => K<TextBox>(vindu, "textBox12").Text));
+            }
+
+            using (var klient = new System.Net.WebClient())
+                Assert.Contains(Newtonsoft.Json.Linq.JArray.Parse(klient.DownloadString("http://localhost:8790/logg")), p => (string)p["Vert"] == "telenormobil.no"
+                    && (string)p["Sti"] == "/smapi/3/sms?sender=90000001&password=Sms-2026&recipients=90000001&content=Testmelding%20fra%20SmartCall");
+            Kontekst.PaaUi(() => vindu.Close());
         }
 
         [Fact]

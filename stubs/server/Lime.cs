@@ -2,8 +2,9 @@
 // the objects under .../limeobject/<type>/: GET with ?<field>=<value> filters (exact match, case aside; fields
 // starting with "_" are paging) answers the HAL list {"_embedded":{"limeobjects":[...]}}; GET <type>/<id>/ one
 // object; POST <type>/ creates one with the next _id; PUT <type>/<id>/ changes the fields it is given. Every call
-// needs the X-API-Key header. Persons, companies and history start from stubs/data/lime/limeobjects.json and stay
-// in this one store (the lookup, the call history and the new-contact window all use it) until POST /nullstill.
+// needs the X-API-Key header. Persons, companies, coworkers (the users: Innstillinger finds the user by ?email=) and
+// history start from stubs/data/lime/limeobjects.json and stay in this one store (the lookup, the call history, the
+// new-contact window and the settings all use it) until POST /nullstill.
 using System;
 using System.Collections.Generic;
 using System.IO;
