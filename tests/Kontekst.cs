@@ -55,9 +55,14 @@ namespace ZenneLin.Tests
         public static object Start(ServiceReference1.ConfigValue10 cv, params (string navn, string verdi)[] innstillinger)
         {
             object cac = Lag(innstillinger);
+            // Programstatus-timeren (30 s) startes midt i oppstarten; en treg oppstart skal ikke la den gå
+            var vakt = PaaUi(() => new System.Windows.Forms.Timer { Interval = 1000 });
+            vakt.Tick += (s, e) => Felt<System.Windows.Forms.Timer>(cac, "_timerProgramstatus").Stop();
+            PaaUi(() => vakt.Start());
             KallAsync<bool>(cac, "oppstartDel3Async", cv);
             PaaUi(() =>
             {
+                vakt.Dispose();
                 Felt<System.Windows.Forms.Timer>(cac, "_timerProgramstatus").Stop();
                 Felt<System.Windows.Forms.Timer>(cac, "_timerPing").Stop();
             });

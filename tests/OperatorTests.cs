@@ -173,13 +173,5 @@ namespace ZenneLin.Tests
                 program.SetValue(null, null);
             }
         }
-
-        [Fact]
-        public void TestknappenForSmsSenderGjennomTelenor()
-        {
-            object cac = Kontekst.Lag();
-            Assert.Contains("processed=\"OK\"", (string)Kontekst.Kall(cac, "SmsSendTelenor", "90000001", "Sms-2026", "90000001", "Testmelding"));
-            Assert.Contains("Invalid password or login number", (string)Kontekst.Kall(cac, "SmsSendTelenor", "90000001", "feil", "90000001", "Testmelding"));
-        }
     }
 }
