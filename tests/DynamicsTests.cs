@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenneLin.ServiceReference1;
@@ -15,6 +17,24 @@ namespace ZenneLin.Tests
             ("DynamicsBrukernavn", "ola"), ("DynamicsAppId", "ADVOKAT"), ("DynamicsTenant", ""), ("DynamicsUserMail", "ola@advokat.example"),
             ("DynamicsPassord", (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", "Dyn-2026", "<pw-key>", true)),
             ("CrmFormatMobil", "0"), ("CrmFormatFast", "0"), ("CrmFormatLandskode", "0"), ("CrmHistorikkInn", "3") };
+
+        // Dynamics 365 online: appen (klient-id og hemmelighet) i leieren hos Microsoft-innloggingen i stubs/server/Microsoft.cs
+        // (Microsoft.Identity.Web holder appens token i minnet mellom påloggingene: testen av feil hemmelighet bruker app 2)
+        static (string, string)[] Online(string hemmelighet, string app = "1") => Innstillinger().Where(i => i.Item1 != "DynamicsTenant" && i.Item1 != "DynamicsBrukernavn"
+            && i.Item1 != "DynamicsPassord" && i.Item1 != "DynamicsAppId").Concat(new[] { ("DynamicsTenant", "1d7e8f90-0000-4000-8000-000000000001"),
+            ("DynamicsBrukernavn", "2e8f9a01-0000-4000-8000-00000000000" + app), ("DynamicsAppId", ""),
+            ("DynamicsPassord", (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", hemmelighet, "<pw-key>", true)) }).ToArray();
+
+        static void Nullstill() { using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", ""); }
+
+        static JObject Post(string sti) => Crm.Poster("POST", "/api/data/v9.2/" + sti).Where(p => (string)p["Vert"] == "dynamics.crm.example" && (int)p["Status"] == 204)
+            .Select(p => JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)p["Kropp"], @",\s*}$", "}"))).FirstOrDefault();
+
+        static void VentPaaNettleser(string url)
+        {
+            for (int i = 0; i < 50 && !Crm.Nettleser().Contains(url); i++) System.Threading.Thread.Sleep(100);
+            Assert.Contains(url, Crm.Nettleser());
+        }
 
         static int Finn(object cac, string nummer) => Kontekst.KallAsync<int>(cac, "lookupCrmDatabaseAsync", nummer, 1, true, true);
 
@@ -105,6 +125,76 @@ namespace ZenneLin.Tests
             Assert.StartsWith("Innkommende telefonsamtale +4793344556", (string)sak["title"]);
             for (int i = 0; i < 50 && !Crm.Nettleser().Contains("etn=incident&id="); i++) System.Threading.Thread.Sleep(100);
             Assert.Matches(@"https://dynamics\.crm\.example/main\.aspx\?.*etn=incident&id=[0-9a-f-]{36}", Crm.Nettleser());
+        }
+
+        [Fact]
+        public void OnlineInnloggingGirTokenOgBrukerenSamtalenFarEierOgKortetApnes()
+        {
+            Nullstill();
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Online("Dyn-online-2026"));
+            Assert.True(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
+            Assert.Single(Crm.Poster("POST", "/1d7e8f90-0000-4000-8000-000000000001/oauth2/v2.0/token"));
+            Assert.Equal("9c3e4a30-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "xrmUserId"));
+
+            Crm.Samtale(cac, "dyn-3", "93344556");
+
+            Assert.Equal("5a1c2e10-0000-4000-8000-000000000001", Kontekst.Felt<string[]>(cac, "crmId")[0]);
+            JObject samtale = Post("phonecalls");
+            Assert.Equal("systemusers(9c3e4a30-0000-4000-8000-000000000001)", (string)samtale["ownerid@odata.bind"]);
+            VentPaaNettleser("https://dynamics.crm.example/main.aspx?pagetype=entityrecord&etn=contact&id=5a1c2e10-0000-4000-8000-000000000001");
+        }
+
+        [Fact]
+        public void OnlineInnloggingMedFeilHemmelighetFeiler()
+        {
+            Nullstill();
+            object cac = null;
+            var vinduer = Hjelp.KjorOgLukkVinduer(() => cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Online("feil", "2")), 60);
+            Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
+                && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Dynamics pålogging ikke korrekt"));
+            Assert.False(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
+            Assert.Equal("", Kontekst.Felt<string>(cac, "xrmAccessToken"));
+            Assert.Equal(401, (int)Crm.Poster("POST", "/1d7e8f90-0000-4000-8000-000000000001/oauth2/v2.0/token").Single()["Status"]);
+        }
+
+        [Fact]
+        public void Legal365BesvartSamtaleApnerNyesteSak()
+        {
+            Nullstill();
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true, Legal365 = true }, Innstillinger().Concat(new[] { ("crmSakAutomatisk", "2") }).ToArray());
+
+            Crm.Samtale(cac, "dyn-4", "93344556");
+
+            VentPaaNettleser("https://dynamics.crm.example/main.aspx?ADVOKAT&pagetype=entityrecord&etn=avantit_legalproject&id=4f6a7c50-0000-4000-8000-000000000001");
+        }
+
+        [Fact]
+        public void NyKontaktPersonINyttFirmaOpprettesKobletOgFinnesVedNesteSamtale()
+        {
+            Nullstill();
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Online("Dyn-online-2026").Concat(new[] { ("med1881pluss", "1") }).ToArray());
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-5", "55123456", false, false, true, "", "");
+            Form vindu = Kontekst.PaaUi(() =>
+            {
+                Form samtale = Kontekst.Felt<Form>(cac, "infoForm1");
+                Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null);
+                Form ny = Kontekst.Felt<Form>(cac, "fNyCrmKontakt");
+                TextBox Felt(string navn) => (TextBox)ny.GetType().GetField(navn, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ny);
+                Felt("textBoxPersonfornavn").Text = "Siri";
+                Felt("textBoxPersonetternavn").Text = "Vik";
+                ((Button)ny.GetType().GetField("button13", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ny)).PerformClick();
+                return ny;
+            });
+
+            for (int i = 0; i < 50 && Post("accounts") == null; i++) System.Threading.Thread.Sleep(100);
+            JObject person = Post("contacts"), firma = Post("accounts");
+            Assert.Equal("Vik", (string)person["lastname"]);
+            Assert.Equal("Fjordlys Rørleggerservice AS", (string)firma["name"]);
+            Assert.NotEqual(0, Finn(cac, "55123456"));
+            Assert.True(Kontekst.Felt<bool[]>(cac, "crmPerson")[0]);
+            string id = Kontekst.Felt<string[]>(cac, "crmId")[0];
+            Assert.Equal("https://dynamics.crm.example/api/data/v9.2/contacts(" + id + ")", (string)firma["primarycontactid@odata.bind"]);
+            VentPaaNettleser("etn=contact&id=" + id);
         }
     }
 }

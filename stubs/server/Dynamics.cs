@@ -3,7 +3,10 @@
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
 // $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
 // 204 with the record's URL in Location. POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
-// the case's agreement discount. Without credentials (no Authorization, or a Bearer without a token) it asks for them (401, Basic).
+// the case's agreement discount. A lookup bound with "x@odata.bind" is stored as "_x_value", and POST
+// <set>(id)/contact_customer_accounts/$ref binds the contact to the account. Without credentials (no Authorization,
+// or a Bearer without a token) it asks for them (401, Basic); a Bearer token must be one that the Microsoft sign-in
+// stand-in (Microsoft.cs) gave for this organisation's URI (online).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +24,9 @@ namespace ZenneLin.Server
 
         public static void Registrer()
         {
+            // The new-contact window builds some URLs as the organisation URI (ending in "/") + "/api/…"
             Tjener.Rute(Api, Behandle, "dynamics.crm.example");
+            Tjener.Rute("/" + Api, Behandle, "dynamics.crm.example");
             Nullstill();
         }
 
@@ -55,7 +60,13 @@ namespace ZenneLin.Server
                 f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
                 return;
             }
-            string sti = f.Sti.Substring(Api.Length);
+            if (pass.StartsWith("Bearer ") && !MicrosoftInnlogging.Gyldig(pass.Substring(7).Trim(), "https://" + f.Post.Vert))
+            {
+                Hode(f, "WWW-Authenticate", "Bearer error=\"invalid_token\"");
+                f.Svar(401, "application/json", "{\"error\":{\"code\":\"0x80072243\",\"message\":\"Ugyldig token\"}}");
+                return;
+            }
+            string sti = f.Sti.TrimStart('/').Substring(Api.Length - 1);
             lock (Lager)
             {
                 if (f.Post.Metode == "GET")
@@ -87,8 +98,25 @@ namespace ZenneLin.Server
                     f.Svar(200, "application/json", new JObject { ["OutHourPrice"] = type["avantit_hourprice"], ["OutAgreementDiscount"] = sak?["avantit_agreementdiscount"] ?? 0 }.ToString(Formatting.None));
                     return;
                 }
+                // The contact as the account's contact: its parent customer
+                Match kobling = Regex.Match(sti, @"^accounts\(([0-9a-f-]{36})\)/contact_customer_accounts/\$ref$");
+                if (kobling.Success)
+                {
+                    string kontakt = Regex.Match((string)JObject.Parse(f.Post.Kropp)["@odata.id"] ?? "", @"contacts\(([0-9a-f-]{36})\)").Groups[1].Value;
+                    JToken konto = Sett("accounts").FirstOrDefault(a => (string)a["accountid"] == kobling.Groups[1].Value);
+                    JToken person = Sett("contacts").FirstOrDefault(c => (string)c["contactid"] == kontakt);
+                    if (konto == null || person == null) { f.Svar(404, "application/json", "{\"error\":{\"message\":\"Finnes ikke\"}}"); return; }
+                    person["_parentcustomerid_value"] = kobling.Groups[1].Value;
+                    f.Svar(204, "application/json", "");
+                    return;
+                }
                 // POST: the program's hand-built bodies may end with ",}"
                 JObject rad = JObject.Parse(Regex.Replace(f.Post.Kropp, @",\s*}$", "}"));
+                foreach (JProperty bind in rad.Properties().Where(p => p.Name.EndsWith("@odata.bind")).ToList())
+                {
+                    rad["_" + bind.Name.Substring(0, bind.Name.Length - 11).ToLowerInvariant() + "_value"] = Regex.Match((string)bind.Value, @"\(([^)]*)\)").Groups[1].Value;
+                    bind.Remove();
+                }
                 string id = Guid.NewGuid().ToString();
                 rad[sti.TrimEnd('s') + "id"] = id;
                 rad["createdon"] = DateTime.UtcNow.ToString("o");
