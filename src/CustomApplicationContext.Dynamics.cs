@@ -95,6 +95,10 @@ namespace ZenneLin
             return CrmFormatLandskode > 0 && CrmFormatLandskode < 5 ? landskode[CrmFormatLandskode] + nr : nr;
         }
 
+        // Web API-et on prem med påloggingens legitimasjon (online brukes bearer-token)
+        public HttpClientHandler xrmHandler() =>
+            new HttpClientHandler { Credentials = DynamicsTenant == "" ? new System.Net.NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null };
+
         // Dynamics: oppretter en sak (incident) på kunden for samtalen og åpner den i stedet for kundekortet
         async void crmOpprettSak(string callerId, bool Outgoing, bool medtimer, string _crmId, string _crmFirma, bool _crmPerson, string trace)
         {
@@ -104,7 +108,7 @@ namespace ZenneLin
             try
             {
                 RenewTokenIfRequired();
-                HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new System.Net.NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null });
+                HttpClient client = new HttpClient(xrmHandler());
                 if (DynamicsTenant != "") client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", xrmAccessToken);
                 client.DefaultRequestHeaders.Add("OData-MaxVersion", "4.0");
                 client.DefaultRequestHeaders.Add("OData-Version", "4.0");
@@ -136,7 +140,7 @@ namespace ZenneLin
             avantlegal_hourprice pris = new avantlegal_hourprice();
             try
             {
-                HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new System.Net.NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null });
+                HttpClient client = new HttpClient(xrmHandler());
                 if (DynamicsTenant != "") client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", xrmAccessToken);
                 client.DefaultRequestHeaders.Add("OData-MaxVersion", "4.0");
                 client.DefaultRequestHeaders.Add("OData-Version", "4.0");

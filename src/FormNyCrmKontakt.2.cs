@@ -53,14 +53,14 @@ namespace ZenneLin
                             string id = "";
                             string oppslagurl = "";
                             bool x = true;
-                            HttpClient client = new HttpClient
+                            HttpClient client = new HttpClient(_CustomApplicationContext.xrmHandler())
                             {
                                 BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri),
                                 Timeout = new TimeSpan(0, 2, 0)  // 2 minutes
                                 
                             };
                             HttpRequestHeaders headers = client.DefaultRequestHeaders;
-                            headers.Authorization = new AuthenticationHeaderValue("Bearer", _CustomApplicationContext.xrmAccessToken);
+                            if (_CustomApplicationContext.DynamicsTenant != "") headers.Authorization = new AuthenticationHeaderValue("Bearer", _CustomApplicationContext.xrmAccessToken);
                             headers.Add("OData-MaxVersion", "4.0");
                             headers.Add("OData-Version", "4.0");
                             headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));

@@ -51,11 +51,11 @@ namespace ZenneLin
                 CustomApplicationContext.logg("CRM Oppretter firma:" + textBoxFirmanavn.Text);
                 string id = "";
                 bool m = true;
-                var client = new HttpClient();
+                var client = new HttpClient(_CustomApplicationContext.xrmHandler());
                 client.BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri);
                 client.Timeout = new TimeSpan(0, 2, 0);   // 2 min
                 HttpRequestHeaders headers = client.DefaultRequestHeaders;
-                headers.Authorization = new AuthenticationHeaderValue("Bearer", _CustomApplicationContext.xrmAccessToken);
+                if (_CustomApplicationContext.DynamicsTenant != "") headers.Authorization = new AuthenticationHeaderValue("Bearer", _CustomApplicationContext.xrmAccessToken);
                 headers.Add("OData-MaxVersion", "4.0");
                 headers.Add("OData-Version", "4.0");
                 headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));

@@ -52,10 +52,10 @@ namespace ZenneLin
                 string firmatelefon = fikstelefon(textBoxTelefon.Text);
                 CustomApplicationContext.logg("CRM Oppretter kontakt:" + textBoxFirmanavn.Text);
 
-                using (HttpClient client = new HttpClient() { BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri), Timeout = new TimeSpan(0, 2, 0) })
+                using (HttpClient client = new HttpClient(_CustomApplicationContext.xrmHandler()) { BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri), Timeout = new TimeSpan(0, 2, 0) })
                 {
                     HttpRequestHeaders headers = client.DefaultRequestHeaders;
-                    headers.Authorization = new AuthenticationHeaderValue("Bearer", _CustomApplicationContext.xrmAccessToken);
+                    if (_CustomApplicationContext.DynamicsTenant != "") headers.Authorization = new AuthenticationHeaderValue("Bearer", _CustomApplicationContext.xrmAccessToken);
 
                     headers.Add("OData-MaxVersion", "4.0");
                     headers.Add("OData-Version", "4.0");

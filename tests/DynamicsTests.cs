@@ -27,8 +27,17 @@ namespace ZenneLin.Tests
 
         static void Nullstill() { using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", ""); }
 
-        static JObject Post(string sti) => Crm.Poster("POST", "/api/data/v9.2/" + sti).Where(p => (string)p["Vert"] == "dynamics.crm.example" && (int)p["Status"] == 204)
-            .Select(p => JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)p["Kropp"], @",\s*}$", "}"))).FirstOrDefault();
+        // Det første som ble opprettet i settet (on prem kommer 401-utfordringen først); venter på det
+        static JObject Post(string sti)
+        {
+            JObject post = null;
+            for (int i = 0; i < 100 && post == null; i++, System.Threading.Thread.Sleep(100))
+                using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+                    post = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example" && (string)p["Metode"] == "POST"
+                        && (string)p["Sti"] == "/api/data/v9.2/" + sti && (int)p["Status"] == 204)
+                    .Select(p => JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)p["Kropp"], @",\s*}$", "}"))).FirstOrDefault();
+            return post;
+        }
 
         static void VentPaaNettleser(string url)
         {
@@ -56,7 +65,7 @@ namespace ZenneLin.Tests
         [Fact]
         public void BesvartSamtaleOppretterTelefonsamtaleMedInnringerOgRetning()
         {
-            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            Nullstill();
             object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
 
             Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-1", "93344556", false, false, true, "", "");
@@ -77,7 +86,7 @@ namespace ZenneLin.Tests
         [Fact]
         public void Legal365TimeforingFarTimeprisenHandlingenGir()
         {
-            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            Nullstill();
             object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true, Legal365 = true }, Innstillinger());
             Assert.Equal(2, Finn(cac, "93344556"));
             Assert.Equal("4f6a7c50-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "avant_nyesteSakHenvId"));
@@ -87,14 +96,7 @@ namespace ZenneLin.Tests
 
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmOpprettTimeforing", "+4793344556", false, true, "", "", false, "test"));
 
-            JObject time = null;
-            for (int i = 0; i < 100 && time == null; i++)
-            {
-                System.Threading.Thread.Sleep(100);
-                using (var klient = new WebClient())
-                    time = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example"
-                        && ((string)p["Sti"]).EndsWith("/avantit_timeentries") && (int)p["Status"] == 204).Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
-            }
+            JObject time = Post("avantit_timeentries");
             Assert.NotNull(time);
             Assert.Equal(2150, (float)time["avantit_hourprice"]);
             Assert.Equal(10, (float)time["avantit_discount"]);
@@ -106,20 +108,13 @@ namespace ZenneLin.Tests
         [Fact]
         public void AutomatiskSakOpprettesPaKundenOgApnes()
         {
-            using (var klient = new WebClient()) klient.UploadString("http://localhost:8790/nullstill", "");
+            Nullstill();
             object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger().Concat(new[] { ("crmSakAutomatisk", "2") }).ToArray());
 
             Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-2", "93344556", false, false, true, "", "");
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-2"));
 
-            JObject sak = null;
-            for (int i = 0; i < 100 && sak == null; i++)
-            {
-                System.Threading.Thread.Sleep(100);
-                using (var klient = new WebClient())
-                    sak = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example"
-                        && ((string)p["Sti"]).EndsWith("/incidents") && (int)p["Status"] == 204).Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
-            }
+            JObject sak = Post("incidents");
             Assert.NotNull(sak);
             Assert.Equal("contacts(5a1c2e10-0000-4000-8000-000000000001)", (string)sak["customerid_contact@odata.bind"]);
             Assert.StartsWith("Innkommende telefonsamtale +4793344556", (string)sak["title"]);
@@ -128,7 +123,7 @@ namespace ZenneLin.Tests
         }
 
         [Fact]
-        public void OnlineInnloggingGirTokenOgBrukerenSamtalenFarEierOgKortetApnes()
+        public void OnlineInnloggingGirTokenOgBrukerenKortetApnesFraMerketOgSamtalenFarEier()
         {
             Nullstill();
             object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Online("Dyn-online-2026"));
@@ -136,12 +131,14 @@ namespace ZenneLin.Tests
             Assert.Single(Crm.Poster("POST", "/1d7e8f90-0000-4000-8000-000000000001/oauth2/v2.0/token"));
             Assert.Equal("9c3e4a30-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "xrmUserId"));
 
-            Crm.Samtale(cac, "dyn-3", "93344556");
-
+            // Kortet fra samtalevinduets CRM-merke mens samtalen pågår
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-3", "93344556", false, false, true, "", "");
             Assert.Equal("5a1c2e10-0000-4000-8000-000000000001", Kontekst.Felt<string[]>(cac, "crmId")[0]);
-            JObject samtale = Post("phonecalls");
-            Assert.Equal("systemusers(9c3e4a30-0000-4000-8000-000000000001)", (string)samtale["ownerid@odata.bind"]);
+            Kontekst.PaaUi(() => { Form samtale = Kontekst.Felt<Form>(cac, "infoForm1"); Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null); });
             VentPaaNettleser("https://dynamics.crm.example/main.aspx?pagetype=entityrecord&etn=contact&id=5a1c2e10-0000-4000-8000-000000000001");
+
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-3"));
+            Assert.Equal("systemusers(9c3e4a30-0000-4000-8000-000000000001)", (string)Post("phonecalls")["ownerid@odata.bind"]);
         }
 
         [Fact]
@@ -168,11 +165,12 @@ namespace ZenneLin.Tests
             VentPaaNettleser("https://dynamics.crm.example/main.aspx?ADVOKAT&pagetype=entityrecord&etn=avantit_legalproject&id=4f6a7c50-0000-4000-8000-000000000001");
         }
 
+        // On prem: vinduet logger inn med påloggingens legitimasjon
         [Fact]
         public void NyKontaktPersonINyttFirmaOpprettesKobletOgFinnesVedNesteSamtale()
         {
             Nullstill();
-            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Online("Dyn-online-2026").Concat(new[] { ("med1881pluss", "1") }).ToArray());
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger().Concat(new[] { ("med1881pluss", "1") }).ToArray());
             Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-5", "55123456", false, false, true, "", "");
             Form vindu = Kontekst.PaaUi(() =>
             {
@@ -186,8 +184,7 @@ namespace ZenneLin.Tests
                 return ny;
             });
 
-            for (int i = 0; i < 50 && Post("accounts") == null; i++) System.Threading.Thread.Sleep(100);
-            JObject person = Post("contacts"), firma = Post("accounts");
+            JObject firma = Post("accounts"), person = Post("contacts");
             Assert.Equal("Vik", (string)person["lastname"]);
             Assert.Equal("Fjordlys Rørleggerservice AS", (string)firma["name"]);
             Assert.NotEqual(0, Finn(cac, "55123456"));
