@@ -8,7 +8,7 @@ using ZenneLin.ServiceReference1;
 
 namespace ZenneLin.Tests
 {
-    // Dynamics 365 on-prem (crmVersjon 4) mot erstatningen i stubs/server/Dynamics.cs og dens data i stubs/data/dynamics/
+    // Dynamics 365 on prem og online (crmVersjon 4) mot erstatningen i stubs/server/Dynamics.cs og dens data i stubs/data/dynamics/
     [Collection("Program")]
     public class DynamicsTests
     {
@@ -142,15 +142,21 @@ namespace ZenneLin.Tests
         }
 
         [Fact]
-        public void OnlineInnloggingMedFeilHemmelighetFeiler()
+        public void InnloggingMedFeilPassordEllerHemmelighetFeiler()
         {
-            Nullstill();
-            object cac = null;
-            var vinduer = Hjelp.KjorOgLukkVinduer(() => cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Online("feil", "2")), 60);
-            Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
-                && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Dynamics pålogging ikke korrekt"));
-            Assert.False(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
-            Assert.Equal("", Kontekst.Felt<string>(cac, "xrmAccessToken"));
+            object Feiler((string, string)[] innstillinger)
+            {
+                Nullstill();
+                object cac = null;
+                var vinduer = Hjelp.KjorOgLukkVinduer(() => cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, innstillinger), 60);
+                Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
+                    && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Dynamics pålogging ikke korrekt"));
+                Assert.False(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
+                return cac;
+            }
+            Feiler(Innstillinger().Select(i => i.Item1 == "DynamicsPassord" ? (i.Item1, (string)Hjelp.Kall(Hjelp.Type("Program"), null, "pwCrypt", "feil", "<pw-key>", true)) : i).ToArray());
+            object online = Feiler(Online("feil", "2"));
+            Assert.Equal("", Kontekst.Felt<string>(online, "xrmAccessToken"));
             Assert.Equal(401, (int)Crm.Poster("POST", "/1d7e8f90-0000-4000-8000-000000000001/oauth2/v2.0/token").Single()["Status"]);
         }
 

@@ -5,7 +5,8 @@
 // 204 with the record's URL in Location. POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
 // the case's agreement discount. A lookup bound with "x@odata.bind" is stored as "_x_value", and POST
 // <set>(id)/contact_customer_accounts/$ref binds the contact to the account. Without credentials (no Authorization,
-// or a Bearer without a token) it asks for them (401, Basic); a Bearer token must be one that the Microsoft sign-in
+// or a Bearer without a token) it asks for them (401, Basic); Basic credentials must be a system user's domain name
+// and password (systemusers.json); a Bearer token must be one that the Microsoft sign-in
 // stand-in (Microsoft.cs) gave for this organisation's URI (online).
 using System;
 using System.Collections.Generic;
@@ -51,10 +52,18 @@ namespace ZenneLin.Server
             f.Respons.Headers.GetType().GetMethod("InternalSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
                 null, new[] { typeof(string), typeof(string), typeof(bool) }, null).Invoke(f.Respons.Headers, new object[] { navn, verdi, true });
 
+        // On prem: "DOMENE\bruker:passord" for a system user (domainname, passord)
+        static bool Bruker(string basic)
+        {
+            string[] deler = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(basic.Trim())).Split(new[] { ':' }, 2);
+            string navn = deler[0].Substring(deler[0].IndexOf('\\') + 1);
+            lock (Lager) return deler.Length == 2 && Sett("systemusers").Any(u => string.Equals((string)u["domainname"], navn, StringComparison.OrdinalIgnoreCase) && (string)u["passord"] == deler[1]);
+        }
+
         static void Behandle(Foresporsel f)
         {
             string pass = f.Post.Hoder.FirstOrDefault(h => h.Key.Equals("Authorization", StringComparison.OrdinalIgnoreCase)).Value ?? "";
-            if (pass.Trim() == "" || pass.Trim() == "Bearer")
+            if (pass.Trim() == "" || pass.Trim() == "Bearer" || pass.StartsWith("Basic ") && !Bruker(pass.Substring(6)))
             {
                 Hode(f, "WWW-Authenticate", "Basic realm=\"Dynamics\"");
                 f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
@@ -81,6 +90,7 @@ namespace ZenneLin.Server
                     var svar = rader.Select(r =>
                     {
                         JObject kopi = (JObject)r.DeepClone();
+                        kopi.Remove("passord");
                         if ((f.Query["$expand"] ?? "").StartsWith("parentcustomerid_account"))
                             kopi["parentcustomerid_account"] = Sett("accounts").FirstOrDefault(a => (string)a["accountid"] == (string)r["_parentcustomerid_value"]);
                         return kopi;
