@@ -130,6 +130,10 @@ namespace ZenneLin.Tests
             Assert.True(Kontekst.Felt<bool>(cac, "XrmLoginOk"));
             Assert.Single(Crm.Poster("POST", "/1d7e8f90-0000-4000-8000-000000000001/oauth2/v2.0/token"));
             Assert.Equal("9c3e4a30-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "xrmUserId"));
+            // Et utløpt token fornyes før oppslaget (RenewTokenIfRequired på UI-tråden, uten å låse den)
+            Kontekst.SettFelt(cac, "xrmAccessTokenTime", System.DateTime.Now.AddHours(-1));
+            Assert.Equal(2, Finn(cac, "93344556"));
+            Assert.True(Kontekst.Felt<System.DateTime>(cac, "xrmAccessTokenTime") > System.DateTime.Now.AddMinutes(-1));
 
             // Kortet fra samtalevinduets CRM-merke mens samtalen pågår
             Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-3", "93344556", false, false, true, "", "");
