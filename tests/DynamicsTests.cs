@@ -87,12 +87,11 @@ namespace ZenneLin.Tests
         public void Legal365TimeforingFarTimeprisenHandlingenGir()
         {
             Nullstill();
-            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true, Legal365 = true }, Innstillinger());
+            // Online: påloggingen leser timetypen og timene fra Legal365-innstillingene
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true, Legal365 = true }, Online("Dyn-online-2026"));
+            Assert.Equal("3e5f6b40-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "avant_hourtype"));
             Assert.Equal(2, Finn(cac, "93344556"));
             Assert.Equal("4f6a7c50-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "avant_nyesteSakHenvId"));
-            // Timetypen og timene fra Legal365-innstillingene (leses ved online-pålogging)
-            Kontekst.SettFelt(cac, "avant_hourtype", "3e5f6b40-0000-4000-8000-000000000001");
-            Kontekst.SettFelt(cac, "avant_hours", 0.25f);
 
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmOpprettTimeforing", "+4793344556", false, true, "", "", false, "test"));
 
@@ -100,6 +99,7 @@ namespace ZenneLin.Tests
             Assert.NotNull(time);
             Assert.Equal(2150, (float)time["avantit_hourprice"]);
             Assert.Equal(10, (float)time["avantit_discount"]);
+            Assert.Equal(0.25f, (float)time["avantit_hours"]);
             Assert.Equal("accounts(7b2d3f20-0000-4000-8000-000000000001)", (string)time["avantit_ClientID@odata.bind"]);
             Assert.Equal("avantit_legalprojects(4f6a7c50-0000-4000-8000-000000000001)", (string)time["avantit_LegalProject@odata.bind"]);
         }
