@@ -3,7 +3,11 @@
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
 // $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
 // 204 with the record's URL in Location. POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
-// the case's agreement discount. Without credentials (no Authorization, or a Bearer without a token) it asks for them (401, Basic).
+// the case's agreement discount. A lookup bound with "x@odata.bind" is stored as "_x_value", and POST
+// <set>(id)/contact_customer_accounts/$ref binds the contact to the account. Without credentials (no Authorization,
+// or a Bearer without a token) it asks for them (401, Basic); Basic credentials must be a system user's domain name
+// and password (systemusers.json); a Bearer token must be one that the Microsoft sign-in
+// stand-in (Microsoft.cs) gave for this organisation's URI (online).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +25,9 @@ namespace ZenneLin.Server
 
         public static void Registrer()
         {
+            // The new-contact window builds some URLs as the organisation URI (ending in "/") + "/api/…"
             Tjener.Rute(Api, Behandle, "dynamics.crm.example");
+            Tjener.Rute("/" + Api, Behandle, "dynamics.crm.example");
             Nullstill();
         }
 
@@ -46,16 +52,30 @@ namespace ZenneLin.Server
             f.Respons.Headers.GetType().GetMethod("InternalSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
                 null, new[] { typeof(string), typeof(string), typeof(bool) }, null).Invoke(f.Respons.Headers, new object[] { navn, verdi, true });
 
+        // On prem: "DOMENE\bruker:passord" for a system user (domainname, passord)
+        static bool Bruker(string basic)
+        {
+            string[] deler = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(basic.Trim())).Split(new[] { ':' }, 2);
+            string navn = deler[0].Substring(deler[0].IndexOf('\\') + 1);
+            lock (Lager) return deler.Length == 2 && Sett("systemusers").Any(u => string.Equals((string)u["domainname"], navn, StringComparison.OrdinalIgnoreCase) && (string)u["passord"] == deler[1]);
+        }
+
         static void Behandle(Foresporsel f)
         {
             string pass = f.Post.Hoder.FirstOrDefault(h => h.Key.Equals("Authorization", StringComparison.OrdinalIgnoreCase)).Value ?? "";
-            if (pass.Trim() == "" || pass.Trim() == "Bearer")
+            if (pass.Trim() == "" || pass.Trim() == "Bearer" || pass.StartsWith("Basic ") && !Bruker(pass.Substring(6)))
             {
                 Hode(f, "WWW-Authenticate", "Basic realm=\"Dynamics\"");
                 f.Svar(401, "application/json", "{\"error\":{\"message\":\"Ikke pålogget\"}}");
                 return;
             }
-            string sti = f.Sti.Substring(Api.Length);
+            if (pass.StartsWith("Bearer ") && !MicrosoftInnlogging.Gyldig(pass.Substring(7).Trim(), "https://" + f.Post.Vert))
+            {
+                Hode(f, "WWW-Authenticate", "Bearer error=\"invalid_token\"");
+                f.Svar(401, "application/json", "{\"error\":{\"code\":\"0x80072243\",\"message\":\"Ugyldig token\"}}");
+                return;
+            }
+            string sti = f.Sti.TrimStart('/').Substring(Api.Length - 1);
             lock (Lager)
             {
                 if (f.Post.Metode == "GET")
@@ -70,6 +90,7 @@ namespace ZenneLin.Server
                     var svar = rader.Select(r =>
                     {
                         JObject kopi = (JObject)r.DeepClone();
+                        kopi.Remove("passord");
                         if ((f.Query["$expand"] ?? "").StartsWith("parentcustomerid_account"))
                             kopi["parentcustomerid_account"] = Sett("accounts").FirstOrDefault(a => (string)a["accountid"] == (string)r["_parentcustomerid_value"]);
                         return kopi;
@@ -87,8 +108,25 @@ namespace ZenneLin.Server
                     f.Svar(200, "application/json", new JObject { ["OutHourPrice"] = type["avantit_hourprice"], ["OutAgreementDiscount"] = sak?["avantit_agreementdiscount"] ?? 0 }.ToString(Formatting.None));
                     return;
                 }
+                // The contact as the account's contact: its parent customer
+                Match kobling = Regex.Match(sti, @"^accounts\(([0-9a-f-]{36})\)/contact_customer_accounts/\$ref$");
+                if (kobling.Success)
+                {
+                    string kontakt = Regex.Match((string)JObject.Parse(f.Post.Kropp)["@odata.id"] ?? "", @"contacts\(([0-9a-f-]{36})\)").Groups[1].Value;
+                    JToken konto = Sett("accounts").FirstOrDefault(a => (string)a["accountid"] == kobling.Groups[1].Value);
+                    JToken person = Sett("contacts").FirstOrDefault(c => (string)c["contactid"] == kontakt);
+                    if (konto == null || person == null) { f.Svar(404, "application/json", "{\"error\":{\"message\":\"Finnes ikke\"}}"); return; }
+                    person["_parentcustomerid_value"] = kobling.Groups[1].Value;
+                    f.Svar(204, "application/json", "");
+                    return;
+                }
                 // POST: the program's hand-built bodies may end with ",}"
                 JObject rad = JObject.Parse(Regex.Replace(f.Post.Kropp, @",\s*}$", "}"));
+                foreach (JProperty bind in rad.Properties().Where(p => p.Name.EndsWith("@odata.bind")).ToList())
+                {
+                    rad["_" + bind.Name.Substring(0, bind.Name.Length - 11).ToLowerInvariant() + "_value"] = Regex.Match((string)bind.Value, @"\(([^)]*)\)").Groups[1].Value;
+                    bind.Remove();
+                }
                 string id = Guid.NewGuid().ToString();
                 rad[sti.TrimEnd('s') + "id"] = id;
                 rad["createdon"] = DateTime.UtcNow.ToString("o");
