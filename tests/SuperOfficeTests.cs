@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using ZenneLin.ServiceReference1;
 
@@ -12,6 +13,16 @@ namespace ZenneLin.Tests
         // SuperOffice on-prem med enkel pålogging som "ola" (brukeren i stubs/data/superoffice.json)
         static object StartOnPrem(params (string, string)[] mer) => Kontekst.Start(new ConfigValue10 { xFullversjon = true, MBNFullversjon = true },
             new[] { ("medCrm", "1"), ("crmVersjon", "3"), ("crmSoSingleSignon", "1"), ("crmSoSingleSignonType", "2"), ("crmSoUser", "ola"), ("CrmSoUrl1", "https://so.crm.example/SuperOffice") }.Concat(mer).ToArray());
+
+        // SuperOffice Online: innloggingen går gjennom nettleseren (stubs/bin/xdg-open) til stand-in-innloggingen
+        static object StartOnline() => Crm.Start(("crmVersjon", "2"), ("CrmSoPersonkort", "1"));
+
+        // Nettleserens linjer; venter til en linje med teksten er kommet
+        static string[] Nettleser(string tekst)
+        {
+            for (int i = 0; i < 50 && !Crm.Nettleser().Contains(tekst); i++) System.Threading.Thread.Sleep(100);
+            return Crm.Nettleser().Split('\n');
+        }
 
         static int Oppslag(object cac, string nr) => Kontekst.KallAsync<int>(cac, "lookupCrmDatabaseAsync", nr, 1, true, true);
 
@@ -45,9 +56,66 @@ namespace ZenneLin.Tests
             object cac = StartOnPrem(("CrmOppslagTypeWeburl", "1"));
             Oppslag(cac, "41555123");
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmoppslag", "41555123", false, false, true, false, 'F', 0, 1, false));
-            string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
-            for (int i = 0; i < 50 && !(File.Exists(logg) && File.ReadAllText(logg).Contains("person_id=3")); i++) System.Threading.Thread.Sleep(100);
-            Assert.Contains("https://so.crm.example/SuperOffice/default.aspx?person.main?person_id=3", File.ReadAllLines(logg));
+            Assert.Contains("https://so.crm.example/SuperOffice/default.aspx?person.main?person_id=3", Nettleser("so.crm.example"));
         }
+
+        [Fact]
+        public void OnlineInnloggingFullfoeresOgUtloeptTokenFornyes()
+        {
+            object cac = StartOnline();
+            string access = Kontekst.Felt<string>(cac, "SoOnlineAccessToken");
+            Assert.NotEqual("", access);
+            Assert.Equal("https://online.superoffice.com/Cust26759/", Kontekst.Felt<string>(cac, "CrmSoUrl1"));
+            Assert.Equal("https://online.superoffice.com/Cust26759/", Crm.Register("SoOnlineWebUrl"));
+            Assert.Equal("Cust26759", Crm.Register("SoOnlineCustomer"));
+            Assert.NotNull(Crm.Register("SoOnlineRefreshToken"));
+
+            Kontekst.SettFelt(cac, "SoOnlineAccessTokenTime", DateTime.MinValue);
+            Kontekst.KallAsync<bool>(cac, "SOonlineSjekkAccesToken", "test");
+            Assert.NotEqual(access, Kontekst.Felt<string>(cac, "SoOnlineAccessToken"));
+            Assert.Contains(Crm.Poster("POST", "/login/common/oauth/tokens", 2), p => ((string)p["Kropp"]).Contains("grant_type=refresh_token"));
+        }
+
+        [Fact]
+        public void OnlineSamtaleFinnerPersonenOgAapnerPersonkortet()
+        {
+            object cac = StartOnline();
+            Assert.Equal(2, Oppslag(cac, "41555123"));
+            Assert.Equal("3", Kontekst.Felt<string[]>(cac, "crmId")[0]);
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmoppslag", "41555123", false, false, true, false, 'F', 0, 1, false));
+            Assert.Contains("https://online.superoffice.com/Cust26759/default.aspx?person.main?person_id=3", Nettleser("Cust26759/default.aspx"));
+        }
+
+        // Ukjent innringer: "+ Ny kontakt" i samtalevinduet, personens navn, Opprett (person i nytt firma fra 1881)
+        [Fact]
+        public void NyKontaktOppretterPersonINyttFirmaSomFinnesVedNesteSamtale()
+        {
+            object cac = StartOnPrem(("CrmSoWebklient", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0"));
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "so-ny", "55123456", false, false, true, "", "");
+            Form vindu = Kontekst.PaaUi(() =>
+            {
+                Form samtale = Kontekst.Felt<Form>(cac, "infoForm1");
+                Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null);
+                return Kontekst.Felt<Form>(cac, "fNyCrmKontakt");
+            });
+            Kontekst.PaaUi(() =>
+            {
+                Kontroll<TextBox>(vindu, "textBoxPersonfornavn").Text = "Siri";
+                Kontroll<TextBox>(vindu, "textBoxPersonetternavn").Text = "Vik";
+                Kontroll<Button>(vindu, "button13").PerformClick();
+            });
+            for (int i = 0; i < 50 && !Kontekst.PaaUi(() => vindu.IsDisposed); i++) System.Threading.Thread.Sleep(100);
+
+            // Personen (mobil) og firmaet (telefon) har begge nummeret: personen først, koblet til firmaet
+            Assert.NotEqual(0, Oppslag(cac, "55123456"));
+            Assert.Equal(2, Kontekst.Felt<int>(cac, "crmAntallTreff"));
+            Assert.True(Kontekst.Felt<bool[]>(cac, "crmPerson")[0]);
+            Assert.Equal("Siri Vik Fjordlys Rørleggerservice AS", Kontekst.Felt<string[]>(cac, "crmNavn")[0]);
+            Assert.Equal(Kontekst.Felt<string[]>(cac, "crmId")[1], Kontekst.Felt<string[]>(cac, "crmFirma")[0]);
+            Assert.Contains("https://so.crm.example/SuperOffice/default.aspx?person.main?person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0], Nettleser("person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0]));
+        }
+
+        static T Kontroll<T>(Form vindu, string navn) =>
+            (T)vindu.GetType().GetField(navn, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(vindu);
     }
 }

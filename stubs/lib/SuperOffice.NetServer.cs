@@ -2,8 +2,8 @@
 // SuperOffice.Data; SuperOffice.CRM.Services agents; the SuperID token and contract types), which no
 // package serves. Associates (users), contacts, persons, user preferences, interests and activity
 // types live in the data file superoffice.json: in the folder named by ZENNELIN_STUB_DATA, else in
-// stubs/data found upwards from the current folder or the program folder. Finds search that file and
-// saves write to it. A session is the signed-in associate; Suspend hands it out as a state string.
+// stubs/data found upwards from the current folder or the program folder. It is read once; finds search
+// it and saves change it in memory, so the file stays as it is. A session is the signed-in associate; Suspend hands it out as a state string.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -82,6 +82,7 @@ namespace SuperOffice
     internal static class SoLagring
     {
         static readonly object laas = new object();
+        static JObject lager;
 
         static string Fil()
         {
@@ -100,12 +101,17 @@ namespace SuperOffice
             return null;
         }
 
+        // En kopi av dataene slik de står nå
         internal static JObject Les()
         {
             lock (laas)
             {
-                string fil = Fil();
-                return File.Exists(fil) ? JObject.Parse(File.ReadAllText(fil)) : new JObject();
+                if (lager == null)
+                {
+                    string fil = Fil();
+                    lager = File.Exists(fil) ? JObject.Parse(File.ReadAllText(fil)) : new JObject();
+                }
+                return (JObject)lager.DeepClone();
             }
         }
 
@@ -117,8 +123,8 @@ namespace SuperOffice
         {
             lock (laas)
             {
-                JObject data = Les();
-                JArray rader = Tabell(data, tabell);
+                Les();
+                JArray rader = Tabell(lager, tabell);
                 string idNavn = tabell + "_id";
                 int id = (int?)rad[idNavn] ?? 0;
                 JObject lagret = (JObject)rader.FirstOrDefault(r => (int)r[idNavn] == id);
@@ -131,8 +137,7 @@ namespace SuperOffice
                     throw new KeyNotFoundException(tabell + " " + id + " finnes ikke");
                 else
                     lagret.Merge(rad, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
-                File.WriteAllText(Fil(), data.ToString());
-                return lagret;
+                return (JObject)lagret.DeepClone();
             }
         }
 
