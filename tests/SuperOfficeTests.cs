@@ -87,11 +87,14 @@ namespace ZenneLin.Tests
         }
 
         // Ukjent innringer: "+ Ny kontakt" i samtalevinduet, personens navn, Opprett (person i nytt firma fra 1881)
-        [Fact]
-        public void NyKontaktOppretterPersonINyttFirmaSomFinnesVedNesteSamtale()
+        [Theory]
+        [InlineData("3", "55123456", "https://so.crm.example/SuperOffice/")]
+        [InlineData("2", "40506070", "https://online.superoffice.com/Cust26759/")]
+        public void NyKontaktOppretterPersonINyttFirmaSomFinnesVedNesteSamtale(string versjon, string nummer, string kort)
         {
-            object cac = StartOnPrem(("CrmSoWebklient", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0"));
-            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "so-ny", "55123456", false, false, true, "", "");
+            var innstillinger = new[] { ("CrmSoWebklient", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0") };
+            object cac = versjon == "3" ? StartOnPrem(innstillinger) : Crm.Start(innstillinger.Concat(new[] { ("crmVersjon", "2") }).ToArray());
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "so-ny-" + versjon, nummer, false, false, true, "", "");
             Form vindu = Kontekst.PaaUi(() =>
             {
                 Form samtale = Kontekst.Felt<Form>(cac, "infoForm1");
@@ -107,12 +110,13 @@ namespace ZenneLin.Tests
             for (int i = 0; i < 50 && !Kontekst.PaaUi(() => vindu.IsDisposed); i++) System.Threading.Thread.Sleep(100);
 
             // Personen (mobil) og firmaet (telefon) har begge nummeret: personen først, koblet til firmaet
-            Assert.NotEqual(0, Oppslag(cac, "55123456"));
+            Assert.NotEqual(0, Oppslag(cac, nummer));
             Assert.Equal(2, Kontekst.Felt<int>(cac, "crmAntallTreff"));
             Assert.True(Kontekst.Felt<bool[]>(cac, "crmPerson")[0]);
             Assert.Equal("Siri Vik Fjordlys Rørleggerservice AS", Kontekst.Felt<string[]>(cac, "crmNavn")[0]);
             Assert.Equal(Kontekst.Felt<string[]>(cac, "crmId")[1], Kontekst.Felt<string[]>(cac, "crmFirma")[0]);
-            Assert.Contains("https://so.crm.example/SuperOffice/default.aspx?person.main?person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0], Nettleser("person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0]));
+            string personkort = kort + "default.aspx?person.main?person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0];
+            Assert.Contains(personkort, Nettleser(personkort));
         }
 
         static T Kontroll<T>(Form vindu, string navn) =>
