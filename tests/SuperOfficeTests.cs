@@ -119,6 +119,43 @@ namespace ZenneLin.Tests
             Assert.Contains(personkort, Nettleser(personkort));
         }
 
+        // Innstillinger fra tray-menyen: aktivitetstypene for nye samtaler hentes fra SuperOffice Online (ListAgent)
+        [Fact]
+        public void InnstillingerViserAktivitetstypeneMedDeValgte()
+        {
+            object cac = StartOnline();
+            Kontekst.PaaUi(() => Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Innstillinger").PerformClick());
+            Form vindu = Kontekst.Felt<Form>(cac, "f4");
+            ComboBox ut = Kontroll<ComboBox>(vindu, "comboBoxUt"), inn = Kontroll<ComboBox>(vindu, "comboBoxInn");
+            for (int i = 0; i < 50 && Kontekst.PaaUi(() => ut.Items.Count) < 3; i++) System.Threading.Thread.Sleep(100);
+            Kontekst.PaaUi(() =>
+            {
+                Assert.Equal(new[] { "Utgående samtale", "Innkommende samtale", "Oppfølging" }, ut.Items.Cast<string>());
+                Assert.Equal("Utgående samtale", ut.SelectedItem);
+                Assert.Equal("Innkommende samtale", inn.SelectedItem);
+                vindu.Close();
+            });
+        }
+
+        // "Test" av sesjonen (on-prem): tidtakeren tar opp sesjonen og legger den bort igjen med en tilstand som kan tas opp
+        [Fact]
+        public void SesjonstestenHolderSesjonenGyldig()
+        {
+            object cac = StartOnPrem();
+            Kontekst.PaaUi(() => Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Innstillinger").PerformClick());
+            Form vindu = Kontekst.Felt<Form>(cac, "f4");
+            Kontekst.PaaUi(() =>
+            {
+                Hjelp.Kall(vindu.GetType(), vindu, "button6_Click", null, EventArgs.Empty);
+                Assert.True(Kontroll<Timer>(vindu, "timer1").Enabled);
+                Hjelp.Kall(vindu.GetType(), vindu, "timer1_Tick", null, EventArgs.Empty);
+                Assert.Equal(150000, Kontroll<Timer>(vindu, "timer1").Interval);
+                Assert.Null(SuperOffice.SoContext.CurrentIdentity);
+                using (var sesjon = SuperOffice.SoSession.Continue(Kontekst.Felt<string>(cac, "SoState"))) Assert.Equal("ola", sesjon.Principal.Name);
+                vindu.Close();
+            });
+        }
+
         static T Kontroll<T>(Form vindu, string navn) =>
             (T)vindu.GetType().GetField(navn, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(vindu);
     }
