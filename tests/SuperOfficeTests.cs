@@ -86,6 +86,20 @@ namespace ZenneLin.Tests
             Assert.Contains("https://online.superoffice.com/Cust26759/default.aspx?person.main?person_id=3", Nettleser("Cust26759/default.aspx"));
         }
 
+        // Windows-klienten (COM): med "ny samtale" valgt åpner kortet avtaledialogen for personen, som innkommende samtale
+        [Fact]
+        public void WindowsklientenAapnerNyAvtaleForPersonen()
+        {
+            object cac = StartOnPrem(("CrmOppslagTypeWeburl", "0"), ("CrmSoNysamtale", "1"));
+            string logg = Path.Combine(Path.GetTempPath(), "SuperOfficeClient.log");
+            int foer = File.Exists(logg) ? File.ReadAllLines(logg).Length : 0;
+            Oppslag(cac, "41555123");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmoppslag", "41555123", false, false, true, false, 'F', 0, 1, false));
+            for (int i = 0; i < 50 && !(File.Exists(logg) && File.ReadAllLines(logg).Length >= foer + 4); i++) System.Threading.Thread.Sleep(100);
+            string[] linjer = File.ReadAllLines(logg).Skip(foer).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
+            Assert.Equal(new[] { "person 3", "appointment 0", "appointment defaults: call", "appointment dialog 0: person 3, contact 0, task vt_AppointmentTask 4" }, linjer);
+        }
+
         // Ukjent innringer: "+ Ny kontakt" i samtalevinduet, personens navn, Opprett (person i nytt firma fra 1881)
         [Theory]
         [InlineData("3", "55123456", "https://so.crm.example/SuperOffice/")]
