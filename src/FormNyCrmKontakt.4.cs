@@ -268,7 +268,7 @@ namespace ZenneLin
                         if (_CustomApplicationContext.crmVersjon == "3" && _CustomApplicationContext.CrmSoWebklient == true)
                         {
                             string oppslagurl = "";
-                            oppslagurl = _CustomApplicationContext.CrmSodUrl + "default.aspx?contact.main.minimonth.personarchive?contact_id=" + myContact.ContactId.ToString();
+                            oppslagurl = _CustomApplicationContext.CrmSoUrl1 + "default.aspx?contact.main.minimonth.personarchive?contact_id=" + myContact.ContactId.ToString();
                             CustomApplicationContext.logg("Oppslag firma:" + oppslagurl);
                             Process.Start(oppslagurl);
                         }

@@ -108,20 +108,11 @@ namespace ZenneLin.Tests
         {
             var innstillinger = new[] { ("CrmSoWebklient", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0") };
             object cac = versjon == "3" ? StartOnPrem(innstillinger) : Crm.Start(innstillinger.Concat(new[] { ("crmVersjon", "2") }).ToArray());
-            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "so-ny-" + versjon, nummer, false, false, true, "", "");
-            Form vindu = Kontekst.PaaUi(() =>
-            {
-                Form samtale = Kontekst.Felt<Form>(cac, "infoForm1");
-                Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null);
-                return Kontekst.Felt<Form>(cac, "fNyCrmKontakt");
-            });
-            Kontekst.PaaUi(() =>
+            NyKontakt(cac, "so-ny-" + versjon, nummer, vindu =>
             {
                 Kontroll<TextBox>(vindu, "textBoxPersonfornavn").Text = "Siri";
                 Kontroll<TextBox>(vindu, "textBoxPersonetternavn").Text = "Vik";
-                Kontroll<Button>(vindu, "button13").PerformClick();
             });
-            for (int i = 0; i < 50 && !Kontekst.PaaUi(() => vindu.IsDisposed); i++) System.Threading.Thread.Sleep(100);
 
             // Personen (mobil) og firmaet (telefon) har begge nummeret: personen først, koblet til firmaet
             Assert.NotEqual(0, Oppslag(cac, nummer));
@@ -131,6 +122,36 @@ namespace ZenneLin.Tests
             Assert.Equal(Kontekst.Felt<string[]>(cac, "crmId")[1], Kontekst.Felt<string[]>(cac, "crmFirma")[0]);
             string personkort = kort + "default.aspx?person.main?person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0];
             Assert.Contains(personkort, Nettleser(personkort));
+        }
+
+        // Bare firmaet (telefonnummeret rettet av brukeren): firmakortet åpnes i on-prem-webklienten
+        [Fact]
+        public void NyttFirmaAapnesIWebklienten()
+        {
+            object cac = StartOnPrem(("CrmSoWebklient", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0"));
+            NyKontakt(cac, "so-firma", "55123456", vindu => Kontroll<TextBox>(vindu, "textBoxTelefon").Text = "73999999");
+
+            Assert.Equal(1, Oppslag(cac, "73999999"));
+            string firmakort = "https://so.crm.example/SuperOffice/default.aspx?contact.main.minimonth.personarchive?contact_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0];
+            Assert.Contains(firmakort, Nettleser(firmakort));
+        }
+
+        // Ringer fra nummeret, trykker "+ Ny kontakt" i samtalevinduet, fyller ut og trykker Opprett; venter til vinduet er lukket
+        static void NyKontakt(object cac, string callId, string nummer, Action<Form> fyllUt)
+        {
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", callId, nummer, false, false, true, "", "");
+            Form vindu = Kontekst.PaaUi(() =>
+            {
+                Form samtale = Kontekst.Felt<Form>(cac, "infoForm1");
+                Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null);
+                return Kontekst.Felt<Form>(cac, "fNyCrmKontakt");
+            });
+            Kontekst.PaaUi(() =>
+            {
+                fyllUt(vindu);
+                Kontroll<Button>(vindu, "button13").PerformClick();
+            });
+            for (int i = 0; i < 50 && !Kontekst.PaaUi(() => vindu.IsDisposed); i++) System.Threading.Thread.Sleep(100);
         }
 
         // Innstillinger fra tray-menyen: aktivitetstypene for nye samtaler hentes fra SuperOffice Online (ListAgent)
