@@ -50,6 +50,20 @@ namespace ZenneLin.Tests
             Assert.Equal("", Kontekst.Felt<string>(cac, "samtale1crmId"));
         }
 
+        // Brukernavn og passord: feil passord gir ingen sesjon og advarselen bare første gang; riktig passord logger inn
+        [Fact]
+        public void InnloggingMedPassordAdvarerEnGangVedFeil()
+        {
+            object cac = Kontekst.Lag(("medCrm", "1"), ("crmVersjon", "3"), ("crmSoUser", "ola"));
+            Kontekst.SettFelt(cac, "crmSoPw", "feil");
+            Assert.Single(Hjelp.KjorOgLukkVinduer(() => Assert.False((bool)Kontekst.Kall(cac, "SOlogin")), 20));
+            Assert.Empty(Hjelp.KjorOgLukkVinduer(() => Assert.False((bool)Kontekst.Kall(cac, "SOlogin")), 20));
+
+            Kontekst.SettFelt(cac, "crmSoPw", "sommer2024");
+            Assert.True((bool)Kontekst.Kall(cac, "SOlogin"));
+            Assert.Equal("ola", SuperOffice.SoContext.CurrentIdentity.Name);
+        }
+
         [Fact]
         public void WebkortetAapnerTreffetsUrl()
         {
