@@ -174,7 +174,7 @@ namespace ZenneLin
                     {
 
                         //Ny versjon
-                        if (crmAntallTreff == 1 && crmId[treffnummer] != "0" && crmId[treffnummer] != "")
+                        if ((crmAntallTreff == 1 || trace != 'F') && crmId[treffnummer] != "0" && crmId[treffnummer] != "")
 
                         {
 

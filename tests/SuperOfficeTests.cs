@@ -120,7 +120,7 @@ namespace ZenneLin.Tests
         [InlineData("2", "40506070", "https://online.superoffice.com/Cust26759/")]
         public void NyKontaktOppretterPersonINyttFirmaSomFinnesVedNesteSamtale(string versjon, string nummer, string kort)
         {
-            var innstillinger = new[] { ("CrmSoWebklient", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0") };
+            var innstillinger = new[] { ("CrmSoWebklient", "1"), ("CrmOppslagTypeWeburl", "1"), ("med1881pluss", "1"), ("mobilIntegrasjon", "0") };
             object cac = versjon == "3" ? StartOnPrem(innstillinger) : Crm.Start(innstillinger.Concat(new[] { ("crmVersjon", "2") }).ToArray());
             NyKontakt(cac, "so-ny-" + versjon, nummer, vindu =>
             {
@@ -136,6 +136,11 @@ namespace ZenneLin.Tests
             Assert.Equal(Kontekst.Felt<string[]>(cac, "crmId")[1], Kontekst.Felt<string[]>(cac, "crmFirma")[0]);
             string personkort = kort + "default.aspx?person.main?person_id=" + Kontekst.Felt<string[]>(cac, "crmId")[0];
             Assert.Contains(personkort, Nettleser(personkort));
+            if (versjon != "3") return;
+            // Fra anropslisten åpnes det valgte av de to treffene (firmaet)
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmoppslag", nummer, false, false, true, true, 'L', 1, 0, false));
+            string firmakort = kort + "default.aspx?contact.main.minimonth.personarchive?contact_id=" + Kontekst.Felt<string[]>(cac, "crmId")[1];
+            Assert.Contains(firmakort, Nettleser(firmakort));
         }
 
         // Bare firmaet (telefonnummeret rettet av brukeren): firmakortet åpnes i on-prem-webklienten
