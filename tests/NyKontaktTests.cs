@@ -80,6 +80,23 @@ namespace ZenneLin.Tests
             Assert.Equal(2, Crm.Slaa(cac, "91234567"));
         }
 
+        // Lime: firmaet i søkefeltet finnes fra før; personen opprettes i det, og det sies fra
+        [Fact]
+        public void LimePersonOpprettesIFirmaetSomFinnes()
+        {
+            object cac = Crm.Start(("crmVersjon", "5"), ("med1881pluss", "1"), ("CrmLimeApi", "https://lime.crm.example/lime/api/v1"), ("CrmLimeKey", "testnokkel"),
+                ("CrmLimeClient", "https://lime.crm.example/lime"), ("CrmLimePersonFast", "1"));
+            Form vindu = Vindu(cac, "55123456");
+            Kontekst.PaaUi(() => Kontroll<TextBox>(vindu, "textBoxSokFirma").Text = "Solberg Elektro AS");
+
+            var vinduer = Hjelp.KjorOgLukkVinduer(() => Opprett(vindu, "Siri", "Vik"), 30);
+
+            Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
+                && (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == "Dette firmaet eksisterer allerede. Personen opprettes i dette firmaet.");
+            Assert.Empty(Crm.Poster("POST", "/lime/api/v1/limeobject/company/", 0));
+            Assert.Equal(1001, (int)JObject.Parse((string)Crm.Poster("POST", "/lime/api/v1/limeobject/person/").Single()["Kropp"])["company"]);
+        }
+
         [Fact]
         public void UtenNavnOpprettesIngenting()
         {
