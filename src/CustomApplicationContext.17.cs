@@ -66,18 +66,37 @@ namespace ZenneLin
         // Vinduene til avsluttede samtaler som _timerLukkSamtalevindu skal lukke, også når plassen er tatt av en ny samtale
         readonly List<FormSamtalestatus> avsluttedeSamtalevinduer = new List<FormSamtalestatus>();
 
-        // Avslutter samtalen med callId: frigjør plassen, legger samtalen i anropslisten, lukker vinduet, setter Busylight ledig og logger i CRM
+        // Plassen (1 eller 2) til den aktive samtalen med callId, 0 når ingen har den
+        int mobilSamtalePlass(string callId)
+        {
+            if (samtale1aktiv && (callId == MobilConversationId1Callid || callId == MobilConversationId1CallidB)) return 1;
+            if (samtale2aktiv && (callId == MobilConversationId2Callid || callId == MobilConversationId2CallidB)) return 2;
+            return 0;
+        }
+
+        // Et besvart anrop er en pågående samtale: plassen merkes etablert og Busylight viser opptatt
+        void etablerMobilSamtale(string callId)
+        {
+            int samtale = mobilSamtalePlass(callId);
+            logg("etablerMobilSamtale(" + callId + ") plass " + samtale);
+            if (samtale == 1) conversationMobil1Etablert = true;
+            else if (samtale == 2) conversationMobil2Etablert = true;
+            else return;
+            if (busylightAktiver) BusyLightOpptatt("etablerMobilSamtale", callId);
+        }
+
+        // Avslutter samtalen med callId: frigjør plassen, legger samtalen i anropslisten, lukker vinduet, setter Busylight ledig og logger
+        // i CRM når samtalen ble besvart (Talkmore sier ikke fra om det)
         public void avsluttMobilSamtale(string callId)
         {
             logg("avsluttMobilSamtale(" + callId + ")");
-            int samtale = 0;
-            if (samtale1aktiv && (callId == MobilConversationId1Callid || callId == MobilConversationId1CallidB)) samtale = 1;
-            else if (samtale2aktiv && (callId == MobilConversationId2Callid || callId == MobilConversationId2CallidB)) samtale = 2;
+            int samtale = mobilSamtalePlass(callId);
             if (samtale == 0)
             {
                 logg("avsluttMobilSamtale: ingen aktiv samtale med id " + callId);
                 return;
             }
+            bool etablert = callId == "Telenor" || (samtale == 1 ? conversationMobil1Etablert : conversationMobil2Etablert);
             string telefon = samtale == 1 ? samtale1telefon : samtale2telefon;
             bool Outgoing = samtale == 1 ? conversationMobil1Outgoing : conversationMobil2Outgoing;
             string crmIdSamtale = samtale == 1 ? samtale1crmId : samtale2crmId;
@@ -108,7 +127,11 @@ namespace ZenneLin
                 MobilConversationId2CallidB = "";
                 conversationMobil2Etablert = false;
             }
-            if (callId == "Telenor") TelenorCallVinduAktivt = false;
+            if (callId == "Telenor")
+            {
+                TelenorCallVinduAktivt = false;
+                _timerLukkSamtalevindu?.Stop();
+            }
 
             // En Talkmore-samtale avsluttes først når visningstiden er ute (eller neste samtale kommer): vinduet lukkes straks
             if (callId != "Telenor" && _timerLukkSamtalevindu != null && oppslagsvinduSekunder > 0)
@@ -127,7 +150,7 @@ namespace ZenneLin
             if (busylightAktiver) BusyLightLedig("avsluttMobilSamtale", callId);
 
             // Zendesk: en ukjent innringer blir ny kontakt (CrmHistorikkInn 2)
-            if (medCrm && ((crmIdSamtale != "" && ((Outgoing && CrmHistorikkUt == 3) || (!Outgoing && CrmHistorikkInn == 3) || crmSakAutomatisk == 2 || CrmDynamicsTimeforing == 2))
+            if (medCrm && etablert && ((crmIdSamtale != "" && ((Outgoing && CrmHistorikkUt == 3) || (!Outgoing && CrmHistorikkInn == 3) || crmSakAutomatisk == 2 || CrmDynamicsTimeforing == 2))
                 || (crmIdSamtale == "" && crmVersjon == "8" && !Outgoing && CrmHistorikkInn == 2)))
                 crmoppslag(telefon, Outgoing, false, true, false, 'H', 0, samtale, false);
         }
@@ -232,7 +255,8 @@ namespace ZenneLin
             }
         }
 
-        // Phonero callStatus: ringing/answered gir ny samtale (innkommende gjennom nyMBNsamtaleAsync, utgående gjennom nyTeliasamtale), ended avslutter
+        // Phonero callStatus: ringing gir ny samtale (innkommende gjennom nyMBNsamtaleAsync, utgående gjennom nyTeliasamtale), answered
+        // gjør den etablert, ended avslutter
         void PhoneroTeliaOnStatus(string json)
         {
             logg("PhoneroTelia event: " + json);
@@ -243,6 +267,7 @@ namespace ZenneLin
                 if (hendelse?.topic != "callStatus" || samtale?.callId == null) return;
                 bool utgående = samtale.direction == "out";
                 if (samtale.state == "ended") avsluttMobilSamtale(samtale.callId);
+                else if (samtale.state == "answered") etablerMobilSamtale(samtale.callId);
                 else if (utgående) nyTeliasamtale(samtale.callId, samtale.remoteNumber, true);
                 else _ = nyMBNsamtaleAsync(samtale.callId, samtale.remoteNumber, false, samtale.callId);
             }
@@ -365,6 +390,7 @@ namespace ZenneLin
                 bool utgående = hendelse.direction == "out";
                 string kø = hendelse.queue ?? "";
                 if (hendelse.state == "ended") avsluttMobilSamtale(hendelse.callId);
+                else if (hendelse.state == "answered") etablerMobilSamtale(hendelse.callId);
                 else if (kø != "" && !unifonQueueAll && !unifonQueuelist.Split(';').Contains(kø)) logg("Unifon kø " + kø + " er ikke valgt");
                 else _ = nyMBNsamtaleAsync(hendelse.callId, utgående ? hendelse.to : hendelse.from, utgående, kø);
             }

@@ -57,6 +57,7 @@ namespace ZenneLin
             try
             {
                 nullstillCrmTreff();
+                ZendeskTicketOpprettet = false;
                 logg("lookupCrmDatabase:Zendesk");
                 if (crmOppslagUrl.Length < 6)
                 {
@@ -109,7 +110,7 @@ namespace ZenneLin
         }
 
         // Oppretter en sak (ticket) for samtalen på treffet og åpner den; med tom _crmId brukes første treff
-        // (kontakten som nettopp ble opprettet). Én sak per samtale: ZendeskTicketOpprettet nullstilles ved neste oppslag
+        // (kontakten som nettopp ble opprettet). Én sak per samtale: ZendeskTicketOpprettet nullstilles ved hvert oppslag
         async void zendeskOpprettSak(string callerId, bool Outgoing, bool medtimer, string _crmId, string _crmFirma, bool _crmPerson, string trace)
         {
             logg("zendeskOpprettSak " + trace + " callerId:" + callerId + " crmId:" + _crmId);

@@ -23,7 +23,7 @@ namespace ZenneLin
             }
         }
 
-        // Valgt samtale: åpner kundekortet i CRM for treffet samtalen hadde
+        // Valgt samtale: åpner kundekortet i CRM for treffet samtalen hadde (web-URL-en får samtalens navn)
         private void listViewAnrop_DoubleClick(object sender, EventArgs e)
         {
             if (listViewAnrop.SelectedIndices.Count == 0) return;
@@ -31,6 +31,7 @@ namespace ZenneLin
             _CustomApplicationContext.crmId[0] = _CustomApplicationContext.anropsliste[4, i] ?? "";
             _CustomApplicationContext.crmPerson[0] = _CustomApplicationContext.anropsliste[5, i] == "1";
             _CustomApplicationContext.crmFirma[0] = "";
+            _CustomApplicationContext.txt1881tekst2 = _CustomApplicationContext.anropsliste[2, i] ?? "";
             _CustomApplicationContext.crmoppslag(_CustomApplicationContext.anropsliste[1, i], false, false, true, true, 'L', 0, 0, false);
         }
     }

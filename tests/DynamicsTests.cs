@@ -68,8 +68,7 @@ namespace ZenneLin.Tests
             Nullstill();
             object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
 
-            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-1", "93344556", false, false, true, "", "");
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-1"));
+            Crm.Samtale(cac, "dyn-1", "93344556");
 
             JArray poster;
             using (var klient = new WebClient()) poster = JArray.Parse(klient.DownloadString("http://localhost:8790/logg"));
@@ -111,8 +110,7 @@ namespace ZenneLin.Tests
             Nullstill();
             object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger().Concat(new[] { ("crmSakAutomatisk", "2") }).ToArray());
 
-            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-2", "93344556", false, false, true, "", "");
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-2"));
+            Crm.Samtale(cac, "dyn-2", "93344556");
 
             JObject sak = Post("incidents");
             Assert.NotNull(sak);

@@ -35,6 +35,7 @@ namespace ZenneLin.Tests
         public static void Samtale(object cac, string callId, string nummer)
         {
             Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", callId, nummer, false, false, true, "", "");
+            Kontekst.Kall(cac, "etablerMobilSamtale", callId);
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", callId));
         }
 

@@ -23,11 +23,7 @@ namespace ZenneLin.Tests
         static int Finn(object cac, string nummer) => Kontekst.KallAsync<int>(cac, "lookupCrmDatabaseAsync", nummer, 1, true, true);
 
         // En besvart innkommende samtale fra nummeret: ringer, oppslag, og 'H' når den avsluttes
-        static void BesvartSamtale(object cac, string nummer)
-        {
-            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "lime-1", nummer, false, false, true, "", "");
-            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "lime-1"));
-        }
+        static void BesvartSamtale(object cac, string nummer) => Crm.Samtale(cac, "lime-1", nummer);
 
         static JArray Historikk()
         {

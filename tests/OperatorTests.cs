@@ -73,6 +73,44 @@ namespace ZenneLin.Tests
             Assert.Contains("\"Metode\":\"DELETE\",\"Sti\":\"/calls/ph-2\"", Logg());
         }
 
+        // Bare en besvart samtale logges i CRM når den avsluttes, og Busylight er opptatt til den siste besvarte er over
+        [Fact]
+        public void BareBesvartePhoneroSamtalerLoggesOgHolderBusylightOpptatt()
+        {
+            Post("nullstill", "");
+            object cac = Kontekst.Start(new ConfigValue10
+            { xFullversjon = true, MBNFullversjon = true, busylightAktiver = true, programverMobil = "3", TeliaUserid = "telia-test", TeliaPassword = "Phonero-2026", TeliaMobilstatus = true },
+                ("mobilIntegrasjon", "1"), ("medCrm", "1"), ("crmVersjon", "5"), ("CrmLimeApi", "https://lime.crm.example/lime/api/v1"), ("CrmLimeKey", "testnokkel"),
+                ("CrmLimePersonMobil", "1"), ("CrmFormatMobil", "1"), ("CrmFormatLandskode", "0"), ("CrmHistorikkInn", "3"), ("busylightVolum", "40"));
+            Func<string> lys = () => (string)Kontekst.Felt<object>(cac, "busylight").GetType().GetProperty("SisteTilstand").GetValue(null);
+            Func<int> historikk = () => Logg().Split(new[] { "/limeobject/history/" }, StringSplitOptions.None).Length - 1;
+            Vent(() => Logg().Contains("subscribe\\\",\\\"topic\\\":\\\"callStatus"));
+
+            Post("hendelse/phonero", Phonero("ph-a", "in", "+4793123456", "ringing"));
+            Vent(() => Navn(cac) == "Ingrid Solberg");
+            Post("hendelse/phonero", Phonero("ph-a", "in", "+4793123456", "ended"));
+            Vent(() => !Aktiv(cac) && lys() == "Light Green");
+            Post("hendelse/phonero", Phonero("ph-b", "in", "+4793123456", "ringing"));
+            Vent(() => Kontekst.Felt<string>(cac, "MobilConversationId1Callid") == "ph-b");
+            Post("hendelse/phonero", Phonero("ph-b", "in", "+4793123456", "answered"));
+            Vent(() => lys() == "Light Red");
+            Post("hendelse/phonero", Phonero("ph-b", "in", "+4793123456", "ended"));
+            Vent(() => historikk() == 1 && lys() == "Light Green");
+
+            Post("hendelse/phonero", Phonero("ph-c", "in", "+4791234567", "ringing"));
+            Post("hendelse/phonero", Phonero("ph-d", "in", "+4741000001", "ringing"));
+            Vent(() => Kontekst.Felt<bool>(cac, "samtale2aktiv"));
+            Post("hendelse/phonero", Phonero("ph-c", "in", "+4791234567", "answered"));
+            Post("hendelse/phonero", Phonero("ph-d", "in", "+4741000001", "answered"));
+            Vent(() => lys() == "Light Red");
+            Post("hendelse/phonero", Phonero("ph-c", "in", "+4791234567", "ended"));
+            Vent(() => !Aktiv(cac));
+            Assert.Equal("Light Red", lys());
+            Post("hendelse/phonero", Phonero("ph-d", "in", "+4741000001", "ended"));
+            Vent(() => lys() == "Light Green");
+            Assert.Equal(1, historikk());
+        }
+
         [Fact]
         public void TeliaInnloggingSomAvvisesGirIngenTilkobling()
         {
@@ -158,7 +196,9 @@ namespace ZenneLin.Tests
         public void TalkmoreMeldingAapnerVinduetSomLukkesEtterVisningstiden()
         {
             object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true, programverMobil = "5" },
-                ("mobilIntegrasjon", "1"), ("med1881pluss", "1"), ("apiUser", "talkmore-test"), ("oppslagsvinduSekunder", "3"));
+                ("mobilIntegrasjon", "1"), ("med1881pluss", "1"), ("apiUser", "talkmore-test"));
+            // visningstiden (oppslagsvinduSekunder) leses bare fra innstillingsfilen; 3 s gjør testen kort
+            Kontekst.Felt<System.Timers.Timer>(cac, "_timerLukkSamtalevindu").Interval = 3000;
             var program = Hjelp.Type("Program").GetField("applicationContext");
             program.SetValue(null, cac);
             try
@@ -166,6 +206,12 @@ namespace ZenneLin.Tests
                 Vent(() => Post("hendelse/ably", "anr=4791234567&svargr=Sentralbord").Contains("\"mottakere\":1"));
                 Vent(() => Navn(cac) == "Kari Nordmann");
                 Assert.Equal("Sentralbord", Kontekst.Felt<string>(cac, "samtale1info"));
+                // en ny melding mens vinduet vises: den nye samtalen får hele visningstiden
+                Thread.Sleep(2000);
+                Post("hendelse/ably", "anr=4755123456&svargr=Sentralbord");
+                Vent(() => Kontekst.Felt<string>(cac, "samtale1telefon") == "+4755123456" && Navn(cac) != "");
+                Thread.Sleep(1500);
+                Assert.True(Aktiv(cac));
                 Vent(() => !Aktiv(cac) && Navn(cac) == "", 15);
             }
             finally

@@ -41,10 +41,10 @@ namespace ZenneLin.Tests
                 SisteLinje(Nettleser, "https://kunde.crm.example/"));
 
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "web-1"));
-            Kontekst.SettFelt(cac, "CrmWebUrl", "KundeCrm.exe");
-            string programlogg = Environment.GetEnvironmentVariable("ZENNELIN_PROGRAM_LOG") ?? "/tmp/zennelin-programs.log";
-            File.Delete(programlogg);
-            Kontekst.PaaUi(() =>
+            Ring(cac, "web-2", "41000001");
+            SisteLinje(Nettleser, "https://kunde.crm.example/sok?tlf=41000001");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "web-2"));
+            Action fraAnropslisten = () => Kontekst.PaaUi(() =>
             {
                 Form liste = (Form)Activator.CreateInstance(Hjelp.Type("FormAnropsliste"));
                 Hjelp.Kall(liste.GetType(), liste, "init", cac);
@@ -54,6 +54,15 @@ namespace ZenneLin.Tests
                 Hjelp.Kall(liste.GetType(), liste, "listViewAnrop_DoubleClick", rader, EventArgs.Empty);
                 liste.Close();
             });
+            File.Delete(Nettleser);
+            fraAnropslisten();
+            Assert.Equal("https://kunde.crm.example/sok?tlf=91234567&navn=Kari%20Nordmann&person=Kari%20Nordmann&firma=<%firmanavn>",
+                SisteLinje(Nettleser, "https://kunde.crm.example/"));
+
+            Kontekst.SettFelt(cac, "CrmWebUrl", "KundeCrm.exe");
+            string programlogg = Environment.GetEnvironmentVariable("ZENNELIN_PROGRAM_LOG") ?? "/tmp/zennelin-programs.log";
+            File.Delete(programlogg);
+            fraAnropslisten();
             Assert.Equal("KundeCrm.exe 91234567", SisteLinje(programlogg, "KundeCrm.exe"));
         }
 

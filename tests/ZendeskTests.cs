@@ -31,7 +31,7 @@ namespace ZenneLin.Tests
         }
 
         [Fact]
-        public void BesvartSamtaleFraKjentInnringerGirEnSak()
+        public void HverBesvartSamtaleFraKjentInnringerGirEnSak()
         {
             object cac = Start(("crmSakAutomatisk", "2"));
 
@@ -43,6 +43,9 @@ namespace ZenneLin.Tests
             Thread.Sleep(1000);
             Assert.Single(Crm.Poster("POST", "/api/v2/tickets.json"));
             Assert.Contains("https://zendesk.crm.example/agent/tickets/101", Crm.Nettleser());
+
+            Crm.Samtale(cac, "zd-3", "98765432");
+            Assert.Equal(2, Crm.Poster("POST", "/api/v2/tickets.json", 2).Count);
         }
 
         [Fact]
