@@ -43,6 +43,7 @@ namespace ZenneLin
             this.labelAnnonseTlf = new System.Windows.Forms.Label();
             this.contextMenuStripSamtale = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.ringSkypeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuStripTreff = new System.Windows.Forms.ContextMenuStrip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxAnnonse)).BeginInit();
             this.contextMenuStripSamtale.SuspendLayout();
             this.SuspendLayout();
@@ -170,6 +171,11 @@ namespace ZenneLin
             this.ringSkypeToolStripMenuItem.Text = "Ring tilbake med Skype";
             this.ringSkypeToolStripMenuItem.Click += new System.EventHandler(this.ringSkypeToolStripMenuItem_Click);
             // 
+            // contextMenuStripTreff
+            // 
+            this.contextMenuStripTreff.Name = "contextMenuStripTreff";
+            this.contextMenuStripTreff.Size = new System.Drawing.Size(61, 4);
+            // 
             // FormSamtalestatus
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -220,5 +226,6 @@ namespace ZenneLin
         private System.Windows.Forms.Label labelAnnonseTlf;
         private System.Windows.Forms.ContextMenuStrip contextMenuStripSamtale;
         private System.Windows.Forms.ToolStripMenuItem ringSkypeToolStripMenuItem;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripTreff;
     }
 }

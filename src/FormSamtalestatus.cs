@@ -17,6 +17,7 @@ namespace ZenneLin
         private string annonseUrl = "";
         private bool flyttesAvProgram = false;
         private string _nummer = "";
+        private int crmAntallTreff = 0;
 
         // Teksten som kopieres (navn og tel:nummer)
         public string nummerInfo = "";
@@ -112,6 +113,7 @@ namespace ZenneLin
         public void flereTreff(bool flereTreff1881, int crmAntallTreff)
         {
             if (InvokeRequired) { Invoke(new MethodInvoker(() => flereTreff(flereTreff1881, crmAntallTreff))); return; }
+            this.crmAntallTreff = crmAntallTreff;
             if (crmAntallTreff > 1) labelFlereTreff.Text = "(" + crmAntallTreff + " treff i CRM)";
             else if (flereTreff1881) labelFlereTreff.Text = "(flere treff)";
             labelFlereTreff.Visible = crmAntallTreff > 1 || flereTreff1881;
@@ -160,8 +162,22 @@ namespace ZenneLin
                 cac.fNyCrmKontakt.Show();
                 cac.fNyCrmKontakt.Activate();
             }
+            else if (crmAntallTreff > 1)
+            {
+                // Flere treff i CRM: brukeren velger treffet (crmNavn) som åpnes
+                contextMenuStripTreff.Items.Clear();
+                for (int i = 0; i < crmAntallTreff; i++)
+                    contextMenuStripTreff.Items.Add(cac.crmNavn[i], null, treffToolStripMenuItem_Click).Tag = i;
+                contextMenuStripTreff.Show(buttonCrm, 0, buttonCrm.Height);
+            }
             else
                 cac.crmoppslag(nummer, Outgoing, false, true, false, 'F', 0, samtaleid, false);
+        }
+
+        // Det valgte treffet åpnes og blir samtalens CRM-treff; 'F' åpner bare ved ett treff, så valget går som fra anropslisten ('L')
+        private void treffToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            _CustomApplicationContext.crmoppslag(nummer, Outgoing, false, true, false, 'L', (int)((ToolStripItem)sender).Tag, samtaleid, false);
         }
 
         private void pictureBoxAnnonse_Click(object sender, EventArgs e)

@@ -1,7 +1,9 @@
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using ZenneLin.ServiceReference1;
 
@@ -45,6 +47,44 @@ namespace ZenneLin.Tests
 
             Ring(cac, "samtale-c", "98765432");
             Assert.Equal("samtale-c", Kontekst.Felt<string>(cac, "MobilConversationId1Callid"));
+        }
+
+        // Tre treff i HubSpot på nummeret: CRM-knappen tilbyr treffene, det valgte kortet åpnes og blir samtalens treff i anropslisten
+        [Fact]
+        public void FlereCrmTreffVelgesFraCrmKnappen()
+        {
+            object cac = Crm.Start(("crmVersjon", "7"));
+            string[] ider = { Ny(cac, "contacts", "firstname", "Anne"), Ny(cac, "contacts", "firstname", "Bjørn"), Ny(cac, "companies", "name", "Dahl Bygg AS") };
+
+            Ring(cac, "treff-1", "22446688");
+            Form vindu = Kontekst.Felt<Form>(cac, "infoForm1");
+            Assert.Equal("(3 treff i CRM)", Tekst(vindu, "labelFlereTreff"));
+            ToolStripItemCollection valg = Kontekst.PaaUi(() =>
+            {
+                ((Button)vindu.GetType().GetField("buttonCrm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vindu)).PerformClick();
+                return ((ContextMenuStrip)vindu.GetType().GetField("contextMenuStripTreff", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vindu)).Items;
+            });
+            Assert.Equal(new[] { "Anne Dahl", "Bjørn Dahl", "Dahl Bygg AS" }, Kontekst.PaaUi(() => valg.Cast<ToolStripItem>().Select(i => i.Text).ToArray()));
+            Kontekst.PaaUi(() => valg[1].PerformClick());
+
+            string kort = "https://app.hubspot.com/contacts/4710001/record/0-1/" + ider[1];
+            for (int i = 0; i < 50 && !Crm.Nettleser().Contains(kort); i++) Thread.Sleep(100);
+            Assert.Contains(kort, Crm.Nettleser());
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "treff-1"));
+            Assert.Equal(ider[1], Kontekst.Felt<string[,]>(cac, "anropsliste")[4, 0]);
+        }
+
+        // Oppretter en kontakt (Dahl) eller et firma med nummeret i HubSpot-erstatningen; gir id-en
+        static string Ny(object cac, string type, string felt, string navn)
+        {
+            using (var web = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                web.Headers["Authorization"] = "Bearer " + Kontekst.Felt<string>(cac, "HSaccessToken");
+                web.Headers["Content-Type"] = "application/json";
+                var egenskaper = new JObject { [felt] = navn, ["lastname"] = "Dahl", ["phone"] = "22 44 66 88" };
+                return (string)JObject.Parse(web.UploadString("https://api.hubapi.com/crm/v3/objects/" + type,
+                    new JObject { ["properties"] = egenskaper }.ToString()))["id"];
+            }
         }
 
         [Fact]
