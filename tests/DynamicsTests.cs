@@ -139,6 +139,7 @@ namespace ZenneLin.Tests
             Kontekst.PaaUi(() => { Form samtale = Kontekst.Felt<Form>(cac, "infoForm1"); Hjelp.Kall(samtale.GetType(), samtale, "buttonCrm_Click", null, null); });
             VentPaaNettleser("https://dynamics.crm.example/main.aspx?pagetype=entityrecord&etn=contact&id=5a1c2e10-0000-4000-8000-000000000001");
 
+            Kontekst.Kall(cac, "etablerMobilSamtale", "dyn-3");
             Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-3"));
             Assert.Equal("systemusers(9c3e4a30-0000-4000-8000-000000000001)", (string)Post("phonecalls")["ownerid@odata.bind"]);
         }

@@ -17,18 +17,20 @@ namespace ZenneLin.Tests
     {
         const string Kontroll = "http://localhost:8790/";
 
-        static string Post(string sti, string kropp)
+        static string Kontrollpunkt(Func<WebClient, string> kall)
         {
             // kontrollpunktet lukker av og til en gjenbrukt forbindelse: da prøves det igjen
             for (int i = 0; ; i++)
                 try
                 {
-                    using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 }) return klient.UploadString(Kontroll + sti, kropp);
+                    using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 }) return kall(klient);
                 }
                 catch (WebException) when (i < 2) { Thread.Sleep(300); }
         }
 
-        static string Logg() { using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 }) return klient.DownloadString(Kontroll + "logg"); }
+        static string Post(string sti, string kropp) => Kontrollpunkt(klient => klient.UploadString(Kontroll + sti, kropp));
+
+        static string Logg() => Kontrollpunkt(klient => klient.DownloadString(Kontroll + "logg"));
 
         static void Vent(Func<bool> betingelse, int sekunder = 20)
         {
