@@ -62,7 +62,7 @@ namespace ZenneLin
                         }
 
                         // On prem med påloggingens legitimasjon, online bearer-token
-                        HttpClient client = DynamicsTenant == "" ? new HttpClient(new HttpClientHandler { Credentials = new NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) }) : new HttpClient();
+                        HttpClient client = new HttpClient(xrmHandler());
                         client.BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/");
                         // 2 minutters timeout
                         client.Timeout = new TimeSpan(0, 2, 0);

@@ -82,7 +82,7 @@ namespace ZenneLin
 
 
                         // On prem med påloggingens legitimasjon, online bearer-token
-                        HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null })
+                        HttpClient client = new HttpClient(xrmHandler())
                         {
                             BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/"),
                             Timeout = new TimeSpan(0, 2, 0)
@@ -600,7 +600,7 @@ namespace ZenneLin
 
                             Program.logger.Info("AvantOpprettTime Account:" + Account);
                             RenewTokenIfRequired();
-                            HttpClient client = new HttpClient(new HttpClientHandler { Credentials = DynamicsTenant == "" ? new NetworkCredential(DynamicsBrukernavn, DynamicsPassord, DynamicsAppId) : null })
+                            HttpClient client = new HttpClient(xrmHandler())
                             {
                                 BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/"),
                                 Timeout = new TimeSpan(0, 2, 0)

@@ -359,11 +359,11 @@ namespace ZenneLin
         private void button13_Click(object sender, EventArgs e)
         {
             okLukk = true;
-            if (radioButtonFirma.Checked) opprettFirma();
-            else if (radioButtonPersonFirma.Checked) oppretteNyPersonNyttFirma(false);
-            else if (radioButtonPersoniFirma.Checked) opprettPersonValgtFirma();
-            else if (radioButtonPersonUtenFirma.Checked) opprettPersonUtenFirma();
-            else if (radioButtonPersonAccount.Checked) oppretteNyPersonAccount();
+            if (radioButtonFirma.Checked && radioButtonFirma.Enabled) opprettFirma();
+            else if (radioButtonPersonFirma.Checked && radioButtonPersonFirma.Enabled) oppretteNyPersonNyttFirma(false);
+            else if (radioButtonPersoniFirma.Checked && radioButtonPersoniFirma.Enabled) opprettPersonValgtFirma();
+            else if (radioButtonPersonUtenFirma.Checked && radioButtonPersonUtenFirma.Enabled) opprettPersonUtenFirma();
+            else if (radioButtonPersonAccount.Checked && radioButtonPersonAccount.Enabled) oppretteNyPersonAccount();
             else okLukk = false;
             if (okLukk && !verSo) Close(); // SuperOffice lukker selv når kontakten er opprettet
         }

@@ -56,6 +56,7 @@ namespace ZenneLin.Tests
             Assert.Contains("Fjordlys Rørleggerservice AS", firma);
             Assert.Contains("Vik", person);
             Assert.NotEqual(0, Crm.Slaa(cac, "55123456"));
+            Assert.StartsWith("Siri Vik", Crm.Treff(cac, "crmNavn"));
             Assert.True(Kontekst.Felt<bool[]>(cac, "crmPerson")[0]);
             Assert.NotEqual("", Crm.Treff(cac, "crmFirma"));
             Assert.Contains(Crm.Treff(cac, "crmFirma"), person);
@@ -97,11 +98,17 @@ namespace ZenneLin.Tests
             Assert.Equal(1001, (int)JObject.Parse((string)Crm.Poster("POST", "/lime/api/v1/limeobject/person/").Single()["Kropp"])["company"]);
         }
 
+        // Navnet skrives og "uten firmatilknytning" velges, så tømmes navnet: valget blir utilgjengelig, og Opprett oppretter ingenting
         [Fact]
         public void UtenNavnOpprettesIngenting()
         {
             object cac = Crm.Start(("crmVersjon", "7"));
             Form vindu = Vindu(cac, "22334455");
+            Kontekst.PaaUi(() =>
+            {
+                Kontroll<TextBox>(vindu, "textBoxPersonetternavn").Text = "Vik";
+                Kontroll<RadioButton>(vindu, "radioButtonPersonUtenFirma").Checked = true;
+            });
 
             Opprett(vindu, "", "");
 

@@ -1,8 +1,9 @@
 // Stand-in for the Dynamics 365 Web API (api/data/v9.2/) at dynamics.crm.example: entity sets kept in one store,
 // seeded from stubs/data/dynamics/<entityset>.json at the start and by POST /nullstill. GET <set>?$select&$filter
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
-// $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id and answers
-// 204 with the record's URL in Location. POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
+// $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id (a contact with
+// fullname and yomifullname from first and last name) and answers 204 with the record's URL in Location.
+// POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
 // the case's agreement discount. A lookup bound with "x@odata.bind" is stored as "_x_value", and POST
 // <set>(id)/contact_customer_accounts/$ref binds the contact to the account. Without credentials (no Authorization,
 // or a Bearer without a token) it asks for them (401, Basic); Basic credentials must be a system user's domain name
@@ -130,6 +131,7 @@ namespace ZenneLin.Server
                 string id = Guid.NewGuid().ToString();
                 rad[sti.TrimEnd('s') + "id"] = id;
                 rad["createdon"] = DateTime.UtcNow.ToString("o");
+                if (sti == "contacts") rad["fullname"] = rad["yomifullname"] = ((string)rad["firstname"] + " " + (string)rad["lastname"]).Trim();
                 Sett(sti).Add(rad);
                 Hode(f, "Location", "https://dynamics.crm.example" + Api + sti + "(" + id + ")");
                 f.Svar(204, "application/json", "");

@@ -1,7 +1,8 @@
 // Stand-in for Salesforce: the sign-in page login.salesforce.com/services/oauth2/authorize and, at the instance
 // (SalesforceUri, the test name salesforce.crm.example), the token endpoint /services/oauth2/token, SOQL queries
 // /services/data/vNN.N/query?q=SELECT … FROM … [WHERE …] (conditions with =, LIKE and IN joined by AND and OR; count())
-// and records /services/data/vNN.N/sobjects/<type>/ (create and read). One store: the records of
+// and records /services/data/vNN.N/sobjects/<type>/ (create and read; a new Contact gets its Name from FirstName and LastName).
+// One store: the records of
 // stubs/data/salesforce/data.json by type, with what the program creates added until /nullstill. A type the store
 // lacks (FieldDefinition, RecordType) has no records, so person accounts are off.
 using System;
@@ -63,6 +64,7 @@ namespace ZenneLin.Server
                         JObject ny = JObject.Parse(f.Post.Kropp);
                         string id = deler[4].Substring(0, 3).ToUpper() + (poster.Count + 1).ToString("D12") + "NEW";
                         ny.AddFirst(new JProperty("Id", id));
+                        if (deler[4] == "Contact") ny["Name"] = ((string)ny["FirstName"] + " " + (string)ny["LastName"]).Trim();
                         poster.Add(ny);
                         Relay.Json(f, 201, new { id, success = true, errors = new string[0] });
                     }
