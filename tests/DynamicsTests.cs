@@ -197,6 +197,7 @@ namespace ZenneLin.Tests
             Assert.Equal("Vik", (string)person["lastname"]);
             Assert.Equal("Fjordlys Rørleggerservice AS", (string)firma["name"]);
             Assert.NotEqual(0, Finn(cac, "55123456"));
+            Assert.StartsWith("Siri Vik", Kontekst.Felt<string[]>(cac, "crmNavn")[0]);
             Assert.True(Kontekst.Felt<bool[]>(cac, "crmPerson")[0]);
             string id = Kontekst.Felt<string[]>(cac, "crmId")[0];
             Assert.Equal("https://dynamics.crm.example/api/data/v9.2/contacts(" + id + ")", (string)firma["primarycontactid@odata.bind"]);
