@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v gcc >/dev/null \
     || ! command -v openssl >/dev/null || ! command -v curl >/dev/null || ! command -v cert-sync >/dev/null; then
     apt-get update -qq
-    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth libgdiplus ca-certificates-mono openssl curl gcc >/dev/null
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth libgdiplus ca-certificates-mono openssl curl gcc libx11-dev >/dev/null
 fi
 dotnet build tests/ZenneLin.Tests.csproj -c Release -nologo -v q
 stubs/setup.sh
