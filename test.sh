@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v gcc >/dev/null \
-    || ! command -v openssl >/dev/null || ! command -v curl >/dev/null || ! command -v cert-sync >/dev/null; then
+    || ! command -v openssl >/dev/null || ! command -v curl >/dev/null || ! command -v cert-sync >/dev/null || [ ! -f /usr/include/X11/Xlib.h ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth libgdiplus ca-certificates-mono openssl curl gcc libx11-dev >/dev/null
 fi
