@@ -176,7 +176,12 @@ namespace ZenneLin
                     _timerVisningslogg.Interval = 3600000;
                     _timerVisningslogg.Start();
                 }
-                if (TelenorMittMbn) fMittMbn = new FormMittMbn();
+                if (TelenorMittMbn)
+                {
+                    fMittMbn = new FormMittMbn();
+                    // Lukket av brukeren skjules vinduet, så menyen kan vise det samme vinduet igjen
+                    fMittMbn.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; SkjulTelenorMittMBN(s); } };
+                }
 
                 status = "5";
                 if (clickToCallTastevalgAktivert && Enum.TryParse(clickToCallKey, true, out Keys tast))

@@ -14,10 +14,14 @@ namespace ZenneLin
             try
             {
                 var client = new Service1Client(new BasicHttpBinding(), new EndpointAddress("http://service.example/service.svc"));
-                ms = client.GetSrvMessagesV1(Program.lisensnummer, Program.lisenskey, sisteMessage);
+                DateTime fra = sisteMessage;
+                ms = client.GetSrvMessagesV1(Program.lisensnummer, Program.lisenskey, fra);
                 foreach (Melding melding in ms.Meldinger ?? new Melding[0])
                 {
-                    if (melding.Tid > sisteMessage) sisteMessage = melding.Tid;
+                    // Registeret holder sisteMessage i hele sekunder: meldingstiden holdes og sammenlignes på samme måte
+                    DateTime tid = melding.Tid.AddTicks(-(melding.Tid.Ticks % TimeSpan.TicksPerSecond));
+                    if (tid <= fra) continue;
+                    if (tid > sisteMessage) sisteMessage = tid;
                     logg("Melding fra " + melding.Avsender + ": " + melding.Tekst);
                     MessageBox.Show(melding.Tekst, "SmartCall - melding fra " + melding.Avsender);
                 }

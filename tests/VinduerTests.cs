@@ -1,13 +1,15 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 using ZenneLin.ServiceReference1;
 
 namespace ZenneLin.Tests
 {
     // Vinduene tray-menyen åpner: katalogsøket i 1881 (search1881API mot stubs/server/Bedrift1881.cs) og
-    // meldingene administratoren sender til brukerne (SetSrvMessageV1, hentet med _timerMessage)
+    // meldingene administratoren sender til brukerne (SetSrvMessageV1, hentet med _timerMessage) og vinduet Telenor Mitt MBN
     [Collection("Program")]
     public class VinduerTests
     {
@@ -70,14 +72,56 @@ namespace ZenneLin.Tests
             foreach (bool mottar in new[] { true, false })
             {
                 object bruker = Kontekst.Start(cv, ("mottaEksterneMeldinger", mottar ? "1" : "0"));
-                var timer = Kontekst.Felt<Timer>(bruker, "_timerMessage");
-                Assert.Equal(mottar, Kontekst.PaaUi(() => timer.Enabled));
-                var vinduer = Hjelp.KjorOgLukkVinduer(() => Kontekst.PaaUi(() =>
-                    typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { System.EventArgs.Empty })), 90);
-                Kontekst.PaaUi(() => timer.Stop());
-                Assert.Equal(mottar, vinduer.Any(f => f.GetType().Name == "MessageBoxForm"
-                    && (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == "Kundemøte flyttet til kl 14"));
+                Assert.Equal(mottar, Kontekst.PaaUi(() => Kontekst.Felt<Timer>(bruker, "_timerMessage").Enabled));
+                Assert.Equal(mottar, VisteMeldinger(bruker).Contains("Kundemøte flyttet til kl 14"));
             }
+        }
+
+        // Lar meldingstimeren gå én gang og gir tekstene i meldingsboksene den viste
+        static string[] VisteMeldinger(object cac)
+        {
+            var timer = Kontekst.Felt<Timer>(cac, "_timerMessage");
+            var vinduer = Hjelp.KjorOgLukkVinduer(() => Kontekst.PaaUi(() =>
+                typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { System.EventArgs.Empty })), 90);
+            Kontekst.PaaUi(() => timer.Stop());
+            return vinduer.Where(f => f.GetType().Name == "MessageBoxForm")
+                .Select(f => (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ToArray();
+        }
+
+        [Fact]
+        public void MeldingVistForAvslutningVisesIkkeIgjenVedNesteStart()
+        {
+            var cv = new ConfigValue10 { xFullversjon = true };
+            object bruker = Kontekst.Start(cv, ("adminKode", "TEST"), ("mottaEksterneMeldinger", "1"));
+            Klikk(bruker, "Send melding til brukere");
+            Kontekst.PaaUi(() =>
+            {
+                Form vindu = Kontekst.Felt<Form>(bruker, "fSendMessage");
+                Kontroll<TextBox>(vindu, "textBoxMelding").Text = "Husk personalmøtet fredag";
+                Kontroll<Button>(vindu, "buttonSend").PerformClick();
+            });
+            Assert.Contains("Husk personalmøtet fredag", VisteMeldinger(bruker));
+            Klikk(bruker, "&Avslutt");
+
+            var lagret = new List<(string, string)>();
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Kontekst.RegKey))
+                foreach (string navn in rk.GetValueNames()) lagret.Add((navn, rk.GetValue(navn).ToString()));
+            Assert.DoesNotContain("Husk personalmøtet fredag", VisteMeldinger(Kontekst.Start(cv, lagret.ToArray())));
+        }
+
+        [Fact]
+        public void VisTelenorMittMbnViserVinduetIgjenEtterAtBrukerenLukketDet()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true, TelenorMittMbn = true });
+            Form vindu = Kontekst.Felt<Form>(cac, "fMittMbn");
+            Klikk(cac, "Vis Telenor Mitt MBN");
+            Assert.True(Kontekst.PaaUi(() => vindu.Visible));
+
+            Kontekst.PaaUi(() => vindu.Close());
+            Assert.False(Kontekst.PaaUi(() => vindu.Visible));
+            Klikk(cac, "Vis Telenor Mitt MBN");
+            Assert.True(Kontekst.PaaUi(() => vindu.Visible && !vindu.IsDisposed));
+            Kontekst.PaaUi(() => vindu.Hide());
         }
     }
 }
