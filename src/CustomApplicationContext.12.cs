@@ -597,7 +597,7 @@ namespace ZenneLin
                 else if (medCrm && crmVersjon == "3")
                 {
                     logg("SmartCallLastnedOppdatering SO Onprem " + SOversion);
-                    if (SOversion.Substring(0, 1) == "1") smartCallversion = 2;
+                    if (SOversion.StartsWith("1")) smartCallversion = 2;
                     else
                     {
                         smartCallversion = 9;

@@ -53,6 +53,7 @@ namespace ZenneLin
                             {
                                 MessageBox.Show("Ingen brukere er valgt for mobilstatus. Dette kan angis under Innstillinger, Mobil integrasjon, Velg statusbrukere.");
                                 fMobilstatus.Dispose();
+                                fMobilstatus = null;
                             }
                             else
                             {

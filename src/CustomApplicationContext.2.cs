@@ -36,7 +36,7 @@ namespace ZenneLin {
                 AutoUpdaterDotNET.AutoUpdater.CheckForUpdateEvent += AutoUpdaterOnCheckForUpdateEvent;
                 AutoUpdaterDotNET.AutoUpdater.Synchronous = true;
                 if (medOppdateringer) {
-                    AutoUpdaterDotNET.AutoUpdater.Start("http://www.vendor.example/filer/smartcall/SmartCallUpdater" + soVerUpdate + ".xml");
+                    AutoUpdaterDotNET.AutoUpdater.Start("https://www.vendor.example/filer/smartcall/SmartCallUpdater" + soVerUpdate + ".xml");
                 }
                 autoUpdaterStartup = false;
 
@@ -841,6 +841,7 @@ namespace ZenneLin {
                             if (tmpMaskinbrukernavn != "") maskinbrukernavn = tmpMaskinbrukernavn;
                             else maskinbrukernavn = "<ukjent>";
                         }
+                        masterKey.Close();
 
                         await oppstartDel2Async();
                     }

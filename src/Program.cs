@@ -604,6 +604,7 @@ namespace ZenneLin
             fsDecrypted.Write(new StreamReader(cryptostreamDecr).ReadToEnd());
             fsDecrypted.Flush();
             fsDecrypted.Close();
+            cryptostreamDecr.Close();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using Xunit;
@@ -68,6 +69,9 @@ namespace ZenneLin.Tests
                 var vinduer = Hjelp.KjorOgLukkVinduer(() => Kontekst.Lag(("AutoUpdate", "1")), 150);
                 Assert.Contains(vinduer, f => f.GetType().Name == "MessageBoxForm"
                     && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Det er en ny versjon 9.9.9.9 tilgjengelig."));
+                using (var klient = new WebClient())
+                    Assert.Equal("https", (string)Newtonsoft.Json.Linq.JArray.Parse(klient.DownloadString(Kontroll + "logg"))
+                        .Last(p => ((string)p["Sti"]).StartsWith("/filer/smartcall/SmartCallUpdater"))["Skjema"]);
             }
             finally
             {

@@ -9,7 +9,7 @@ using ZenneLin.ServiceReference1;
 namespace ZenneLin.Tests
 {
     // Vinduene tray-menyen åpner: katalogsøket i 1881 (search1881API mot stubs/server/Bedrift1881.cs) og
-    // meldingene administratoren sender til brukerne (SetSrvMessageV1, hentet med _timerMessage) og vinduet Telenor Mitt MBN
+    // meldingene administratoren sender til brukerne (SetSrvMessageV1, hentet med _timerMessage), MBN-diagnosen og vinduet Telenor Mitt MBN
     [Collection("Program")]
     public class VinduerTests
     {
@@ -107,6 +107,19 @@ namespace ZenneLin.Tests
             using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(Kontekst.RegKey))
                 foreach (string navn in rk.GetValueNames()) lagret.Add((navn, rk.GetValue(navn).ToString()));
             Assert.DoesNotContain("Husk personalmøtet fredag", VisteMeldinger(Kontekst.Start(cv, lagret.ToArray())));
+        }
+
+        [Fact]
+        public void MbnDiagnoseKanAapnesIgjenEtterAtTelenorutgavenLukketVinduet()
+        {
+            object cac = Kontekst.Start(new ConfigValue10 { xFullversjon = true, programverMobil = "1" }, ("apiUser", "4790000001"));
+            Kontekst.Felt<List<string>>(cac, "mobilBrukereMedStatus").Add("4791234567");
+            ToolStripItem diagnose = ((ToolStripMenuItem)Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Hjelp"))
+                .DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Telenor MBN diagnose");
+
+            var vinduer = Hjelp.KjorOgLukkVinduer(() => { Kontekst.PaaUi(() => diagnose.PerformClick()); Kontekst.PaaUi(() => diagnose.PerformClick()); }, 60);
+            Assert.Equal(2, vinduer.Count(f => f.GetType().Name == "MessageBoxForm"
+                && ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).StartsWith("Ingen brukere er valgt for mobilstatus.")));
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace ZenneLin.Server
     public class Post
     {
         public DateTime Tid = DateTime.Now;
-        public string Vert, Metode, Sti, Kropp, Operasjon;
+        public string Vert, Metode, Sti, Kropp, Operasjon, Skjema;
         public string[] Verdier;
         public Dictionary<string, string> Hoder;
         public int Status;
@@ -137,7 +137,7 @@ namespace ZenneLin.Server
             var req = e.Request;
             var f = new Foresporsel
             {
-                Post = new Post { Vert = req.Url.Host.ToLowerInvariant(), Metode = req.HttpMethod, Sti = req.Url.PathAndQuery, Kropp = Les(req), Hoder = Hoder(req.Headers) },
+                Post = new Post { Vert = req.Url.Host.ToLowerInvariant(), Skjema = req.Url.Scheme, Metode = req.HttpMethod, Sti = req.Url.PathAndQuery, Kropp = Les(req), Hoder = Hoder(req.Headers) },
                 Sti = Uri.UnescapeDataString(req.Url.AbsolutePath),
                 Query = HttpUtility.ParseQueryString(req.Url.Query),
                 Respons = e.Response
