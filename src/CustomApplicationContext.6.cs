@@ -168,8 +168,9 @@ namespace ZenneLin
                     logg("Avslutttjenester() fullført");
 
                 }
-                catch
+                catch (Exception ee)
                 {
+                    logg("Exception Message (avsluttTjenester): " + ee.Message);
                 }
             }
 

@@ -84,7 +84,9 @@ namespace ZenneLin
                         crmNummerOppslag = crmNummerOppslag.Substring(3, crmNummerOppslag.Length - 3);
                     else if (crmNummerOppslag.Length > 8 && crmNummerOppslag.Substring(0, 2) == "47")
                         crmNummerOppslag = crmNummerOppslag.Substring(2, crmNummerOppslag.Length - 2);
-                    if (crmNummerOppslag.Substring(0, 1) == "4" || crmNummerOppslag.Substring(0, 1) == "9")
+                    if (crmNummerOppslag.Length < 8)
+                        logg("crmLimeOppslag: kort nummer formateres ikke");
+                    else if (crmNummerOppslag.Substring(0, 1) == "4" || crmNummerOppslag.Substring(0, 1) == "9")
                     {
                         switch (this.CrmFormatMobil)
                         {
@@ -492,7 +494,7 @@ namespace ZenneLin
                 else
                     return nummer.Substring(1, nummer.Length - 1);
             }
-            else if (_nummer.Length > 6 && _nummer.Substring(0, 2) == landskode)
+            else if (_nummer.Length > 8 && _nummer.Substring(0, 2) == landskode)
             {
                 if (medpluss == true)
                     return "+" + nummer;
@@ -571,6 +573,7 @@ namespace ZenneLin
                 var myEndpoint = new EndpointAddress("http://service.example/service.svc");
                 var client = new ZenneLin.ServiceReference1.Service1Client(myBinding, myEndpoint);
                 string a = client.GetSrvPingV1(Program.lisensnummer, Program.lisenskey, Program.thisversion + " " + SOversion, sisteping.Date == DateTime.Now.Date, Program.Crypt(maskinbrukernavn + "*" + programUserId, "CRYPT_KEY_PLACEHOLDER", true), false);
+                client.Close();
                 sisteping = System.DateTime.Now;
                 logg("ServerPing:" + a);
                 logg("ServerPing: setter intervall til 1 time");
@@ -688,6 +691,7 @@ namespace ZenneLin
             float ScreenScalingFactor = (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
 
             g.ReleaseHdc(desktop);
+            g.Dispose();
 
             return ScreenScalingFactor;
         }

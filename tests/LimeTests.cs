@@ -81,6 +81,13 @@ namespace ZenneLin.Tests
             string logg = Environment.GetEnvironmentVariable("ZENNELIN_BROWSER_LOG");
             for (int i = 0; i < 50 && !File.ReadAllText(logg).Contains("person/2001"); i++) System.Threading.Thread.Sleep(200);
             Assert.Contains("https://lime.crm.example/lime/object/person/2001", File.ReadAllLines(logg));
+
+            // Lime-klienten i Windows får nummeret med landskode også når de lokale sifrene begynner på 47
+            cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true },
+                Innstillinger.Concat(new[] { ("CrmLimeClient", "limecrm:person.search?phone=%NUMBER%"), ("CrmFormatLandskode", "3") }).ToArray());
+            BesvartSamtale(cac, "47112233");
+            for (int i = 0; i < 50 && !File.ReadAllText(logg).Contains("limecrm:"); i++) System.Threading.Thread.Sleep(200);
+            Assert.Contains("limecrm:person.search?phone=+4747 11 22 33", File.ReadAllLines(logg));
         }
 
         [Fact]

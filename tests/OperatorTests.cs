@@ -128,17 +128,26 @@ namespace ZenneLin.Tests
         {
             Post("nullstill", "");
             object cac = Telia("Phonero-2026");
-            Kontekst.PaaUi(() => new System.Windows.Forms.Timer { Interval = 1000, Enabled = true }.Tick += (s, e) =>
+            void Ring(string nummer)
             {
-                ((System.Windows.Forms.Timer)s).Stop();
-                Form spørsmål = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Start ny samtale");
-                spørsmål.Controls.OfType<TextBox>().Single().Text = "912 34 567";
-                ((Button)spørsmål.AcceptButton).PerformClick();
-            });
-            Kontekst.PaaUi(() => Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Start ny samtale").PerformClick());
+                Kontekst.PaaUi(() => new System.Windows.Forms.Timer { Interval = 1000, Enabled = true }.Tick += (s, e) =>
+                {
+                    ((System.Windows.Forms.Timer)s).Stop();
+                    Form spørsmål = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Start ny samtale");
+                    spørsmål.Controls.OfType<TextBox>().Single().Text = nummer;
+                    ((Button)spørsmål.AcceptButton).PerformClick();
+                });
+                Kontekst.PaaUi(() => Kontekst.Meny(cac).Cast<ToolStripItem>().Single(i => i.Text == "Start ny samtale").PerformClick());
+            }
+            Ring("912 34 567");
             Vent(() => Kontekst.Felt<string>(cac, "MobilConversationId1Callid") == "phonero-1");
             Assert.Contains("{\\\"to\\\":\\\"91234567\\\"", Logg());
             Assert.True(Kontekst.Felt<bool>(cac, "conversationMobil1Outgoing"));
+
+            // Med samtalen i plass 1 går neste oppringing i plass 2, og hendelsen gir plass 2 sin id
+            Ring("55 12 34 56");
+            Vent(() => Kontekst.Felt<string>(cac, "MobilConversationId2Callid").StartsWith("phonero-"));
+            Assert.Equal("", Kontekst.Felt<string>(cac, "MobilConversationId2CallidB"));
         }
 
         [Fact]

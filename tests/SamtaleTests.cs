@@ -33,6 +33,8 @@ namespace ZenneLin.Tests
             Ring(cac, "samtale-b", "55123456");
             Assert.True(Kontekst.Felt<bool>(cac, "samtale2aktiv"));
             Assert.Equal("samtale-b", Kontekst.Felt<string>(cac, "MobilConversationId2Callid"));
+            Assert.Equal("+4791234567", Kontekst.Felt<string>(cac, "MobilConversationId1Nummer"));
+            Assert.Equal("+4755123456", Kontekst.Felt<string>(cac, "MobilConversationId2Nummer"));
 
             Ring(cac, "samtale-c", "98765432");
             Assert.Equal("samtale-a", Kontekst.Felt<string>(cac, "MobilConversationId1Callid"));
