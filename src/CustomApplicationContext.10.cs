@@ -20,9 +20,9 @@ namespace ZenneLin
 
             logg("crmOpprettSamtaleloggUt <" + callerId + "> <" + Outgoing.ToString() + "> <" + medtimer.ToString() + "> <" + crmId?.ToString() + "> <" + crmFirma?.ToString() + "> <" + crmPerson?.ToString() + "> <" + trace + ">");
 
+            bool entydigId = (_crmId != "" || crmAntallTreff == 1);
             if (_crmId == "") { _crmId = crmId[0]; _crmFirma = crmFirma[0]; _crmPerson = crmPerson[0]; }
             sisteLimeHistoryId = "";
-            bool entydigId = (_crmId != "" || crmAntallTreff == 1);
             if (_crmId == "") logg("CRM logg - crmOpprettSamtaleloggUt - crmId er blank");
             else if (!entydigId) logg("CRM logg - crmOpprettSamtaleloggUt - flere treff, kan ikke opprette");
             else
@@ -62,7 +62,7 @@ namespace ZenneLin
                         }
 
                         // On prem med påloggingens legitimasjon, online bearer-token
-                        HttpClient client = new HttpClient(xrmHandler());
+                        using HttpClient client = new HttpClient(xrmHandler());
                         client.BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/");
                         // 2 minutters timeout
                         client.Timeout = new TimeSpan(0, 2, 0);
@@ -92,7 +92,7 @@ namespace ZenneLin
                             "\"statecode\":1," +
                             "\"subject\":" + JsonConvert.ToString(subject) + "," +
                             "\"directioncode\":" + directioncode + "," + owner +
-                            "\"phonenumber\":" + JsonConvert.ToString(callerId) + "," +
+                            "\"phonenumber\":" + JsonConvert.ToString(callerId) +
                             "}";
                         logg(jsonappend);
 
@@ -644,9 +644,9 @@ namespace ZenneLin
                         WebRequest request = WebRequest.Create(spesialCrmWeburl + crmOppslagUrl);
                         request.Method = "GET";
                         Stream objStream;
-                        WebResponse response = request.GetResponse();
+                        using WebResponse response = request.GetResponse();
                         objStream = response.GetResponseStream();
-                        StreamReader objReader = new StreamReader(objStream);
+                        using StreamReader objReader = new StreamReader(objStream);
                         string temp = objReader.ReadToEnd();
 
 

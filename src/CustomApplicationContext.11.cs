@@ -71,6 +71,7 @@ namespace ZenneLin
                                 logg("lookupCrmDatabase:Nummersøk");
                             else
                                 logg("lookupCrmDatabase:Navnsøk");
+                            string sokeverdi = crmOppslagUrl;
                             crmOppslagUrl = SoqlVerdi(crmOppslagUrl);
                             string format1 = crmOppslagUrl;
                             string format2 = crmOppslagUrl;
@@ -88,9 +89,9 @@ namespace ZenneLin
                             string format9 = @"\+47 " + format2;
                             string format10 = @"\+47 " + format3;
                             
-                            string format11 = String.Join("%", crmOppslagUrl.ToCharArray());
-                            string format12 = "47" + crmOppslagUrl;
-                            format12 = String.Join("%", format12.ToCharArray());
+                            string format11 = SoqlVerdi(String.Join("%", sokeverdi.ToCharArray()));
+                            string format12 = "47" + sokeverdi;
+                            format12 = SoqlVerdi(String.Join("%", format12.ToCharArray()));
                             string format13 = "%2B" + format12;
 
                             status = "9";
@@ -409,6 +410,7 @@ namespace ZenneLin
             }
             catch (Exception ee)
             {
+                crmAktiv = false;
                 logg("Exception Message (lookupCrmDatabaseSalesforce:(" + status + ")): " + ee?.ToString());
             }
             return resultat;
@@ -468,10 +470,10 @@ namespace ZenneLin
 
 
                 Stream dataStream;
-                WebResponse responseGet = requestObjGet.GetResponse();
+                using WebResponse responseGet = requestObjGet.GetResponse();
 
                 dataStream = responseGet.GetResponseStream();
-                StreamReader sr = new StreamReader(dataStream);
+                using StreamReader sr = new StreamReader(dataStream);
                 string resp = sr.ReadToEnd();
 
                 string strTxt = resp;
@@ -721,7 +723,7 @@ namespace ZenneLin
                 BasicHttpBinding myb = new BasicHttpBinding();
                 EndpointAddress myea = new EndpointAddress(new Uri("http://lookup.example/service.svc"));
 
-                ServiceReference1.Service1Client B9 = new ServiceReference1.Service1Client(myb, myea);
+                using ServiceReference1.Service1Client B9 = new ServiceReference1.Service1Client(myb, myea);
                 string result = B9.hentnummer2("YOUR_CLIENT_ID", err, callerId);
                 logg("Apioppslag1881nyver: " + result);
                 string pos = "";
@@ -790,7 +792,7 @@ namespace ZenneLin
                 {
                     try
                     {
-                        url = "https://api.1881bedrift.no/search/search?userName=" + strGrossistnr + "&password=" + gstrPassord + "&msisdn=00000000&query=" + sok + "&level=2&catalogueIds=0|1|5&pageSize=25";
+                        url = "https://api.1881bedrift.no/search/search?userName=" + strGrossistnr + "&password=" + gstrPassord + "&msisdn=00000000&query=" + Uri.EscapeDataString(sok) + "&level=2&catalogueIds=0|1|5&pageSize=25";
                         string response = client.DownloadString(url);
                         if (response.Contains("Autenticate failed"))
                         {

@@ -82,7 +82,7 @@ namespace ZenneLin
 
 
                         // On prem med påloggingens legitimasjon, online bearer-token
-                        HttpClient client = new HttpClient(xrmHandler())
+                        using HttpClient client = new HttpClient(xrmHandler())
                         {
                             BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/"),
                             Timeout = new TimeSpan(0, 2, 0)
@@ -101,7 +101,7 @@ namespace ZenneLin
                         if (xrmUserId != "") owner = "\"createdby@odata.bind\":\"systemusers(" + xrmUserId + ")\",\"modifiedby@odata.bind\":\"systemusers(" + xrmUserId + ")\",\"ownerid@odata.bind\":\"" + ownerid + "\",\"owninguser@odata.bind\":\"systemusers(" + xrmUserId + ")\",";
 
 
-                        string jsonappend = "{\"activitytypecode\":\"phonecall\",\"regardingobjectid_" + contact + "\",\"description\":" + JsonConvert.ToString(description) + ",\"leftvoicemail\":false,\"statecode\":1,\"subject\":" + JsonConvert.ToString(subject) + ",\"directioncode\":" + directioncode + "," + owner + "\"phonenumber\":" + JsonConvert.ToString(callerId) + ",}";
+                        string jsonappend = "{\"activitytypecode\":\"phonecall\",\"regardingobjectid_" + contact + "\",\"description\":" + JsonConvert.ToString(description) + ",\"leftvoicemail\":false,\"statecode\":1,\"subject\":" + JsonConvert.ToString(subject) + ",\"directioncode\":" + directioncode + "," + owner + "\"phonenumber\":" + JsonConvert.ToString(callerId) + "}";
                         logg(jsonappend);
 
                         byte[] buffer = System.Text.Encoding.UTF8.GetBytes(jsonappend);
@@ -600,7 +600,7 @@ namespace ZenneLin
 
                             Program.logger.Info("AvantOpprettTime Account:" + Account);
                             RenewTokenIfRequired();
-                            HttpClient client = new HttpClient(xrmHandler())
+                            using HttpClient client = new HttpClient(xrmHandler())
                             {
                                 BaseAddress = new Uri(DynamicsOrganizationUri + "api/data/v9.2/"),
                                 Timeout = new TimeSpan(0, 2, 0)
@@ -656,7 +656,7 @@ namespace ZenneLin
                             byteContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
                             HttpResponseMessage response = client.PostAsync("avantit_timeentries", byteContent).Result;
-                            if (response != null)
+                            if (response.IsSuccessStatusCode)
                             {
                                 avantOpprettetTimeManuelt = true;
                                 Program.logger.Info("crmOpprettTimeforing: avantOpprettetTimeManuelt = true");
@@ -722,7 +722,7 @@ namespace ZenneLin
                 else if (avantIt_projectcount == 1) logg("Dynamics logg - crmAvantAapneNyesteSak - Ett treff - Åpner sak");
                 else logg("Dynamics logg - crmAvantAapneNyesteSak - Flere treff - Åpner nyeste sak");
 
-                if (crmAntallTreff > 0)
+                if (avantIt_projectcount > 0)
                 {
                     try
                     {

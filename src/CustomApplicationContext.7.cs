@@ -98,7 +98,7 @@ namespace ZenneLin
                     {
 
                         if (nummer.Length > 2 && CrmFjernPluss47 && nummer.Substring(0, 3) == "+47") nummer = nummer.Substring(3, nummer.Length - 3);
-                        if (CrmFjernPlussUtland && nummer.Substring(0, 1) == "+") nummer = nummer.Substring(1, nummer.Length - 1);
+                        if (nummer.Length > 0 && CrmFjernPlussUtland && nummer.Substring(0, 1) == "+") nummer = nummer.Substring(1, nummer.Length - 1);
 
                         crmoppslagTeamdata(Outgoing, omvendt, fraAnropsliste);
 

@@ -428,7 +428,7 @@ namespace ZenneLin
                                         logg("LoadDataForCallerAsync CrmHistorikkInn:" + CrmHistorikkInn.ToString());
                                         logg("LoadDataForCallerAsync CrmHistorikkUt:" + CrmHistorikkUt.ToString());
 
-                                        if (crmResultat > 0 && (crmVersjon == "4" || crmVersjon == "5" || crmVersjon == "7") || crmVersjon == "8")
+                                        if (crmResultat > 0 && (crmVersjon == "4" || crmVersjon == "5" || crmVersjon == "7" || crmVersjon == "8"))
                                         {
                                             if (Outgoing && CrmHistorikkUt == 1 && trace == 'A' && CrmAutoOppslagsmodusUt == 5)
                                                 crmOpprettSamtaleloggUt(callerId, Outgoing, false, crmId[0], crmFirma[0], crmPerson[0], "LoadDataForCaller(1)");

@@ -35,7 +35,7 @@ namespace ZenneLin.Tests
                 using (var klient = new WebClient { Encoding = System.Text.Encoding.UTF8 })
                     post = JArray.Parse(klient.DownloadString("http://localhost:8790/logg")).Where(p => (string)p["Vert"] == "dynamics.crm.example" && (string)p["Metode"] == "POST"
                         && (string)p["Sti"] == "/api/data/v9.2/" + sti && (int)p["Status"] == 204)
-                    .Select(p => JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)p["Kropp"], @",\s*}$", "}"))).FirstOrDefault();
+                    .Select(p => JObject.Parse((string)p["Kropp"])).FirstOrDefault();
             return post;
         }
 
@@ -59,6 +59,11 @@ namespace ZenneLin.Tests
 
             Assert.Equal(0, Finn(cac, "99887766"));
             Assert.Equal("", Kontekst.Felt<string>(cac, "samtale1crmId"));
+
+            // Uten oppslagsvindu (som utgående samtaler for enkelte lisenser) gjøres oppslaget likevel, og lukketimeren startes
+            Assert.True(Kontekst.KallAsync<bool>(cac, "LoadDataForCallerAsync", "93344556", 1, "", false, true, false, true, 'A', false));
+            Assert.Equal("5a1c2e10-0000-4000-8000-000000000001", Kontekst.Felt<string>(cac, "samtale1crmId"));
+            Assert.True(Kontekst.PaaUi(() => { var t = Kontekst.Felt<System.Timers.Timer>(cac, "_timerLukkSamtalevindu"); bool gaar = t.Enabled; t.Stop(); return gaar; }));
         }
     
 
@@ -66,7 +71,7 @@ namespace ZenneLin.Tests
         public void BesvartSamtaleOppretterTelefonsamtaleMedInnringerOgRetning()
         {
             Nullstill();
-            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger());
+            object cac = Kontekst.Start(new ConfigValue10 { MBNFullversjon = true }, Innstillinger().Concat(new[] { ("CrmHistorikkUt", "3") }).ToArray());
 
             Crm.Samtale(cac, "dyn-1", "93344556");
 
@@ -75,10 +80,26 @@ namespace ZenneLin.Tests
             // On prem: først 401-utfordringen, så samme POST med legitimasjonen
             var samtaler = poster.Where(p => (string)p["Vert"] == "dynamics.crm.example" && (string)p["Metode"] == "POST" && ((string)p["Sti"]).EndsWith("/phonecalls") && (int)p["Status"] == 204).ToList();
             Assert.Single(samtaler);
-            JObject samtale = JObject.Parse(System.Text.RegularExpressions.Regex.Replace((string)samtaler[0]["Kropp"], @",\s*}$", "}"));
+            JObject samtale = JObject.Parse((string)samtaler[0]["Kropp"]);
             Assert.Equal("contacts(5a1c2e10-0000-4000-8000-000000000001)", (string)samtale["regardingobjectid_contact@odata.bind"]);
             Assert.False((bool)samtale["directioncode"]);
             Assert.Equal("+4793344556", (string)samtale["phonenumber"]);
+
+            // Utgående samtale: loggen ved slutt har retningen ut
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "dyn-6", "93344556", true, false, true, "", "");
+            Kontekst.Kall(cac, "etablerMobilSamtale", "dyn-6");
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "avsluttMobilSamtale", "dyn-6"));
+            // (on prem får hver POST først 401-utfordringen)
+            samtaler = Crm.Poster("POST", "/api/data/v9.2/phonecalls", 4).Where(p => (int)p["Status"] == 204).ToList<JToken>();
+            Assert.Equal(2, samtaler.Count);
+            Assert.True((bool)JObject.Parse((string)samtaler[1]["Kropp"])["directioncode"]);
+
+            // Flere treff og ikke noe valgt treff: ingen telefonsamtale på det første
+            Assert.Equal(2, Finn(cac, "92233445"));
+            Assert.Equal(2, Kontekst.Felt<int>(cac, "crmAntallTreff"));
+            Kontekst.PaaUi(() => Kontekst.Kall(cac, "crmOpprettSamtaleloggUt", "+4792233445", true, false, "", "", false, "test"));
+            System.Threading.Thread.Sleep(1000);
+            Assert.Equal(2, Crm.Poster("POST", "/api/data/v9.2/phonecalls").Count(p => (int)p["Status"] == 204));
         }
     
 

@@ -148,6 +148,10 @@ namespace ZenneLin.Tests
             Assert.Equal("Munkegata 20", Kontekst.Felt<string>(cac, "txt1881tekst3"));
 
             Assert.Equal(0, Crm.Slaa(cac, "91234567"));
+
+            // En søkeverdi med apostrof gir gyldige spørringer (personer og firma)
+            Assert.Equal(0, Crm.Slaa(cac, "O'Brien"));
+            Assert.All(Crm.Poster("GET", "/services/data/v59.0/query/"), p => Assert.Equal(200, (int)p["Status"]));
         }
 
         [Fact]

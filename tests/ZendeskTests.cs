@@ -65,6 +65,18 @@ namespace ZenneLin.Tests
         }
 
         [Fact]
+        public void FlereTreffGirSakVedSlutt()
+        {
+            object cac = Start(("CrmHistorikkInn", "3"));
+
+            Crm.Samtale(cac, "zd-4", "22110099");
+
+            Assert.Equal(2, Kontekst.Felt<int>(cac, "crmAntallTreff"));
+            JObject sak = (JObject)JObject.Parse((string)Crm.Poster("POST", "/api/v2/tickets.json").Single()["Kropp"])["ticket"];
+            Assert.Equal(9102, (long)sak["requester_id"]);
+        }
+
+        [Fact]
         public void MedCrmZdTicketFaarAppenBrukeren()
         {
             object cac = Start(("CrmZdTicket", "1"));

@@ -2,7 +2,8 @@
 // seeded from stubs/data/dynamics/<entityset>.json at the start and by POST /nullstill. GET <set>?$select&$filter
 // answers {"value":[…]}; the filter forms are "field eq 'v'" and "contains(field,'v')" joined by "or", and
 // $expand=parentcustomerid_account adds a contact's account. POST <set> adds the record under a new id (a contact with
-// fullname and yomifullname from first and last name) and answers 204 with the record's URL in Location.
+// fullname and yomifullname from first and last name) and answers 204 with the record's URL in Location; a body
+// with a comma before a closing brace or bracket is not JSON and gets 400.
 // POST avantit_SetHourPriceOnTimeEntry answers the hour type's price and
 // the case's agreement discount. A lookup bound with "x@odata.bind" is stored as "_x_value", and POST
 // <set>(id)/contact_customer_accounts/$ref binds the contact to the account. Without credentials (no Authorization,
@@ -99,6 +100,12 @@ namespace ZenneLin.Server
                     f.Svar(200, "application/json", new JObject { ["value"] = new JArray(svar) }.ToString(Formatting.None));
                     return;
                 }
+                // A body that is not JSON, such as one with a comma before a closing brace, is refused
+                if (Regex.IsMatch(f.Post.Kropp, @"^(?:""(?:[^""\\]|\\.)*""|[^""])*?,\s*[}\]]"))
+                {
+                    f.Svar(400, "application/json", "{\"error\":{\"message\":\"Ugyldig JSON\"}}");
+                    return;
+                }
                 // Legal365's action: the hour type's price, less the case's agreement discount
                 if (sti == "avantit_SetHourPriceOnTimeEntry")
                 {
@@ -121,8 +128,7 @@ namespace ZenneLin.Server
                     f.Svar(204, "application/json", "");
                     return;
                 }
-                // POST: the program's hand-built bodies may end with ",}"
-                JObject rad = JObject.Parse(Regex.Replace(f.Post.Kropp, @",\s*}$", "}"));
+                JObject rad = JObject.Parse(f.Post.Kropp);
                 foreach (JProperty bind in rad.Properties().Where(p => p.Name.EndsWith("@odata.bind")).ToList())
                 {
                     rad["_" + bind.Name.Substring(0, bind.Name.Length - 11).ToLowerInvariant() + "_value"] = Regex.Match((string)bind.Value, @"\(([^)]*)\)").Groups[1].Value;

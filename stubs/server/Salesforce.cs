@@ -1,6 +1,7 @@
 // Stand-in for Salesforce: the sign-in page login.salesforce.com/services/oauth2/authorize and, at the instance
 // (SalesforceUri, the test name salesforce.crm.example), the token endpoint /services/oauth2/token, SOQL queries
-// /services/data/vNN.N/query?q=SELECT … FROM … [WHERE …] (conditions with =, LIKE and IN joined by AND and OR; count())
+// /services/data/vNN.N/query?q=SELECT … FROM … [WHERE …] (conditions with =, LIKE and IN joined by AND and OR; count();
+// other text in WHERE is a malformed query)
 // and records /services/data/vNN.N/sobjects/<type>/ (create and read; a new Contact gets its Name from FirstName and LastName).
 // One store: the records of
 // stubs/data/salesforce/data.json by type, with what the program creates added until /nullstill. A type the store
@@ -87,7 +88,9 @@ namespace ZenneLin.Server
             string[] felter = m.Groups[1].Value.Split(',').Select(s => s.Trim()).ToArray();
             IEnumerable<JObject> poster = (Lager.Properties().FirstOrDefault(p => p.Name.Equals(type, StringComparison.OrdinalIgnoreCase))?.Value as JArray ?? new JArray()).Cast<JObject>();
             if (m.Groups[3].Success) poster = poster.Where(p => Hvor(p, m.Groups[3].Value));
-            List<JObject> treff = poster.ToList();
+            List<JObject> treff;
+            try { treff = poster.ToList(); }
+            catch (FormatException) { Relay.Json(f, 400, new[] { new { message = "unexpected token: " + m.Groups[3].Value, errorCode = "MALFORMED_QUERY" } }); return; }
             if (felter.Length == 1 && felter[0].Equals("count()", StringComparison.OrdinalIgnoreCase))
             {
                 f.Svar(200, "application/json", "{\"totalSize\":" + treff.Count + ",\"done\":true,\"records\":[]}");
@@ -106,14 +109,17 @@ namespace ZenneLin.Server
             Relay.Json(f, 200, new { totalSize = treff.Count, done = true, records = svar });
         }
 
-        // Betingelsene leses fra venstre mot høyre; AND binder sterkere enn OR
+        // Betingelsene leses fra venstre mot høyre; AND binder sterkere enn OR. Annen tekst mellom dem (som resten
+        // av en streng som et ' avsluttet for tidlig) gir FormatException
         static bool Hvor(JObject post, string hvor)
         {
             bool resultat = false, gruppe = true;
             int slutt = 0;
             foreach (Match b in Regex.Matches(hvor, @"(\w+)\s*(=|LIKE\b|IN\b)\s*('(?:[^'\\]|\\.)*'|\([^)]*\)|true\b|false\b)", RegexOptions.IgnoreCase))
             {
-                if (hvor.Substring(slutt, b.Index - slutt).Trim().Equals("OR", StringComparison.OrdinalIgnoreCase)) { resultat |= gruppe; gruppe = true; }
+                string mellom = hvor.Substring(slutt, b.Index - slutt).Trim();
+                if (mellom.Equals("OR", StringComparison.OrdinalIgnoreCase)) { resultat |= gruppe; gruppe = true; }
+                else if (slutt > 0 ? !mellom.Equals("AND", StringComparison.OrdinalIgnoreCase) : mellom != "") throw new FormatException(mellom);
                 slutt = b.Index + b.Length;
                 string verdi = (string)post.Properties().FirstOrDefault(q => q.Name.Equals(b.Groups[1].Value, StringComparison.OrdinalIgnoreCase))?.Value;
                 IEnumerable<string> mulige = Regex.Matches(b.Groups[3].Value, @"'((?:[^'\\]|\\.)*)'|^(true|false)$").Cast<Match>()
@@ -123,6 +129,7 @@ namespace ZenneLin.Server
                     ? Regex.IsMatch(verdi, "^" + Regex.Escape(v).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline)
                     : verdi.Equals(v, StringComparison.OrdinalIgnoreCase));
             }
+            if (hvor.Substring(slutt).Trim() != "" || slutt == 0) throw new FormatException(hvor.Substring(slutt));
             return resultat | gruppe;
         }
     }
