@@ -486,9 +486,10 @@ namespace ZenneLin
             if ( (!SoLoginOk) && (!soLoginJobber) && (SoOnlineAccessToken == "") )                      // Kjøres bare en gang hver oppstart
             {
                 soLoginJobber = true;
+                Microsoft.Win32.RegistryKey masterKey = null;
+                HttpListener http = null;
                 try
                 {
-                Microsoft.Win32.RegistryKey masterKey;
                 masterKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Valtator\\SmartCall for Lync");
                 if (masterKey == null)
                     logg("SoOnlineLogin Error registry oppsett");
@@ -507,7 +508,7 @@ namespace ZenneLin
                     logg("SoOnlineLogin: redirect URI: " + redirectUri);
 
                     // Create a Http server and start listening for incoming connections
-                    HttpListener http = new HttpListener();
+                    http = new HttpListener();
                     http.Prefixes.Add(redirectUri);
                     logg("SoOnlineLogin: Listening..");
                         http.Start();
@@ -621,14 +622,22 @@ namespace ZenneLin
                         if (refreshResult.IsError)
                         {
                             logg("SoOnlineLogin:Error: " + refreshResult.Error);
+                            // Utløpt eller tilbakekalt refresh token: ny pålogging i nettleseren
+                            if (refreshResult.Error == "invalid_grant")
+                            {
+                                SoOnlineRefreshToken = "";
+                                masterKey.SetValue("SoOnlineRefreshToken", SoOnlineRefreshToken);
+                                soLoginJobber = false;
+                                await SOonlineloginAsync(trace, true);
+                            }
                         }
                         else
                         {
                             SoOnlineAccessToken = refreshResult.AccessToken;
                             SoOnlineAccessTokenTime = System.DateTime.Now;
                             logg("SoOnlineLogin: Ok");
+                            SoLoginOk = true;
                         }
-                        SoLoginOk = true;
 
                     }
 
@@ -639,18 +648,19 @@ namespace ZenneLin
                         soOnlineConfig = new WebApiOptions(CrmSodUrl + "api");
                         soOnlineConfig.Authorization = new AuthorizationAccessToken(SoOnlineAccessToken, OnlineEnvironment.SOD);
                     }
-                    masterKey.Close();
                 }
                 }
                 finally
                 {
+                    masterKey?.Close();
+                    http?.Close();
                     soLoginJobber = false;
                 }
             }
+            // For å ikke kjøre status i toppniva: et token fra en tidligere pålogging er en gyldig pålogging
+            else if (SoOnlineAccessToken != "")
+                SoLoginOk = true;
 
-            // For å ikke kjøre status i toppniva
-            SoLoginOk = true;
-            
             return Ok;
         }
     }

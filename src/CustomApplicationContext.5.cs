@@ -50,6 +50,8 @@ namespace ZenneLin
                 // if it is absent. The same key holds the tokens and the restart settings used
                 // elsewhere in this class.
                 RegistryKey masterKey = Registry.CurrentUser.CreateSubKey(@"Software\Valtator\SmartCall for Lync");
+                try
+                {
                 if (masterKey == null)
                 {
                     logg("SalesforceLogin Error registry oppsett");
@@ -87,10 +89,10 @@ namespace ZenneLin
                             // marked as logged in before the check runs.
                             logg("Sjekk aktivert Salesforce personAccount");
                             SalesforceLoginOk = true;
-                            // The token is refreshed only when SalesforceExpires lies more than 30
-                            // seconds in the past. For example, an expiry 40 seconds ago triggers
-                            // a refresh, and one 20 seconds ago does not.
-                            if (SalesforceExpires.AddSeconds(30) < DateTime.Now) await SalesforceRefreshToken();
+                            // The token is refreshed from 30 seconds before SalesforceExpires. For
+                            // example, an expiry 20 seconds from now triggers a refresh, and one 40
+                            // seconds from now does not.
+                            if (SalesforceExpires.AddSeconds(-30) < DateTime.Now) await SalesforceRefreshToken();
                             using (HttpClient httpClient = new HttpClient())
                             {
                                 string soqlQuery = "SELECT count() FROM FieldDefinition WHERE EntityDefinitionId = 'Account' and DeveloperName = 'IsPersonAccount'";
@@ -158,11 +160,15 @@ namespace ZenneLin
                     }
                 }
 
+                }
+                finally
+                {
                 masterKey.Close();
 
-                // The guard flag is cleared whatever the login outcome was, so a later call can
-                // try again.
+                // The guard flag is cleared whatever the login outcome was, an exception included,
+                // so a later call can try again.
                 SalesforceLoginJobber = false;
+                }
             }
             else if (SalesforceAccessToken!="")
             {
@@ -203,11 +209,12 @@ namespace ZenneLin
             SalesforceClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             SalesforceClient.DefaultRequestHeaders.Add("Origin", "https://www.vendor.example");
 
-            // Polls at most 100 times with a 2-second sleep before each attempt, so the user has
-            // about 200 seconds to finish the browser login.
+            // Polls at most 100 times with a 2-second wait before each attempt, so the user has
+            // about 200 seconds to finish the browser login. The wait does not hold the calling
+            // (UI) thread.
             while (teller < 100 && ok == false)
             {
-                System.Threading.Thread.Sleep(2000);
+                await Task.Delay(2000);
                 // The relay service is asked for the code stored under this attempt's state value.
                 HttpResponseMessage response = await SalesforceClient.GetAsync("https://sc.vendor.example/SmartCallRest/Hubspot/Code?state=" + SalesforceState);
                 logg(response.ToString() + Environment.NewLine);
@@ -218,8 +225,9 @@ namespace ZenneLin
                 authorizationCode = txtContent.Trim('"');
                 logg("authorizationCode:<" + authorizationCode + ">" + Environment.NewLine);
                 // The relay answers "Unknown" until a code exists for this state. Any other text
-                // is taken as the authorization code and ends the loop.
-                ok = (authorizationCode != "Unknown");
+                // in a successful reply is taken as the authorization code and ends the loop; an
+                // error status or an empty body is polled again.
+                ok = (response.IsSuccessStatusCode && authorizationCode != "" && authorizationCode != "Unknown");
                 teller ++;
             }
 
@@ -274,6 +282,7 @@ namespace ZenneLin
 
                             masterKey.SetValue("SalesforceRefreshToken", SalesforceRefreshtoken);
                             masterKey.SetValue("SalesforceAccessToken", SalesforceAccessToken);
+                            masterKey.Close();
                         }
 
 
@@ -358,7 +367,7 @@ namespace ZenneLin
                         }
                         catch (Exception a1)
                         {
-
+                            logg("Exception SalesforceRefreshToken() " + a1.Message);
                         }
                         // Returns false even when the browser login above succeeded. Callers can
                         // check SalesforceLoginOk to see whether a login happened.

@@ -40,12 +40,14 @@ namespace ZenneLin
             // concurrent call from opening another browser window.
             if (HSloginJobber == false && HSloginOk == false && HSaccessToken=="" && HSrefreshToken=="")
             {
-                // This flag is cleared again only at the end of this block, so an exception thrown
-                // before then leaves it true and blocks later logins through this branch.
+                // This flag is cleared again in the finally at the end of this block, so an
+                // exception thrown before then does not block later logins through this branch.
                 HSloginJobber = true;
 
                 //Redirect to Hubspot login page
                 Microsoft.Win32.RegistryKey masterKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Valtator\\SmartCall for Lync");
+                try
+                {
                 if (masterKey == null)
                 {
                     logg("HSLogin Error registry oppsett");
@@ -87,11 +89,10 @@ namespace ZenneLin
                         // roughly 200 seconds to finish signing in before ok stays false.
                         while (teller < 100 && ok == false)
                         {
-                            // Thread.Sleep blocks the calling thread for the whole wait rather
-                            // than yielding it between polls.
-                            Thread.Sleep(2000);
-                            // A reply of "Unknown" means the code has not arrived yet; any other body,
-                            // an error body included, is taken as the code.
+                            // The wait yields the calling (UI) thread between polls.
+                            await Task.Delay(2000);
+                            // A reply of "Unknown" means the code has not arrived yet; any other body
+                            // of a successful reply is taken as the code.
                             HttpResponseMessage response = await HubspotClient.GetAsync("https://relay.vendor.example/SmartCallRest/Hubspot/Code?state=" + HSstate);
                             logg(response.ToString() + Environment.NewLine);
                             var txtContent = await response.Content.ReadAsStringAsync();
@@ -100,9 +101,10 @@ namespace ZenneLin
                             // Zendesk poll further down.
                             authorizationCode = txtContent.Trim('"');
                             logg("authorizationCode:<" + authorizationCode + ">" + Environment.NewLine);
-                            ok = authorizationCode != "Unknown";
+                            ok = response.IsSuccessStatusCode && authorizationCode != "" && authorizationCode != "Unknown";
                             teller++;
                         }
+                        HubspotClient.Dispose();
                         // When polling times out, no token request is made, and the empty-token
                         // check further down reports the failure.
                         if (ok)
@@ -167,20 +169,23 @@ namespace ZenneLin
                         HSloginOk = true;
                     }
                 }
-                // Closes the registry key on every path of this branch; HSloginJobber is cleared
-                // right after so a later call can log in again.
+                }
+                finally
+                {
+                // Closes the registry key on every path of this branch, an exception included;
+                // HSloginJobber is cleared right after so a later call can log in again.
                 masterKey.Close();
                 HSloginJobber = false;
+                }
             } else if (HSaccessToken != "" && HSrefreshToken != "")
                 HSloginOk = true;
             // The details below are loaded both after a new login and when tokens were already
             // held in memory.
             if (HSloginOk)
             {
-                // A refresh happens only once the token has been expired for more than 30 seconds.
-                // With HSexpires at 10:30:00, the first call that refreshes is one at 10:30:30 or
-                // later.
-                if (HSexpires.AddSeconds(30) < DateTime.Now)
+                // A refresh happens from 30 seconds before the token expires. With HSexpires at
+                // 10:30:00, the first call that refreshes is one at 10:29:30 or later.
+                if (HSexpires.AddSeconds(-30) < DateTime.Now)
                     await HubspotAccessToken();
 
                 using (HttpClient httpClient = new HttpClient())
@@ -368,6 +373,8 @@ namespace ZenneLin
 
                 //Redirect to ZendeskService login page
                 Microsoft.Win32.RegistryKey masterKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Valtator\\SmartCall for Lync");
+                try
+                {
                 if (masterKey == null)
                 {
                     logg("ZendeskServiceLogin Error registry oppsett");
@@ -402,10 +409,10 @@ namespace ZenneLin
                         ZendeskServiceClient.DefaultRequestHeaders.Add("Origin", "https://www.vendor.example");
 
                         // Same limits as the HubSpot poll: 100 tries, 2 seconds apart, about 200
-                        // seconds in all.
+                        // seconds in all, without holding the calling (UI) thread.
                         while (teller < 100 && ok == false)
                         {
-                            Thread.Sleep(2000);
+                            await Task.Delay(2000);
                             HttpResponseMessage response = await ZendeskServiceClient.GetAsync("https://relay.vendor.example/SmartCallRest/Hubspot/Code?state=" + ZendeskServiceState);
                             logg(response.ToString() + Environment.NewLine);
                             var txtContent = await response.Content.ReadAsStringAsync();
@@ -414,9 +421,9 @@ namespace ZenneLin
                             // a body of "abc" with its surrounding quotes becomes abc.
                             authorizationCode = txtContent.Trim('"');
                             logg("authorizationCode:<" + authorizationCode + ">" + Environment.NewLine);
-                            // Any stripped body other than Unknown ends the loop and is used as
-                            // the code.
-                            ok = authorizationCode != "Unknown";
+                            // Any stripped body of a successful reply other than Unknown ends the
+                            // loop and is used as the code.
+                            ok = response.IsSuccessStatusCode && authorizationCode != "" && authorizationCode != "Unknown";
                             teller++;
                         }
                         if (ok)
@@ -478,10 +485,14 @@ namespace ZenneLin
                         ZendeskServiceLoginOk = true;
                     }
                 }
+                }
+                finally
+                {
                 // HubSpot and Zendesk share this registry key path, so both services' tokens sit
-                // under the same key.
+                // under the same key. Closed, and the flag cleared, also after an exception.
                 masterKey.Close();
                 ZendeskServiceLoginJobber = false;
+                }
             } else if (ZendeskServiceAccessToken != "")
                 ZendeskServiceLoginOk = true;
             // The agent lookup runs only when the ZendeskValbelor flag is set. It uses the token

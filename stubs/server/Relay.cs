@@ -2,6 +2,8 @@
 // https://smartcall.example/SmartCallRest/Hubspot?code=…&state=…; the relay keeps the code under its state, and the
 // program polls https://relay.vendor.example (HubSpot, Zendesk) or https://sc.vendor.example (Salesforce)
 // /SmartCallRest/Hubspot/Code?state=… and gets the code as a JSON string, "Unknown" until it has come.
+// A test or a try can make a sign-in service fail as one that is down does: POST /avbrudd?antall=N on a relay host or on
+// online.superoffice.com gives the next N requests there 503 and an error page, or with &brudd=1 a broken connection.
 // Relay.OAuth is the providers' side that HubSpot.cs, Zendesk.cs and Salesforce.cs share: the sign-in page gives a
 // code for its redirect_uri (the user is the stand-in browser, stubs/bin/xdg-open), the token endpoint swaps a code or
 // a refresh token for tokens, and the APIs accept only access tokens it gave.
@@ -16,17 +18,39 @@ namespace ZenneLin.Server
     public static class Relay
     {
         static readonly Dictionary<string, string> koder = new Dictionary<string, string>();
+        static readonly Dictionary<string, (int antall, bool brudd)> avbrudd = new Dictionary<string, (int, bool)>();
 
         public static void Registrer()
         {
             Tjener.Rute("/SmartCallRest/Hubspot", Motta, "smartcall.example");
-            Tjener.Rute("/SmartCallRest/Hubspot/Code", Hent, "relay.vendor.example", "sc.vendor.example");
+            Tjener.Rute("/SmartCallRest/Hubspot/Code", MedAvbrudd(Hent), "relay.vendor.example", "sc.vendor.example");
+            Tjener.Rute("/avbrudd", SettAvbrudd, "relay.vendor.example", "sc.vendor.example", "online.superoffice.com");
         }
 
         public static void Nullstill()
         {
             lock (koder) koder.Clear();
+            lock (avbrudd) avbrudd.Clear();
         }
+
+        static void SettAvbrudd(Foresporsel f)
+        {
+            lock (avbrudd) avbrudd[f.Post.Vert] = (int.Parse(f.Query["antall"] ?? "1"), f.Query["brudd"] == "1");
+            f.Svar(200, "text/plain", "OK");
+        }
+
+        // Behandleren, men de neste forespørslene til en vert med avbrudd får en feilside eller en brutt tilkobling
+        public static Action<Foresporsel> MedAvbrudd(Action<Foresporsel> behandler) => f =>
+        {
+            (int antall, bool brudd) a;
+            lock (avbrudd)
+            {
+                if (avbrudd.TryGetValue(f.Post.Vert, out a) && a.antall > 0) avbrudd[f.Post.Vert] = (a.antall - 1, a.brudd);
+            }
+            if (a.antall <= 0) behandler(f);
+            else if (a.brudd) f.Respons.Abort();
+            else f.Svar(503, "text/html", "<html><body><h1>503 Service Unavailable</h1></body></html>");
+        };
 
         static void Motta(Foresporsel f)
         {

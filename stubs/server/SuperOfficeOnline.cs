@@ -3,7 +3,7 @@
 // stubs/data/superoffice.json without a form and answers the page a browser posts on by itself (form_post): code,
 // id_token and state to the program's loopback redirect_uri. The id_token is signed RS256 with a key made at the first
 // sign-in and carries nonce, c_hash and the tenant's claims (webapi_url, ctx). The token endpoint swaps a code (with its
-// PKCE verifier) or a refresh token it gave for an access token.
+// PKCE verifier) or a refresh token it gave for an access token. POST /avbrudd here makes it fail for a while (Relay.cs).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -29,10 +29,10 @@ namespace ZenneLin.Server
 
         public static void Registrer()
         {
-            Tjener.Rute("/login/.well-known/openid-configuration", Oppdagelse, Vert);
-            Tjener.Rute("/login/.well-known/jwks", Nokler, Vert);
-            Tjener.Rute("/login/common/oauth/authorize", Autoriser, Vert);
-            Tjener.Rute("/login/common/oauth/tokens", Token, Vert);
+            Tjener.Rute("/login/.well-known/openid-configuration", Relay.MedAvbrudd(Oppdagelse), Vert);
+            Tjener.Rute("/login/.well-known/jwks", Relay.MedAvbrudd(Nokler), Vert);
+            Tjener.Rute("/login/common/oauth/authorize", Relay.MedAvbrudd(Autoriser), Vert);
+            Tjener.Rute("/login/common/oauth/tokens", Relay.MedAvbrudd(Token), Vert);
         }
 
         public static void Nullstill()
