@@ -254,7 +254,7 @@ namespace ZenneLin
                             subject = "Innkommende telefonsamtale";
                         }
                         status = "H2";
-                        if (HSexpires.AddSeconds(30) < DateTime.Now)
+                        if (HSexpires.AddSeconds(-30) < DateTime.Now)
                             await HubspotAccessToken();
                         status = "H3";
                         using (HttpClient httpClient = new HttpClient())

@@ -295,7 +295,7 @@ namespace ZenneLin
 
                             }
 
-                            if (HSexpires.AddSeconds(30) < DateTime.Now) await HubspotAccessToken();
+                            if (HSexpires.AddSeconds(-30) < DateTime.Now) await HubspotAccessToken();
 
                             using (var httpClient = new HttpClient())
                             {

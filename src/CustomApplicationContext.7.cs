@@ -422,7 +422,7 @@ namespace ZenneLin
                                 textBoxTelenorLoggAppendText("crmId[0]:" + crmId[0]);
                                 textBoxTelenorLoggAppendText("crmFirma[0]:" + crmFirma[0]);
                                 textBoxTelenorLoggAppendText("crmPerson[0]:" + crmPerson[0]);
-                                zendeskOpprettSak(MobilConversationId1Nummer, Outgoing, false, "", "", false, "crmoppslag(2.5");
+                                zendeskOpprettSak(nummer, Outgoing, false, "", "", false, "crmoppslag(2.5");
 
                             }
                         } else if (crmAntallTreff > 1 && trace == 'H')

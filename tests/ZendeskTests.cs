@@ -52,6 +52,8 @@ namespace ZenneLin.Tests
         public void UkjentInnringerBlirOrganisasjonBrukerOgSak()
         {
             object cac = Start(("CrmHistorikkInn", "2"), ("med1881pluss", "1"));
+            // En annen samtale er oppe på plass 1 mens den ukjente ringer
+            Kontekst.KallAsync<bool>(cac, "nyMobilSamtaleAsync", "zd-1", "98765432", false, false, true, "", "");
 
             Crm.Samtale(cac, "zd-2", "55123456");
 
@@ -62,6 +64,7 @@ namespace ZenneLin.Tests
             Assert.Equal("8002", (string)bruker["organization_id"]);
             Assert.Equal(8002, (long)sak["organization_id"]);
             Assert.Equal(9103, (long)sak["requester_id"]);
+            Assert.Contains("55123456", (string)sak["comment"]["body"]);
         }
 
         [Fact]
