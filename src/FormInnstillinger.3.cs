@@ -428,11 +428,12 @@ namespace ZenneLin
                                         int u = -1;
                                         if (int.TryParse(value, out u))
                                         {
-                                            comboBoxDynamicsKontaktkort.SelectedIndex = u;
                                             if (u==3)
                                                 comboBoxDynamicsKontaktkort.SelectedIndex = 2;
                                             else if (u==5)
                                                 comboBoxDynamicsKontaktkort.SelectedIndex = 3;
+                                            else
+                                                comboBoxDynamicsKontaktkort.SelectedIndex = u;
                                         }
                                         break;
                                     case "CRMLIMEKEY":
@@ -500,6 +501,7 @@ namespace ZenneLin
             catch (Exception ex)
             {
                 CustomApplicationContext.logg("Feil i lesing av config fil: " + ex.Message);
+                MessageBox.Show("Feil i lesing av innstillingsfilen, ikke alle innstillingene ble lest: " + ex.Message);
             }
 
         }
@@ -574,62 +576,66 @@ namespace ZenneLin
 
                     if (TeliaAPIloginInnstillinger())
                     {
-
-                        //init monitorering
-                        var msgIM = new initiateMonitoringRequest();
-                        msgIM.sessionID = resCS.sessionID;
-                        msgIM.returnSnapshot = true;
-
-                        var evsub = new EventSubscription();
-                        evsub.customerID = _CustomApplicationContext.TeliaCustomerId;
-                        evsub.customerIDSpecified = true;
-
-                        var eventTypeArray = new EventType[3];
-                        eventTypeArray[0] = EventType.Presence;
-                        eventTypeArray[1] = EventType.Services;
-                        eventTypeArray[2] = EventType.CallerIdentification;
-                        evsub.events = eventTypeArray;
-
-                        var subscriptionArray = new EventSubscription[1];
-                        subscriptionArray[0] = evsub;
-
-                        msgIM.eventSubscriptions = subscriptionArray;
-
-                        initiateMonitoringResponse resIM = openAPI.initiateMonitoring(msgIM);
-
-                        mobilBrukereNummer.Clear();
-                        mobilBrukereNavn.Clear();
-
-                        if (resIM.Any.Length > 0)
+                        try
                         {
-                            for (int i = 0; i < resIM.Any.Length; i++)
+                            //init monitorering
+                            var msgIM = new initiateMonitoringRequest();
+                            msgIM.sessionID = resCS.sessionID;
+                            msgIM.returnSnapshot = true;
+
+                            var evsub = new EventSubscription();
+                            evsub.customerID = _CustomApplicationContext.TeliaCustomerId;
+                            evsub.customerIDSpecified = true;
+
+                            var eventTypeArray = new EventType[3];
+                            eventTypeArray[0] = EventType.Presence;
+                            eventTypeArray[1] = EventType.Services;
+                            eventTypeArray[2] = EventType.CallerIdentification;
+                            evsub.events = eventTypeArray;
+
+                            var subscriptionArray = new EventSubscription[1];
+                            subscriptionArray[0] = evsub;
+
+                            msgIM.eventSubscriptions = subscriptionArray;
+
+                            initiateMonitoringResponse resIM = openAPI.initiateMonitoring(msgIM);
+
+                            mobilBrukereNummer.Clear();
+                            mobilBrukereNavn.Clear();
+
+                            if (resIM.Any.Length > 0)
                             {
-                                var elemXML = (XmlElement)resIM.Any[i].GetElementsByTagName("name")[0];
-                                var mobXML = (XmlElement)resIM.Any[i].GetElementsByTagName("msisdn")[0];
-                                if (elemXML != null && mobXML != null)
+                                for (int i = 0; i < resIM.Any.Length; i++)
                                 {
-                                    mobilBrukereNavn.Add(elemXML.InnerText);
-                                    mobilBrukereNummer.Add(mobXML.InnerText);
-                                    CustomApplicationContext.logg("Linje " + i.ToString() + " " + mobXML.InnerText + " " + elemXML.InnerText);
-                                }
-                                else if (elemXML != null)
-                                {
-                                    CustomApplicationContext.logg("Linje >>" + i.ToString() + " " + elemXML.InnerText);
-                                }
-                                else if (mobXML != null)
-                                {
-                                    mobilBrukereNavn.Add("Uten navn");
-                                    mobilBrukereNummer.Add(mobXML.InnerText);
-                                    CustomApplicationContext.logg("Linje " + i.ToString() + " " + mobXML.InnerText);
+                                    var elemXML = (XmlElement)resIM.Any[i].GetElementsByTagName("name")[0];
+                                    var mobXML = (XmlElement)resIM.Any[i].GetElementsByTagName("msisdn")[0];
+                                    if (elemXML != null && mobXML != null)
+                                    {
+                                        mobilBrukereNavn.Add(elemXML.InnerText);
+                                        mobilBrukereNummer.Add(mobXML.InnerText);
+                                        CustomApplicationContext.logg("Linje " + i.ToString() + " " + mobXML.InnerText + " " + elemXML.InnerText);
+                                    }
+                                    else if (elemXML != null)
+                                    {
+                                        CustomApplicationContext.logg("Linje >>" + i.ToString() + " " + elemXML.InnerText);
+                                    }
+                                    else if (mobXML != null)
+                                    {
+                                        mobilBrukereNavn.Add("Uten navn");
+                                        mobilBrukereNummer.Add(mobXML.InnerText);
+                                        CustomApplicationContext.logg("Linje " + i.ToString() + " " + mobXML.InnerText);
+                                    }
                                 }
                             }
+
+                            CustomApplicationContext.logg("hentTeliaBrukere() Telia API Ok");
                         }
-
-                        CustomApplicationContext.logg("hentTeliaBrukere() Telia API Ok");
-
-                        var msgES = new endSessionRequest();
-                        msgES.sessionID = resCS.sessionID;
-                        openAPI.endSession(msgES);
+                        finally
+                        {
+                            var msgES = new endSessionRequest();
+                            msgES.sessionID = resCS.sessionID;
+                            openAPI.endSession(msgES);
+                        }
                     }
                 }
 

@@ -376,7 +376,7 @@ namespace ZenneLin
                     _CustomApplicationContext.TelenorRestPortnummer = _CustomApplicationContext.GetRandomUnusedPort();
                     restart = true;
                 };
-                labelMittMbn.Text = "http://localhost:" + _CustomApplicationContext.TelenorRestPortnummer.ToString() + "/?query=<telefonnummer>queue=<kønummer>direction=<inn/ut>";
+                labelMittMbn.Text = "http://localhost:" + _CustomApplicationContext.TelenorRestPortnummer.ToString() + "/?query=<telefonnummer>&queue=<kønummer>&direction=<inn/ut>";
             };
         }
 

@@ -175,7 +175,7 @@ namespace ZenneLin
                         //Hubspot
                         else if (verHubspot)
                         {
-                            if (_CustomApplicationContext.HSexpires.AddSeconds(30) < DateTime.Now) await _CustomApplicationContext.HubspotAccessToken();
+                            if (_CustomApplicationContext.HSexpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.HubspotAccessToken();
                             using (HttpClient httpClient = new HttpClient())
                             {
                                 string apiUrl = "https://api.hubapi.com/crm/v3/objects/contacts";
@@ -347,7 +347,7 @@ namespace ZenneLin
                          //Salesforce
                         else if (verSalesforce)
                         {
-                            if (_CustomApplicationContext.SalesforceExpires.AddSeconds(30) < DateTime.Now) await _CustomApplicationContext.SalesforceRefreshToken();
+                            if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                             try
                             {
                                 string endpoint = "https://" + _CustomApplicationContext.SalesforceUri + "/services/data/v59.0/sobjects/Contact/";

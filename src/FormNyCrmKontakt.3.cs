@@ -171,7 +171,7 @@ namespace ZenneLin
             }
             else if (verHubspot)
             {
-                if (_CustomApplicationContext.HSexpires.AddSeconds(30) < DateTime.Now)
+                if (_CustomApplicationContext.HSexpires < DateTime.Now.AddSeconds(30))
                     await _CustomApplicationContext.HubspotAccessToken();
 
                 using (var httpClient = new HttpClient())
@@ -354,7 +354,7 @@ namespace ZenneLin
             else if (verSalesforce)
             {
                 // salesforce-A9
-                if (_CustomApplicationContext.SalesforceExpires.AddSeconds(30) < DateTime.Now) await _CustomApplicationContext.SalesforceRefreshToken();
+                if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                 //https://developer.salesforce.com/docs/atlas.en-us.api_rest.meta/api_rest/resources_sobject_account.htm
                 try
                 {
@@ -439,7 +439,7 @@ namespace ZenneLin
             if (verSalesforce)
             {
                 // salesforce-A9
-                if (_CustomApplicationContext.SalesforceExpires.AddSeconds(30) < DateTime.Now) await _CustomApplicationContext.SalesforceRefreshToken();
+                if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                 //https://developer.salesforce.com/docs/atlas.en-us.api_rest.meta/api_rest/resources_sobject_account.htm
                 try
                 {

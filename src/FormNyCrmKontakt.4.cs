@@ -478,6 +478,7 @@ namespace ZenneLin
                                 }
                                 status = "6";
                             }
+                            this._CustomApplicationContext.SoState = this._CustomApplicationContext.mySoSession.Suspend();
                         }
                     }
                 }

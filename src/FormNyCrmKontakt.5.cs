@@ -259,7 +259,7 @@ namespace ZenneLin
             }
             else if (verHubspot)
             {
-                if (_CustomApplicationContext.HSexpires.AddSeconds(30) < DateTime.Now) await _CustomApplicationContext.HubspotAccessToken();
+                if (_CustomApplicationContext.HSexpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.HubspotAccessToken();
                 using (HttpClient httpClient = new HttpClient())
                 {
                     // Create a company.
@@ -578,7 +578,7 @@ namespace ZenneLin
             }
             else if (verSalesforce)
             {
-                if (_CustomApplicationContext.SalesforceExpires.AddSeconds(30) < DateTime.Now) await _CustomApplicationContext.SalesforceRefreshToken();
+                if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
 
                 string firstName = textBoxPersonfornavn.Text;
                 string lastName = textBoxPersonetternavn.Text;

@@ -100,7 +100,7 @@ namespace ZenneLin
 
         public  FormNyCrmKontakt(){InitializeComponent();}
 
-        public  void init(CustomApplicationContext cac, string nummer, string navn, string adresse, string poststed, string orgnummer)
+        public async void init(CustomApplicationContext cac, string nummer, string navn, string adresse, string poststed, string orgnummer)
         {
             string teller = "1";
             try
@@ -182,6 +182,7 @@ namespace ZenneLin
                     string tilfeldig = (1000 + (int)(BitConverter.ToUInt32(slump, 0) % 8999)).ToString();
                     string melding = Program.Crypt(Program.lisensnummer + tilfeldig + dato + _CustomApplicationContext.programUserId, "YOUR_ENCRYPTION_KEY", true);
                     ServiceReference1.RootObject ms1881 = sok.sok1881tekst("YOUR_SERVICE_CLIENT_ID", melding, orgnummer);
+                    sok.Close();
                     if ((ms1881.Hits.Count() > 0) && (ms1881.Hits[0].Company!=null))
                     {
                         if (ms1881.Hits[0].Company.ContactPoints != null)
@@ -243,7 +244,7 @@ namespace ZenneLin
                 if (verSo)
                 {
                     teller = "7";
-                    soOppstartAsync();
+                    await soOppstartAsync();
                     teller = "8";
                 }
                 else if (verXrm)
@@ -299,38 +300,47 @@ namespace ZenneLin
         private async Task<bool> soOppstartAsync()
         {
             _CustomApplicationContext.mutex.WaitOne();
-
-            using (_CustomApplicationContext.mySoSession)
+            try
             {
-                if (SoContext.CurrentIdentity != null)
+                using (_CustomApplicationContext.mySoSession)
                 {
-                    // luxury! already logged in!
-                }
-                else
-                {
-                    try
+                    if (SoContext.CurrentIdentity != null)
                     {
-                        _CustomApplicationContext.mySoSession = SoSession.Continue(_CustomApplicationContext.SoState);
+                        // luxury! already logged in!
                     }
-                    catch (Exception ee)
+                    else
                     {
-                        CustomApplicationContext.logg("NyCrmKontakt:" + ee.Message);
-                        CustomApplicationContext.logg("NyCrmKontakt:Ingen kontakt med SO, ny login");
-                        await _CustomApplicationContext.nyCrmLoginAsync();
+                        try
+                        {
+                            _CustomApplicationContext.mySoSession = SoSession.Continue(_CustomApplicationContext.SoState);
+                        }
+                        catch (Exception ee)
+                        {
+                            CustomApplicationContext.logg("NyCrmKontakt:" + ee.Message);
+                            CustomApplicationContext.logg("NyCrmKontakt:Ingen kontakt med SO, ny login");
+                            await _CustomApplicationContext.nyCrmLoginAsync();
+                        }
                     }
+                    using (PreferenceAgent agent = new PreferenceAgent())
+                    {
+                        Preference pref = new Preference();
+                        pref = agent.GetPreferenceByName(
+                            "Functions",
+                            "MandatoryContactOnPerson",
+                            SuperOffice.Data.PreferenceLevel.Undefined);
+                        okPersonAlene = (pref.RawValue == "0");
+                    }
+                    _CustomApplicationContext.SoState = _CustomApplicationContext.mySoSession.Suspend();
                 }
-                using (PreferenceAgent agent = new PreferenceAgent())
-                {
-                    Preference pref = new Preference();
-                    pref = agent.GetPreferenceByName(
-                        "Functions",
-                        "MandatoryContactOnPerson",
-                        SuperOffice.Data.PreferenceLevel.Undefined);
-                    okPersonAlene = (pref.RawValue == "0");
-                }
-                _CustomApplicationContext.SoState = _CustomApplicationContext.mySoSession.Suspend();
             }
-            _CustomApplicationContext.mutex.ReleaseMutex();
+            catch (Exception ee)
+            {
+                CustomApplicationContext.logg("NyCrmKontakt:" + ee.Message);
+            }
+            finally
+            {
+                _CustomApplicationContext.mutex.ReleaseMutex();
+            }
             return true;
         }
     }

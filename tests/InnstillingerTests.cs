@@ -172,7 +172,7 @@ namespace ZenneLin.Tests
         {
             File.WriteAllLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SmartCall innstillinger.ini"), new[] {
                 "[Klikk for å ringe]", "KlikkForRingeType:3", "KlikkForRingeTast2:F7", "[Busylight]", "BusylightVolum:80",
-                "[CRM Integrasjon]", "CrmLimeApi:https://lime.crm.example/ny/", "CrmHistorikkInn:1", "DynamicsUserMail:ola@firma.example", "[Mobil integrasjon]", "MbnKønummer:10795-Hovedkø;10796-Salg" });
+                "[CRM Integrasjon]", "CrmLimeApi:https://lime.crm.example/ny/", "CrmHistorikkInn:1", "DynamicsKontaktkort:5", "DynamicsUserMail:ola@firma.example", "[Mobil integrasjon]", "MbnKønummer:10795-Hovedkø;10796-Salg" });
             Form vindu = Aapne(Kontekst.Start(Telia, TeliaLime));
 
             Kontekst.PaaUi(() => K<TabControl>(vindu, "tabControl1").SelectedTab = K<TabPage>(vindu, "tabPage7"));
@@ -185,6 +185,7 @@ namespace ZenneLin.Tests
                 Assert.Equal(80, K<TrackBar>(vindu, "trackBarBusylightVolum").Value);
                 Assert.Equal("https://lime.crm.example/ny/", K<TextBox>(vindu, "textBoxLimeApi").Text);
                 Assert.Equal(1, K<ComboBox>(vindu, "comboBoxLimeHistorikkInn").SelectedIndex);
+                Assert.Equal(3, K<ComboBox>(vindu, "comboBoxDynamicsKontaktkort").SelectedIndex);
                 Assert.Equal("ola@firma.example", K<TextBox>(vindu, "textBoxDynamicsUserMail").Text);
                 Assert.Equal(new[] { "10795-Hovedkø", "10796-Salg" }, K<TextBox>(vindu, "textBoxPTQueue").Lines);
                 vindu.Close();

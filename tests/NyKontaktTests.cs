@@ -98,6 +98,39 @@ namespace ZenneLin.Tests
             Assert.Equal(1001, (int)JObject.Parse((string)Crm.Poster("POST", "/lime/api/v1/limeobject/person/").Single()["Kropp"])["company"]);
         }
 
+        // Salesforce: anførselstegn og skråstrek i navnet kommer uendret fram i kontoen, både firmaet og personkontoen
+        [Theory]
+        [InlineData("radioButtonFirma", "textBoxFirmanavn", "Name")]
+        [InlineData("radioButtonPersonAccount", "textBoxPersonetternavn", "Lastname")]
+        public void SalesforceKontoFaarNavnetMedAnfoerselstegnUendret(string valg, string navnefelt, string kontofelt)
+        {
+            object cac = Crm.Start(("crmVersjon", "10"), ("SalesforceUri", "salesforce.crm.example"), ("med1881pluss", "1"));
+            Kontekst.SettFelt(cac, "SalesforcePersonAccountId", "012000000000001AAA");
+            Form vindu = Vindu(cac, "55123456");
+            Kontekst.PaaUi(() =>
+            {
+                Kontroll<TextBox>(vindu, navnefelt).Text = "Vik \"Nord\" \\ Sør";
+                Kontroll<RadioButton>(vindu, valg).Checked = true;
+                Kontroll<Button>(vindu, "button13").PerformClick();
+            });
+
+            JObject konto = JObject.Parse((string)Crm.Poster("POST", "/services/data/v59.0/sobjects/Account/").Single()["Kropp"]);
+            Assert.Equal("Vik \"Nord\" \\ Sør", (string)konto[kontofelt]);
+        }
+
+        // SuperOffice Online har ingen NetServer-sesjon, så oppslaget av innstillingen når vinduet åpnes feiler; SuperOffice-låsen slippes likevel
+        [Fact]
+        public void SuperOfficeOppstartSomFeilerSlipperLaasen()
+        {
+            object cac = Crm.Start(("crmVersjon", "2"), ("med1881pluss", "1"));
+            Form vindu = Vindu(cac, "55123456");
+
+            System.Threading.Mutex laas = Kontekst.Felt<System.Threading.Mutex>(cac, "mutex");
+            Assert.True(laas.WaitOne(10000));
+            laas.ReleaseMutex();
+            Kontekst.PaaUi(() => vindu.Close());
+        }
+
         // Navnet skrives og "uten firmatilknytning" velges, så tømmes navnet: valget blir utilgjengelig, og Opprett oppretter ingenting
         [Fact]
         public void UtenNavnOpprettesIngenting()
