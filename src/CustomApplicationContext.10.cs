@@ -254,7 +254,7 @@ namespace ZenneLin
                             subject = "Innkommende telefonsamtale";
                         }
                         status = "H2";
-                        if (HSexpires.AddSeconds(-30) < DateTime.Now)
+                        if (HSexpires < DateTime.Now.AddSeconds(30))
                             await HubspotAccessToken();
                         status = "H3";
                         using (HttpClient httpClient = new HttpClient())
@@ -409,7 +409,7 @@ namespace ZenneLin
                         //Salesforce
                         //sobjects/task
                         // Check if the access token has expired
-                        if (SalesforceExpires.AddSeconds(30) < DateTime.Now)
+                        if (SalesforceExpires < DateTime.Now.AddSeconds(30))
                             await SalesforceRefreshToken();
 
                         // Call Salesforce Rest API to create a task

@@ -100,7 +100,7 @@ namespace ZenneLin
                             status = "14";
                             bool funnet = false;
 
-                            if (SalesforceExpires.AddSeconds(30) < DateTime.Now)
+                            if (SalesforceExpires < DateTime.Now.AddSeconds(30))
                                 await SalesforceRefreshToken();
 
                             using (HttpClient httpClient = new HttpClient())

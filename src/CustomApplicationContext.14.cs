@@ -295,7 +295,7 @@ namespace ZenneLin
 
                             }
 
-                            if (HSexpires.AddSeconds(-30) < DateTime.Now) await HubspotAccessToken();
+                            if (HSexpires < DateTime.Now.AddSeconds(30)) await HubspotAccessToken();
 
                             using (var httpClient = new HttpClient())
                             {
@@ -461,7 +461,7 @@ namespace ZenneLin
                     // SALESFORCE 10
                     else if (crmVersjon == "10")
                     {
-                        if (SalesforceExpires.AddSeconds(30) < DateTime.Now) await SalesforceRefreshToken();
+                        if (SalesforceExpires < DateTime.Now.AddSeconds(30)) await SalesforceRefreshToken();
 
                         // Oppretter task. WhoID må være Contact ID, WhatID må være Account ID
                         try

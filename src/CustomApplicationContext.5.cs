@@ -92,7 +92,7 @@ namespace ZenneLin
                             // The token is refreshed from 30 seconds before SalesforceExpires. For
                             // example, an expiry 20 seconds from now triggers a refresh, and one 40
                             // seconds from now does not.
-                            if (SalesforceExpires.AddSeconds(-30) < DateTime.Now) await SalesforceRefreshToken();
+                            if (SalesforceExpires < DateTime.Now.AddSeconds(30)) await SalesforceRefreshToken();
                             using (HttpClient httpClient = new HttpClient())
                             {
                                 string soqlQuery = "SELECT count() FROM FieldDefinition WHERE EntityDefinitionId = 'Account' and DeveloperName = 'IsPersonAccount'";

@@ -67,7 +67,7 @@ namespace ZenneLin
                 else
                 {
                     status = "2";
-                    if (HSexpires.AddSeconds(-30) < DateTime.Now) await HubspotAccessToken();
+                    if (HSexpires < DateTime.Now.AddSeconds(30)) await HubspotAccessToken();
                     using (HttpClient httpClient = new HttpClient())
                     {
                         httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + HSaccessToken);

@@ -185,7 +185,7 @@ namespace ZenneLin
             {
                 // A refresh happens from 30 seconds before the token expires. With HSexpires at
                 // 10:30:00, the first call that refreshes is one at 10:29:30 or later.
-                if (HSexpires.AddSeconds(-30) < DateTime.Now)
+                if (HSexpires < DateTime.Now.AddSeconds(30))
                     await HubspotAccessToken();
 
                 using (HttpClient httpClient = new HttpClient())
