@@ -695,7 +695,7 @@ namespace SmartCall
             }
         }
 
-        public static void write_log2xxx(string application, string message, EventLogEntryType type)
+        public static void write_log2(string application, string message, EventLogEntryType type)
         {
             string type2 = "";
             switch (type)
