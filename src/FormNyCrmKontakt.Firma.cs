@@ -316,7 +316,6 @@ namespace ZenneLin
                 var json = JsonConvert.SerializeObject(wrapper);
                 CustomApplicationContext.logg(json);
 
-                // zendesk-A8 
                 using (var httpClient = new HttpClient())
                 {
                     string apiUrl = @"https://" + _CustomApplicationContext.ZendeskServiceUri + "/api/v2/organizations";
@@ -353,7 +352,6 @@ namespace ZenneLin
             }
             else if (verSalesforce)
             {
-                // salesforce-A9
                 if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                 //https://developer.salesforce.com/docs/atlas.en-us.api_rest.meta/api_rest/resources_sobject_account.htm
                 try
@@ -432,13 +430,11 @@ namespace ZenneLin
             }
 
         }
-        // A10
         private async void oppretteNyPersonAccount()
         {
             CustomApplicationContext.logg("CRM Oppretter Salesforce personAccount:" + textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text);
             if (verSalesforce)
             {
-                // salesforce-A9
                 if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                 //https://developer.salesforce.com/docs/atlas.en-us.api_rest.meta/api_rest/resources_sobject_account.htm
                 try

@@ -352,7 +352,7 @@ namespace ZenneLin
                             {
                                 string endpoint = "https://" + _CustomApplicationContext.SalesforceUri + "/services/data/v59.0/sobjects/Contact/";
 
-                                // Step 2: Ask the user for contact details
+                                // Contact details as entered in the form
                                 string firstName = textBoxPersonfornavn.Text;
                                 string lastName = textBoxPersonetternavn.Text;
                                 string email = textBoxPersonEpost.Text;
@@ -361,7 +361,7 @@ namespace ZenneLin
                                 string Address = textBoxPersAdresse.Text;
                                 string Pnr = textBoxPersPostnr.Text;
                                 string Psted = textBoxPersPoststed.Text;
-                                // Step 3: Construct JSON data for the contact
+                                // Construct JSON data for the contact
                                 string jsonData = $@"
                             {{
                                 ""FirstName"": {Newtonsoft.Json.JsonConvert.ToString(firstName)},
@@ -374,7 +374,7 @@ namespace ZenneLin
                                 ""MailingCity"": {Newtonsoft.Json.JsonConvert.ToString(Psted)}
                             }}";
                                 CustomApplicationContext.logg(jsonData);
-                                // Step 4: Send HTTP POST request to create the contact
+                                // Send HTTP POST request to create the contact
                                 using (HttpClient client = new HttpClient())
                                 {
                                     // Set the authorization header with your Salesforce access token
