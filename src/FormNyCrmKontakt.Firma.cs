@@ -525,10 +525,10 @@ namespace ZenneLin
                 else if (words.Length > 2)
                 {
                     string[] arr = new string[] { "info", "firm", "name", "com", "biz", "gen", "ltd", "web", "net", "pro", "org" };
-                    int some, some2;
-                    if ((words[words.Length - 2].Length < 3) || (arr.Contains(words[words.Length - 2]))) some2 = 1; else some2 = 0;
-                    some = 2 + some2;
-                    host = String.Join(".", words, words.Length - some, some);
+                    int antallNivaa, ekstraNivaa;
+                    if ((words[words.Length - 2].Length < 3) || (arr.Contains(words[words.Length - 2]))) ekstraNivaa = 1; else ekstraNivaa = 0;
+                    antallNivaa = 2 + ekstraNivaa;
+                    host = String.Join(".", words, words.Length - antallNivaa, antallNivaa);
                 }
                 domain = host;
             }

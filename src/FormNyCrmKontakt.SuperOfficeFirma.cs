@@ -347,7 +347,7 @@ namespace ZenneLin
 
         private string fikstelefon(string telefon)
         {
-            string formatertPlusss = telefon;
+            string formatertTelefon = telefon;
             //Ta bort +47
             if (telefon.Length > 2)
                 if (telefon.Substring(0, 3) == "+47")
@@ -355,18 +355,18 @@ namespace ZenneLin
             if (telefon.Length == 10)
                 if (telefon.Substring(0, 2) == "47")
                     telefon = telefon.Substring(2, telefon.Length - 2);
-            formatertPlusss = telefon;
+            formatertTelefon = telefon;
             if (telefon.Length == 8)
             {
                 // Norsk standard telefonnr
-                if (formatertPlusss.Substring(0, 1) == "4" || formatertPlusss.Substring(0, 1) == "9")
+                if (formatertTelefon.Substring(0, 1) == "4" || formatertTelefon.Substring(0, 1) == "9")
                 {
                     switch (_CustomApplicationContext.CrmFormatMobil)
                     {
                         case 0:
                             break;
                         case 1:
-                            formatertPlusss = formatertPlusss.Substring(0, 2) + " " + formatertPlusss.Substring(2, 2) + " " + formatertPlusss.Substring(4, 2) + " " + formatertPlusss.Substring(6, 2);
+                            formatertTelefon = formatertTelefon.Substring(0, 2) + " " + formatertTelefon.Substring(2, 2) + " " + formatertTelefon.Substring(4, 2) + " " + formatertTelefon.Substring(6, 2);
                             break;
                     }
                 }
@@ -377,10 +377,10 @@ namespace ZenneLin
                         case 0:
                             break;
                         case 1:
-                            formatertPlusss = formatertPlusss.Substring(0, 2) + " " + formatertPlusss.Substring(2, 2) + " " + formatertPlusss.Substring(4, 2) + " " + formatertPlusss.Substring(6, 2);
+                            formatertTelefon = formatertTelefon.Substring(0, 2) + " " + formatertTelefon.Substring(2, 2) + " " + formatertTelefon.Substring(4, 2) + " " + formatertTelefon.Substring(6, 2);
                             break;
                         case 2:
-                            formatertPlusss = formatertPlusss.Substring(0, 3) + " " + formatertPlusss.Substring(3, 2) + " " + formatertPlusss.Substring(5, 3);
+                            formatertTelefon = formatertTelefon.Substring(0, 3) + " " + formatertTelefon.Substring(3, 2) + " " + formatertTelefon.Substring(5, 3);
                             break;
 
                     }
@@ -392,21 +392,20 @@ namespace ZenneLin
                     case 0:
                         break;
                     case 1:
-                        formatertPlusss = "47" + formatertPlusss;
+                        formatertTelefon = "47" + formatertTelefon;
                         break;
                     case 2:
-                        formatertPlusss = "47 " + formatertPlusss;
+                        formatertTelefon = "47 " + formatertTelefon;
                         break;
                     case 3:
-                        formatertPlusss = "+47" + formatertPlusss;
+                        formatertTelefon = "+47" + formatertTelefon;
                         break;
                     case 4:
-                        formatertPlusss = "+47 " + formatertPlusss;
+                        formatertTelefon = "+47 " + formatertTelefon;
                         break;
                 }
             }
-            string kjoperTelefon = formatertPlusss;
-            return kjoperTelefon;
+            return formatertTelefon;
         }
         
         private async Task<int> _crmAssociateAsync()

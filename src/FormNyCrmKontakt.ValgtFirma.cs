@@ -129,27 +129,27 @@ namespace ZenneLin
                         //lime
                         else if (verLime)
                         {
-                            CustomApplicationContext.LimePerson personLimeobjects0 = new CustomApplicationContext.LimePerson();
+                            CustomApplicationContext.LimePerson personLimeobject = new CustomApplicationContext.LimePerson();
                             String telefon = fikstelefon(textBoxPersonTelefon.Text);
-                            personLimeobjects0.firstname = textBoxPersonfornavn.Text;
-                            personLimeobjects0.lastname = textBoxPersonetternavn.Text;
+                            personLimeobject.firstname = textBoxPersonfornavn.Text;
+                            personLimeobject.lastname = textBoxPersonetternavn.Text;
                             if (telefon.Length > 0)
                             {
                                 if (telefon.Substring(0, 1) == "4" || telefon.Substring(0, 1) == "9")
                                 {
-                                    personLimeobjects0.phone = "";
-                                    personLimeobjects0.mobilephone = telefon;
+                                    personLimeobject.phone = "";
+                                    personLimeobject.mobilephone = telefon;
                                 }
                                 else
                                 {
-                                    personLimeobjects0.phone = telefon;
-                                    personLimeobjects0.mobilephone = "";
+                                    personLimeobject.phone = telefon;
+                                    personLimeobject.mobilephone = "";
                                 }
                             }
-                            personLimeobjects0.email = textBoxPersonEpost.Text;
-                            personLimeobjects0._id = 0;
-                            personLimeobjects0.company = limeContactId;
-                            personLimeobjects0.name = textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text;
+                            personLimeobject.email = textBoxPersonEpost.Text;
+                            personLimeobject._id = 0;
+                            personLimeobject.company = limeContactId;
+                            personLimeobject.name = textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text;
                             Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings {
                                 ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver
                                 {
@@ -157,7 +157,7 @@ namespace ZenneLin
                                 }
                             };
                             settings.Converters.Add(new NestedJsonPathConverter());
-                            string limePerson = Newtonsoft.Json.JsonConvert.SerializeObject(personLimeobjects0, settings);
+                            string limePerson = Newtonsoft.Json.JsonConvert.SerializeObject(personLimeobject, settings);
                             CustomApplicationContext.logg(limePerson);
                             Limelogg(limePerson);
                             Task<string> task = limeCreatePersonAsync(limePerson, _CustomApplicationContext);
