@@ -50,7 +50,6 @@ namespace ZenneLin
 
                 CustomApplicationContext.logg("CRM Oppretter firma:" + textBoxFirmanavn.Text);
                 string id = "";
-                bool m = true;
                 var client = new HttpClient(_CustomApplicationContext.xrmHandler());
                 client.BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri);
                 client.Timeout = new TimeSpan(0, 2, 0);   // 2 min
@@ -105,8 +104,7 @@ namespace ZenneLin
                 var task = limeSearchAsync(textBoxSokFirma.Text, _CustomApplicationContext);
                 task.Wait();
                 var result = task.Result;
-                string jsonContent = result;
-                CustomApplicationContext.logg(jsonContent);
+                CustomApplicationContext.logg(result);
                 
                 var settings = new JsonSerializerSettings
                 {
@@ -116,7 +114,7 @@ namespace ZenneLin
                     }
                 };
                 settings.Converters.Add(new NestedJsonPathConverter()); // fordi limefeltet ligger i fakturaparametere i respons
-                var limeresponseCompany = JsonConvert.DeserializeObject<CustomApplicationContext.LimeResponseCompany>(jsonContent, settings);
+                var limeresponseCompany = JsonConvert.DeserializeObject<CustomApplicationContext.LimeResponseCompany>(result, settings);
                 if (limeresponseCompany.Limeobjects.Length > 0)
                 {
                     MessageBox.Show("Dette firmaet eksisterer allerede. Åpnes istedenfor slik at det kan redigeres.", "SmartCall");
@@ -301,7 +299,6 @@ namespace ZenneLin
                  try
                 {
                     var addr = new System.Net.Mail.MailAddress(textBoxEpost.Text);
-                    string username = addr.User;
                     string domain = addr.Host;
                     CustomApplicationContext.logg(textBoxEpost.Text + " -> " + domain);
                     if (domain != "" && domain!=domenewww && domain != "gmail.com" && domain != "outlook.com" && domain != "yahoo.com" && domain != "yahoo.no" && domain != "online.no" && domain != "hotmail.com") organization.DomainNames.Add(domain);

@@ -163,8 +163,7 @@ namespace ZenneLin
                 var task = limeSearchAsync(textBoxSokFirma.Text, _CustomApplicationContext);
                 task.Wait();
                 string result = task.Result;
-                string jsonContent = result;
-                CustomApplicationContext.logg(jsonContent);
+                CustomApplicationContext.logg(result);
 
                 var settings = new JsonSerializerSettings();
                 settings.ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver
@@ -174,7 +173,7 @@ namespace ZenneLin
                 // Add the custom converter to handle nested "limeobjects" array
                 settings.Converters.Add(new NestedJsonPathConverter());
 
-                CustomApplicationContext.LimeResponseCompany limeresponseCompany = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomApplicationContext.LimeResponseCompany>(jsonContent, settings);
+                CustomApplicationContext.LimeResponseCompany limeresponseCompany = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomApplicationContext.LimeResponseCompany>(result, settings);
                 if (limeresponseCompany.Limeobjects.Length != 0)
                 {
                     MessageBox.Show("Dette firmaet eksisterer allerede. Personen opprettes i dette firmaet.", "SmartCall");
@@ -465,7 +464,6 @@ namespace ZenneLin
                 try
                 {
                     MailAddress addr = new MailAddress(textBoxEpost.Text);
-                    string username = addr.User;
                     string domain = addr.Host;
                     CustomApplicationContext.logg(textBoxEpost.Text + " -> " + domain);
                     if (domain != "" && domain != domenewww && domain != "gmail.com" && domain != "outlook.com" && domain != "yahoo.com" && domain != "yahoo.no" && domain != "online.no" && domain != "hotmail.com") organization.DomainNames.Add(domain);

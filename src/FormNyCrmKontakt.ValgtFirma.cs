@@ -52,7 +52,6 @@ namespace ZenneLin
                             CustomApplicationContext.logg("CRM Oppretter kontakt:" + textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text);
                             string id = "";
                             string oppslagurl = "";
-                            bool x = true;
                             HttpClient client = new HttpClient(_CustomApplicationContext.xrmHandler())
                             {
                                 BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri),
@@ -481,7 +480,6 @@ namespace ZenneLin
                         if (Program.lisensnummer == "0125")
                         {
                         }
-                        string prefTxt = "";
                         string oppslagurl = _CustomApplicationContext.CrmSodUrl + "default.aspx?person.main?person_id=" + pNew.PersonId.ToString();
                         CustomApplicationContext.logg("Oppslag person:" + oppslagurl);
                         System.Diagnostics.Process.Start(oppslagurl);

@@ -151,7 +151,6 @@ namespace ZenneLin
                 {
                     if (navn.LastIndexOf(" ") > -1)
                     {
-                        int t = navn.LastIndexOf(" ");
                         textBoxPersonfornavn.Text = navn.Substring(0, navn.LastIndexOf(" "));
                         textBoxPersonetternavn.Text = navn.Substring(navn.LastIndexOf(" "), navn.Length-navn.LastIndexOf(" ")).Trim();
                     }
@@ -172,7 +171,7 @@ namespace ZenneLin
                     textBoxPersonTelefon.Text = nummer;
                     teller = "4";
                     var oppringingsbinding = new System.ServiceModel.BasicHttpBinding();
-                    oppringingsbinding.MaxReceivedMessageSize = 2147483647;
+                    oppringingsbinding.MaxReceivedMessageSize = Int32.MaxValue;
                     oppringingsbinding.MaxBufferSize = Int32.MaxValue;
                     System.ServiceModel.EndpointAddress oppringingendpoint = new System.ServiceModel.EndpointAddress("http://service.example/service.svc");
                     ServiceReference1.Service1Client sok = new ServiceReference1.Service1Client(oppringingsbinding, oppringingendpoint);
