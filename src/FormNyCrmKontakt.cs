@@ -13,11 +13,8 @@ using static System.Net.Mime.MediaTypeNames;
 using System.Net.Http;
 using Microsoft.Win32;
 using System.Threading.Tasks;
-using System.Net.Http.Headers;
-using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SuperOffice.CRM.Services;
 using System.Runtime.Remoting.Contexts;
 
 namespace ZenneLin
