@@ -43,7 +43,7 @@ namespace ZenneLin
                                 if (textBoxPersonetternavn.Text == "") textBoxPersonetternavn.Text = telefon;
                                 telefonfelt = "mobilephone";
                             }
-                            Newtonsoft.Json.Linq.JObject accountNew = new Newtonsoft.Json.Linq.JObject {
+                            Newtonsoft.Json.Linq.JObject contactNew = new Newtonsoft.Json.Linq.JObject {
                                             { "firstname", textBoxPersonfornavn.Text },
                                             { "lastname", textBoxPersonetternavn.Text },
                                             { "emailaddress1", textBoxPersonEpost.Text },
@@ -63,7 +63,7 @@ namespace ZenneLin
                             headers.Add("OData-MaxVersion", "4.0");
                             headers.Add("OData-Version", "4.0");
                             headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                            HttpResponseMessage response = await client.PostAsync("/api/data/v9.2/contacts", new StringContent(accountNew.ToString(), Encoding.UTF8, "application/json"));
+                            HttpResponseMessage response = await client.PostAsync("/api/data/v9.2/contacts", new StringContent(contactNew.ToString(), Encoding.UTF8, "application/json"));
 
                             if (response != null)
                             {
