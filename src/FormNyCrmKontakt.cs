@@ -13,11 +13,8 @@ using static System.Net.Mime.MediaTypeNames;
 using System.Net.Http;
 using Microsoft.Win32;
 using System.Threading.Tasks;
-using System.Net.Http.Headers;
-using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SuperOffice.CRM.Services;
 using System.Runtime.Remoting.Contexts;
 
 namespace ZenneLin
@@ -151,7 +148,6 @@ namespace ZenneLin
                 {
                     if (navn.LastIndexOf(" ") > -1)
                     {
-                        int t = navn.LastIndexOf(" ");
                         textBoxPersonfornavn.Text = navn.Substring(0, navn.LastIndexOf(" "));
                         textBoxPersonetternavn.Text = navn.Substring(navn.LastIndexOf(" "), navn.Length-navn.LastIndexOf(" ")).Trim();
                     }
@@ -172,7 +168,7 @@ namespace ZenneLin
                     textBoxPersonTelefon.Text = nummer;
                     teller = "4";
                     var oppringingsbinding = new System.ServiceModel.BasicHttpBinding();
-                    oppringingsbinding.MaxReceivedMessageSize = 2147483647;
+                    oppringingsbinding.MaxReceivedMessageSize = Int32.MaxValue;
                     oppringingsbinding.MaxBufferSize = Int32.MaxValue;
                     System.ServiceModel.EndpointAddress oppringingendpoint = new System.ServiceModel.EndpointAddress("http://service.example/service.svc");
                     ServiceReference1.Service1Client sok = new ServiceReference1.Service1Client(oppringingsbinding, oppringingendpoint);

@@ -43,7 +43,7 @@ namespace ZenneLin
                                 if (textBoxPersonetternavn.Text == "") textBoxPersonetternavn.Text = telefon;
                                 telefonfelt = "mobilephone";
                             }
-                            Newtonsoft.Json.Linq.JObject accountNew = new Newtonsoft.Json.Linq.JObject {
+                            Newtonsoft.Json.Linq.JObject contactNew = new Newtonsoft.Json.Linq.JObject {
                                             { "firstname", textBoxPersonfornavn.Text },
                                             { "lastname", textBoxPersonetternavn.Text },
                                             { "emailaddress1", textBoxPersonEpost.Text },
@@ -52,7 +52,6 @@ namespace ZenneLin
                             CustomApplicationContext.logg("CRM Oppretter kontakt:" + textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text);
                             string id = "";
                             string oppslagurl = "";
-                            bool x = true;
                             HttpClient client = new HttpClient(_CustomApplicationContext.xrmHandler())
                             {
                                 BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri),
@@ -64,7 +63,7 @@ namespace ZenneLin
                             headers.Add("OData-MaxVersion", "4.0");
                             headers.Add("OData-Version", "4.0");
                             headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                            HttpResponseMessage response = await client.PostAsync("/api/data/v9.2/contacts", new StringContent(accountNew.ToString(), Encoding.UTF8, "application/json"));
+                            HttpResponseMessage response = await client.PostAsync("/api/data/v9.2/contacts", new StringContent(contactNew.ToString(), Encoding.UTF8, "application/json"));
 
                             if (response != null)
                             {
@@ -129,27 +128,27 @@ namespace ZenneLin
                         //lime
                         else if (verLime)
                         {
-                            CustomApplicationContext.LimePerson personLimeobjects0 = new CustomApplicationContext.LimePerson();
+                            CustomApplicationContext.LimePerson personLimeobject = new CustomApplicationContext.LimePerson();
                             String telefon = fikstelefon(textBoxPersonTelefon.Text);
-                            personLimeobjects0.firstname = textBoxPersonfornavn.Text;
-                            personLimeobjects0.lastname = textBoxPersonetternavn.Text;
+                            personLimeobject.firstname = textBoxPersonfornavn.Text;
+                            personLimeobject.lastname = textBoxPersonetternavn.Text;
                             if (telefon.Length > 0)
                             {
                                 if (telefon.Substring(0, 1) == "4" || telefon.Substring(0, 1) == "9")
                                 {
-                                    personLimeobjects0.phone = "";
-                                    personLimeobjects0.mobilephone = telefon;
+                                    personLimeobject.phone = "";
+                                    personLimeobject.mobilephone = telefon;
                                 }
                                 else
                                 {
-                                    personLimeobjects0.phone = telefon;
-                                    personLimeobjects0.mobilephone = "";
+                                    personLimeobject.phone = telefon;
+                                    personLimeobject.mobilephone = "";
                                 }
                             }
-                            personLimeobjects0.email = textBoxPersonEpost.Text;
-                            personLimeobjects0._id = 0;
-                            personLimeobjects0.company = limeContactId;
-                            personLimeobjects0.name = textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text;
+                            personLimeobject.email = textBoxPersonEpost.Text;
+                            personLimeobject._id = 0;
+                            personLimeobject.company = limeContactId;
+                            personLimeobject.name = textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text;
                             Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings {
                                 ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver
                                 {
@@ -157,7 +156,7 @@ namespace ZenneLin
                                 }
                             };
                             settings.Converters.Add(new NestedJsonPathConverter());
-                            string limePerson = Newtonsoft.Json.JsonConvert.SerializeObject(personLimeobjects0, settings);
+                            string limePerson = Newtonsoft.Json.JsonConvert.SerializeObject(personLimeobject, settings);
                             CustomApplicationContext.logg(limePerson);
                             Limelogg(limePerson);
                             Task<string> task = limeCreatePersonAsync(limePerson, _CustomApplicationContext);
@@ -352,7 +351,7 @@ namespace ZenneLin
                             {
                                 string endpoint = "https://" + _CustomApplicationContext.SalesforceUri + "/services/data/v59.0/sobjects/Contact/";
 
-                                // Step 2: Ask the user for contact details
+                                // Contact details as entered in the form
                                 string firstName = textBoxPersonfornavn.Text;
                                 string lastName = textBoxPersonetternavn.Text;
                                 string email = textBoxPersonEpost.Text;
@@ -361,7 +360,7 @@ namespace ZenneLin
                                 string Address = textBoxPersAdresse.Text;
                                 string Pnr = textBoxPersPostnr.Text;
                                 string Psted = textBoxPersPoststed.Text;
-                                // Step 3: Construct JSON data for the contact
+                                // Construct JSON data for the contact
                                 string jsonData = $@"
                             {{
                                 ""FirstName"": {Newtonsoft.Json.JsonConvert.ToString(firstName)},
@@ -374,7 +373,7 @@ namespace ZenneLin
                                 ""MailingCity"": {Newtonsoft.Json.JsonConvert.ToString(Psted)}
                             }}";
                                 CustomApplicationContext.logg(jsonData);
-                                // Step 4: Send HTTP POST request to create the contact
+                                // Send HTTP POST request to create the contact
                                 using (HttpClient client = new HttpClient())
                                 {
                                     // Set the authorization header with your Salesforce access token
@@ -481,7 +480,6 @@ namespace ZenneLin
                         if (Program.lisensnummer == "0125")
                         {
                         }
-                        string prefTxt = "";
                         string oppslagurl = _CustomApplicationContext.CrmSodUrl + "default.aspx?person.main?person_id=" + pNew.PersonId.ToString();
                         CustomApplicationContext.logg("Oppslag person:" + oppslagurl);
                         System.Diagnostics.Process.Start(oppslagurl);

@@ -50,7 +50,6 @@ namespace ZenneLin
 
                 CustomApplicationContext.logg("CRM Oppretter firma:" + textBoxFirmanavn.Text);
                 string id = "";
-                bool m = true;
                 var client = new HttpClient(_CustomApplicationContext.xrmHandler());
                 client.BaseAddress = new Uri(_CustomApplicationContext.DynamicsOrganizationUri);
                 client.Timeout = new TimeSpan(0, 2, 0);   // 2 min
@@ -105,8 +104,7 @@ namespace ZenneLin
                 var task = limeSearchAsync(textBoxSokFirma.Text, _CustomApplicationContext);
                 task.Wait();
                 var result = task.Result;
-                string jsonContent = result;
-                CustomApplicationContext.logg(jsonContent);
+                CustomApplicationContext.logg(result);
                 
                 var settings = new JsonSerializerSettings
                 {
@@ -116,7 +114,7 @@ namespace ZenneLin
                     }
                 };
                 settings.Converters.Add(new NestedJsonPathConverter()); // fordi limefeltet ligger i fakturaparametere i respons
-                var limeresponseCompany = JsonConvert.DeserializeObject<CustomApplicationContext.LimeResponseCompany>(jsonContent, settings);
+                var limeresponseCompany = JsonConvert.DeserializeObject<CustomApplicationContext.LimeResponseCompany>(result, settings);
                 if (limeresponseCompany.Limeobjects.Length > 0)
                 {
                     MessageBox.Show("Dette firmaet eksisterer allerede. Åpnes istedenfor slik at det kan redigeres.", "SmartCall");
@@ -301,7 +299,6 @@ namespace ZenneLin
                  try
                 {
                     var addr = new System.Net.Mail.MailAddress(textBoxEpost.Text);
-                    string username = addr.User;
                     string domain = addr.Host;
                     CustomApplicationContext.logg(textBoxEpost.Text + " -> " + domain);
                     if (domain != "" && domain!=domenewww && domain != "gmail.com" && domain != "outlook.com" && domain != "yahoo.com" && domain != "yahoo.no" && domain != "online.no" && domain != "hotmail.com") organization.DomainNames.Add(domain);
@@ -316,7 +313,6 @@ namespace ZenneLin
                 var json = JsonConvert.SerializeObject(wrapper);
                 CustomApplicationContext.logg(json);
 
-                // zendesk-A8 
                 using (var httpClient = new HttpClient())
                 {
                     string apiUrl = @"https://" + _CustomApplicationContext.ZendeskServiceUri + "/api/v2/organizations";
@@ -353,7 +349,6 @@ namespace ZenneLin
             }
             else if (verSalesforce)
             {
-                // salesforce-A9
                 if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                 //https://developer.salesforce.com/docs/atlas.en-us.api_rest.meta/api_rest/resources_sobject_account.htm
                 try
@@ -432,13 +427,11 @@ namespace ZenneLin
             }
 
         }
-        // A10
         private async void oppretteNyPersonAccount()
         {
             CustomApplicationContext.logg("CRM Oppretter Salesforce personAccount:" + textBoxPersonfornavn.Text + " " + textBoxPersonetternavn.Text);
             if (verSalesforce)
             {
-                // salesforce-A9
                 if (_CustomApplicationContext.SalesforceExpires < DateTime.Now.AddSeconds(30)) await _CustomApplicationContext.SalesforceRefreshToken();
                 //https://developer.salesforce.com/docs/atlas.en-us.api_rest.meta/api_rest/resources_sobject_account.htm
                 try
@@ -529,10 +522,10 @@ namespace ZenneLin
                 else if (words.Length > 2)
                 {
                     string[] arr = new string[] { "info", "firm", "name", "com", "biz", "gen", "ltd", "web", "net", "pro", "org" };
-                    int some, some2;
-                    if ((words[words.Length - 2].Length < 3) || (arr.Contains(words[words.Length - 2]))) some2 = 1; else some2 = 0;
-                    some = 2 + some2;
-                    host = String.Join(".", words, words.Length - some, some);
+                    int antallNivaa, ekstraNivaa;
+                    if ((words[words.Length - 2].Length < 3) || (arr.Contains(words[words.Length - 2]))) ekstraNivaa = 1; else ekstraNivaa = 0;
+                    antallNivaa = 2 + ekstraNivaa;
+                    host = String.Join(".", words, words.Length - antallNivaa, antallNivaa);
                 }
                 domain = host;
             }
