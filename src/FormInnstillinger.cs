@@ -64,10 +64,10 @@ namespace ZenneLin
             checkBox25.Checked = _CustomApplicationContext.CrmSoService;
             checkBox20.Checked = _CustomApplicationContext.CrmSoNySak;
 
-            comboBoxSoWebUrlAktiv.SelectedIndex = (int)_CustomApplicationContext.CrmWebUrlAktiv;
+            comboBoxSoWebUrlAktiv.SelectedIndex = _CustomApplicationContext.CrmWebUrlAktiv;
             textBoxSoWebUrl.Text = _CustomApplicationContext.CrmWebUrl;
 
-            comboBoxSoOpWebUrlAktiv.SelectedIndex = (int)_CustomApplicationContext.CrmWebUrlAktiv;
+            comboBoxSoOpWebUrlAktiv.SelectedIndex = _CustomApplicationContext.CrmWebUrlAktiv;
             textBoxSoOpWebUrl.Text = _CustomApplicationContext.CrmWebUrl;
 
             checkBoxCrmFjernPluss47.Checked = _CustomApplicationContext.CrmFjernPluss47;
@@ -312,10 +312,10 @@ namespace ZenneLin
 
             try
             {
-                int crmVersjon3 = Convert.ToInt16(_CustomApplicationContext.crmVersjon);
-                tabControl2.SelectedIndex = crmVersjon3;
+                int crmVersjonNr = Convert.ToInt16(_CustomApplicationContext.crmVersjon);
+                tabControl2.SelectedIndex = crmVersjonNr;
 
-                switch (crmVersjon3)
+                switch (crmVersjonNr)
                 {
                     case 0: //Ingen
                         tabControl2.SelectedIndex = 0;
@@ -395,22 +395,22 @@ namespace ZenneLin
 
                 await _CustomApplicationContext.SOonlineSjekkAccesToken("soSok");
 
-                int antall4 = 0;
+                int antall = 0;
 
                 var listAgent = new SuperOffice.WebApi.Agents.ListAgent(_CustomApplicationContext.soOnlineConfig);
 
 
-                var data4 = await listAgent.GetTasksAsync((SuperOffice.WebApi.RequestOptions)null);
-                foreach (SuperOffice.WebApi.Data.Task row in data4)
+                var data = await listAgent.GetTasksAsync((SuperOffice.WebApi.RequestOptions)null);
+                foreach (SuperOffice.WebApi.Data.Task row in data)
                 {
-                    antall4 += 1;
+                    antall += 1;
                     comboBoxUt.Items.Add(row.Value);
                     comboBoxInn.Items.Add(row.Value);
                     comboBoxId.Add(row.Id);
                     if (Convert.ToString(row.Id) == Convert.ToString(_CustomApplicationContext.CrmSoNysamtaleUt))
-                        comboBoxUt.SelectedIndex = antall4 - 1;
+                        comboBoxUt.SelectedIndex = antall - 1;
                     if (Convert.ToString(row.Id) == Convert.ToString(_CustomApplicationContext.CrmSoNysamtaleInn))
-                        comboBoxInn.SelectedIndex = antall4 - 1;
+                        comboBoxInn.SelectedIndex = antall - 1;
                 }
             }
             catch (Exception ee)
