@@ -13,7 +13,7 @@ namespace ZenneLin {
     public partial class CustomApplicationContext : ApplicationContext {
         #region Oppstart del 2
 
-        public async Task<bool> oppstartDel2Asyddddnc()
+        public async Task<bool> oppstartDel1Async()
         {
 
             try {

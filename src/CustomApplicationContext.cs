@@ -959,7 +959,7 @@ namespace ZenneLin
         /// </summary>
         public CustomApplicationContext()
         {
-            oppstartDel2Asyddddnc();
+            oppstartDel1Async();
         }
     }
 }
