@@ -42,7 +42,7 @@ namespace ZenneLin
 
             protected override void WndProc(ref Message m)
             {
-                if (m.Msg == 0x0312)
+                if (m.Msg == WM_HOTKEY)
                 {
                     if (m.WParam.ToInt32() == 12399)
                     {

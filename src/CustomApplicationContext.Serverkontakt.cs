@@ -26,7 +26,7 @@ namespace ZenneLin
             catch (Exception ee)
             {
                 logg("Ingen kontakt med server...." + ee?.ToString());
-                settIconStatus(2, "Ingen kontakt med server");
+                settIconStatus(iconStatusErr, "Ingen kontakt med server");
                 logg("Oppstart icon err(1) icon=Err, ingen kontakt med server");
                 //hvis første spørring mot server feiler, så startes en timer som kjører hvert 5 sekund og sjekker om server er tilgjengelig
                 _timerSjekkServertilgang.Tick += timerSjekkServertilgang_Tick;
@@ -50,7 +50,7 @@ namespace ZenneLin
                 ConfigValue10 cv = client.GetConfigValues10("APP_ID_PLACEHOLDER", Program.lisensnummer, Program.lisenskey);
                 _timerSjekkServertilgang.Stop();
 
-                settIconStatus(1, "");
+                settIconStatus(iconStatusOk, "");
                 logg("Oppstart icon OK");
                 await oppstartDel3Async(cv);
             }
