@@ -707,8 +707,7 @@ namespace ZenneLin
 
         private void test1()
         {
-            Busylight.BusylightVolume busylightVolum100 = (Busylight.BusylightVolume)50;
-            busylight.Alert(Busylight.BusylightColor.Red, (Busylight.BusylightSoundClip)5, busylightVolum100, "Alert");
+            busylight.Alert(Busylight.BusylightColor.Red, Busylight.BusylightSoundClip.PhoneRing2, (Busylight.BusylightVolume)50, "Alert");
         }
 
         private void test2()
@@ -769,8 +768,7 @@ namespace ZenneLin
                 logg("BusyLight Ring: " + txt);
                 if (busylightBlinkRing)
                 {
-                    Busylight.BusylightVolume busylightVolum100 = (Busylight.BusylightVolume)busylightVolum;
-                    busylight.Alert(Busylight.BusylightColor.Red, (Busylight.BusylightSoundClip)5, busylightVolum100, "Alert");
+                    busylight.Alert(Busylight.BusylightColor.Red, Busylight.BusylightSoundClip.PhoneRing2, (Busylight.BusylightVolume)busylightVolum, "Alert");
                 }
                 else busylight.Light(Busylight.BusylightColor.Red, "Red");
             }

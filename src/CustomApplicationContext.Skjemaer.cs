@@ -481,11 +481,11 @@ namespace ZenneLin
                     svar = "2";
                     logg("Try login");
 
-                    var client = new RestRequest("authenticate", Method.POST);
+                    var request = new RestRequest("authenticate", Method.POST);
 
-                    client.AddParameter("username", TeliaUserid);
-                    client.AddParameter("password", TeliaPassword);
-                    var response = PhoneroTeliaClient.Execute(client);
+                    request.AddParameter("username", TeliaUserid);
+                    request.AddParameter("password", TeliaPassword);
+                    var response = PhoneroTeliaClient.Execute(request);
                     logg("PhoneroTelia login response: " + response.Content);
 
                     JavaScriptSerializer json_serializer = new JavaScriptSerializer();
