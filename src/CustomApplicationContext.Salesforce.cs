@@ -2,7 +2,7 @@
  * Signs the user in to Salesforce through the default browser, keeps the access and refresh tokens
  * in memory and under the current user's registry key, and checks whether person accounts are
  * enabled. SalesforceLoginAsync is the entry point. It loads stored tokens and falls back to
- * SalesforceLoginAsyncDel2Async for a browser authorization-code login. It then refreshes through
+ * SalesforceLoginDel2Async for a browser authorization-code login. It then refreshes through
  * SalesforceRefreshToken before querying, and a refresh that fails with an expired token goes back
  * to the browser login. The shared fields SalesforceAccessToken, SalesforceRefreshtoken,
  * SalesforceExpires, SalesforceLoginOk and SalesforceLoginJobber carry state between these calls.
@@ -68,7 +68,7 @@ namespace ZenneLin
                     // without the other still counts as not logged in.
                     if (string.IsNullOrWhiteSpace(SalesforceRefreshtoken) || string.IsNullOrWhiteSpace(SalesforceAccessToken))
                     {
-                        await SalesforceLoginAsyncDel2Async("SalesforceLoginAsync", nyLogin);
+                        await SalesforceLoginDel2Async("SalesforceLoginAsync", nyLogin);
                     }
 
                     // A blank access token at this point means no usable login. The user is told
@@ -98,11 +98,10 @@ namespace ZenneLin
                                 string soqlQuery = "SELECT count() FROM FieldDefinition WHERE EntityDefinitionId = 'Account' and DeveloperName = 'IsPersonAccount'";
                                 string restEndpoint = "https://" + SalesforceUri + "/services/data/v59.0/query";
                                 string requestUrl = $"{restEndpoint}?q={Uri.EscapeDataString(soqlQuery)}";
-                                string apiUrl = requestUrl;
                                 // The bearer header is read here, after any refresh, so the query
                                 // uses the newest access token.
                                 httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + SalesforceAccessToken);
-                                HttpResponseMessage response = await httpClient.GetAsync(apiUrl);
+                                HttpResponseMessage response = await httpClient.GetAsync(requestUrl);
 
                                 if (response.IsSuccessStatusCode)
                                 {
@@ -120,9 +119,8 @@ namespace ZenneLin
                                         soqlQuery = "SELECT ID, DeveloperName, Name, IsPersonType, SobjectType FROM RecordType WHERE SobjectType = 'Account' and IsPersonType = true";
                                         restEndpoint = "https://" + SalesforceUri + "/services/data/v59.0/query";
                                         requestUrl = $"{restEndpoint}?q={Uri.EscapeDataString(soqlQuery)}";
-                                        apiUrl = requestUrl;
 
-                                        response = await httpClient.GetAsync(apiUrl);
+                                        response = await httpClient.GetAsync(requestUrl);
                                         if (response.IsSuccessStatusCode)
                                         {
                                             responseContent = await response.Content.ReadAsStringAsync();
@@ -183,7 +181,7 @@ namespace ZenneLin
         /// polling never gets a code, no token request is made and the current value of
         /// SalesforceLoginOk is returned unchanged.
         /// </summary>
-        public async Task<bool> SalesforceLoginAsyncDel2Async(string trace, bool nyLogin)
+        public async Task<bool> SalesforceLoginDel2Async(string trace, bool nyLogin)
         {
 
 
@@ -361,7 +359,7 @@ namespace ZenneLin
                             {
                                 SalesforceAccessToken = "";
                                 SalesforceRefreshtoken = "";
-                                await SalesforceLoginAsyncDel2Async("SalesforceRefreshToken()", true);
+                                await SalesforceLoginDel2Async("SalesforceRefreshToken()", true);
                             }
 
                         }
@@ -414,21 +412,21 @@ namespace ZenneLin
         /// </summary>
         public string getPreference(string Section, string Key, string DefaultValue, int Level)
         {
-            int personlighet = 0;
+            int eierId = 0;
             // A level above 5 hits the default case and keeps owner 0, the value set before the
             // loop.
             for (int i = Level; i >= 2; i--)
             {
                 switch (i)
                 {
-                    case 2: personlighet = 0; break;
-                    case 3: personlighet = 0; break;
+                    case 2: eierId = 0; break;
+                    case 3: eierId = 0; break;
                     // Level 4 preferences belong to the user's group, so the owner id is the
                     // principal's GroupId.
-                    case 4: personlighet = mySoSession.Principal.GroupId; break;
+                    case 4: eierId = mySoSession.Principal.GroupId; break;
                     // Level 5 preferences belong to the user, so the owner id is the principal's
                     // AssociateId.
-                    case 5: personlighet = mySoSession.Principal.AssociateId; break;
+                    case 5: eierId = mySoSession.Principal.AssociateId; break;
                     default: break;
                 }
 
@@ -453,7 +451,7 @@ namespace ZenneLin
                             Name = "userpreference.owner_id",
                             InterOperator = SuperOffice.Data.InterRestrictionOperator.And,
                             Operator = "=",
-                            Values = new string[] { personlighet.ToString() }
+                            Values = new string[] { eierId.ToString() }
                         },
                         new ArchiveRestrictionInfo() {
                             Name = "userpreference.deflevel",
@@ -485,17 +483,17 @@ namespace ZenneLin
         /// </summary>
         private string getPreferences()
         {
-            int personlighet = 0;
+            int eierId = 0;
             // Owner ids are chosen per level the same way as in getPreference, but section and key
             // are not filtered.
             for (int i = 5; i >= 2; i--)
             {
                 switch (i)
                 {
-                    case 2: personlighet = 0; break;
-                    case 3: personlighet = 0; break;
-                    case 4: personlighet = mySoSession.Principal.GroupId; break;
-                    case 5: personlighet = mySoSession.Principal.AssociateId; break;
+                    case 2: eierId = 0; break;
+                    case 3: eierId = 0; break;
+                    case 4: eierId = mySoSession.Principal.GroupId; break;
+                    case 5: eierId = mySoSession.Principal.AssociateId; break;
                     default: break;
                 }
 
@@ -507,7 +505,7 @@ namespace ZenneLin
                             Name = "userpreference.owner_id",
                             InterOperator = SuperOffice.Data.InterRestrictionOperator.And,
                             Operator = "=",
-                            Values = new string[] { personlighet.ToString() }
+                            Values = new string[] { eierId.ToString() }
                         },
                         new ArchiveRestrictionInfo() {
                             Name = "userpreference.deflevel",
@@ -538,8 +536,7 @@ namespace ZenneLin
         /// </summary>
         private static string GetClaim(SuperOffice.SuperId.WinClient.Contracts.AuthenticationResponse response, string name)
         {
-            string retVal = (response.Claims.Where(c => c.ClaimType == name).Select(c => c.Resource)).FirstOrDefault() as string;
-            return retVal;
+            return response.Claims.Where(c => c.ClaimType == name).Select(c => c.Resource).FirstOrDefault() as string;
         }
 
         /// <summary>
@@ -607,8 +604,7 @@ namespace ZenneLin
         /// </summary>
         private string lesRegistryStr(RegistryKey masterKey, string navn)
         {
-            string retur = lesRegistryStr(masterKey, navn, "");
-            return retur;
+            return lesRegistryStr(masterKey, navn, "");
         }
         /// <summary>
         /// Returns the value's text, or defaultvalue when the value name does not exist. Each read
@@ -683,9 +679,9 @@ namespace ZenneLin
                 // Services are stopped before a new instance is started.
                 avsluttTjenester(true, 4);
 
-                // medDll2 becomes true only after the updater starts. The updater is then expected
+                // oppdateringStartet becomes true only after the updater starts. The updater is then expected
                 // to take over the relaunch, so ZenneLin.exe is not started directly.
-                bool medDll2 = false;
+                bool oppdateringStartet = false;
                 if (medConfigUpdate)
                 {
                     string medConfigUpdateConfigFileName = System.Windows.Forms.Application.StartupPath + @"\ZenneLin.exe.config";
@@ -728,7 +724,7 @@ namespace ZenneLin
                         try
                         {
                             Process.Start(processStartInfo);
-                            medDll2 = true;
+                            oppdateringStartet = true;
                         }
                         catch (Exception e)
                         {
@@ -737,7 +733,7 @@ namespace ZenneLin
                     }
 
                     // Relaunches the main program directly when the updater was not started.
-                    if (medDll2 == false)
+                    if (oppdateringStartet == false)
                         Process.Start(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ZenneLin.exe"));
 
                 }

@@ -709,12 +709,11 @@ namespace ZenneLin
             return resultat;
         }
 
-        private int lookupCrmDatabaseDynamicsKallerAsync(string crmOppslagUrl, int samtaleId, bool vanlig1881oppslag, CustomApplicationContext _CustomApplicationContext)
+        private int lookupCrmDatabaseDynamicsKaller(string crmOppslagUrl, int samtaleId, bool vanlig1881oppslag, CustomApplicationContext _CustomApplicationContext)
         {
             Task<int> task = lookupCrmDatabaseDynamicsAsync(crmOppslagUrl, samtaleId, vanlig1881oppslag, _CustomApplicationContext);
             task.Wait();
-            int returnValue = task.Result;
-            return returnValue;
+            return task.Result;
         }
     }
 }

@@ -395,8 +395,7 @@ namespace ZenneLin
 
                     // UnifonRunning is set only after the login succeeds. If it fails, it is left
                     // unchanged.
-                    bool bOK = await UnifonAPIlogin();
-                    if (bOK)
+                    if (await UnifonAPIlogin())
                     {
                         UnifonRunning = true;
                         logg("Unifon API Ok");
