@@ -40,13 +40,13 @@ namespace ZenneLin
                     logg("crmKundekortLime CrmSoNysamtale: true");
                 else
                     logg("crmKundekortLime CrmSoNysamtale: false");
-                bool tmpOpsjon = this.CrmSoNysamtale;
+                bool aktiverAktivitet = this.CrmSoNysamtale;
                 if (omvendt == true)
-                    tmpOpsjon = !this.CrmSoNysamtale;
+                    aktiverAktivitet = !this.CrmSoNysamtale;
                 if (fraAnropsliste == true)
-                    tmpOpsjon = false;
+                    aktiverAktivitet = false;
                 string oppslagurl = "";
-                if (tmpOpsjon == true)
+                if (aktiverAktivitet == true)
                 {
                     if (crmPersonOppslag == true)
                         oppslagurl = "/object/person/" + crmIdOppslag;
@@ -78,7 +78,7 @@ namespace ZenneLin
             logg("crmLimeOppslag:" + oppslagurl + " " + crmNummerOppslag + " " + trace);
             if (crmNummerOppslag.Length > 2 || !this.CrmLimeClient.ToUpper().StartsWith("LIMECRM"))
             {
-                if (this.CrmLimeClient.ToUpper().Substring(0, 7).ToString() == "LIMECRM")
+                if (this.CrmLimeClient.ToUpper().Substring(0, 7) == "LIMECRM")
                 {
                     if (crmNummerOppslag.Length > 3 && crmNummerOppslag.Substring(0, 3) == "+47")
                         crmNummerOppslag = crmNummerOppslag.Substring(3, crmNummerOppslag.Length - 3);
@@ -183,13 +183,13 @@ namespace ZenneLin
                     logg("crmKundekortHubSpot CrmSoNysamtale: true");
                 else
                     logg("crmKundekortHubSpot CrmSoNysamtale: false");
-                bool tmpOpsjon = this.CrmSoNysamtale;
+                bool aktiverAktivitet = this.CrmSoNysamtale;
                 if (omvendt == true)
-                    tmpOpsjon = !this.CrmSoNysamtale;
+                    aktiverAktivitet = !this.CrmSoNysamtale;
                 if (fraAnropsliste == true)
-                    tmpOpsjon = false;
+                    aktiverAktivitet = false;
                 string oppslagurl = "";
-                if (tmpOpsjon == true)
+                if (aktiverAktivitet == true)
                 {
                     if (crmPersonOppslag == true)
                         oppslagurl = "/contacts/" + this.HSportalId + "/record/0-1/" + crmIdOppslag;
@@ -273,16 +273,16 @@ namespace ZenneLin
                     logg("crmKundekortZendeskService CrmSoNysamtale: true");
                 else
                     logg("crmKundekortZendeskService CrmSoNysamtale: false");
-                bool tmpOpsjon = this.CrmSoNysamtale;
+                bool aktiverAktivitet = this.CrmSoNysamtale;
                 if (omvendt == true)
-                    tmpOpsjon = !this.CrmSoNysamtale;
+                    aktiverAktivitet = !this.CrmSoNysamtale;
                 if (fraAnropsliste == true)
-                    tmpOpsjon = false;
+                    aktiverAktivitet = false;
                 string oppslagurl = "";
                 if (this.CrmZdTicket)
                 {
                     String entityType = "";
-                    if (tmpOpsjon)
+                    if (aktiverAktivitet)
                     {
                         if (crmPersonOppslag == true)
                             entityType = "user";
@@ -335,7 +335,7 @@ namespace ZenneLin
                 }
                 else
                 {
-                    if (tmpOpsjon == true)
+                    if (aktiverAktivitet == true)
                     {
                         if (crmPersonOppslag == true)
                             oppslagurl = "/agent/users/" + crmIdOppslag;
@@ -422,13 +422,13 @@ namespace ZenneLin
                     logg("crmKundekortSalesforce CrmSoNysamtale: true");
                 else
                     logg("crmKundekortSalesforce CrmSoNysamtale: false");
-                bool tmpOpsjon = this.CrmSoNysamtale;
+                bool aktiverAktivitet = this.CrmSoNysamtale;
                 if (omvendt == true)
-                    tmpOpsjon = !this.CrmSoNysamtale;
+                    aktiverAktivitet = !this.CrmSoNysamtale;
                 if (fraAnropsliste == true)
-                    tmpOpsjon = false;
+                    aktiverAktivitet = false;
                 string oppslagurl = "";
-                if (tmpOpsjon == true)
+                if (aktiverAktivitet == true)
                 {
                     if (crmPersonOppslag == true)
                         oppslagurl = "/lightning/r/Contact/" + crmIdOppslag + "/view";

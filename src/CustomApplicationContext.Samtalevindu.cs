@@ -236,9 +236,9 @@ namespace ZenneLin
                                 logg("[LoadDataForCaller:] setWinPos");
                                 status = "7";
                                 IntPtr hWnd = infoForm.Handle;
-                                SetWindowPos(hWnd, -2, 0, 0, 0, 0, 3);
+                                SetWindowPos(hWnd, HWND_NOTOPMOST, 0, 0, 0, 0, TOPMOST_FLAGS);
                                 BringWindowToTop(hWnd);
-                                SetWindowPos(hWnd, -1, 0, 0, 0, 0, 3);
+                                SetWindowPos(hWnd, HWND_TOPMOST, 0, 0, 0, 0, TOPMOST_FLAGS);
                                 status = "8";
                                 logg("Style:" + GetWindowLong(hWnd, GWL_EXSTYLE));
                                 Application.DoEvents();
