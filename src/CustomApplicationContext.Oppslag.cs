@@ -723,28 +723,28 @@ namespace ZenneLin
                 BasicHttpBinding myb = new BasicHttpBinding();
                 EndpointAddress myea = new EndpointAddress(new Uri("http://lookup.example/service.svc"));
 
-                using ServiceReference1.Service1Client B9 = new ServiceReference1.Service1Client(myb, myea);
-                string result = B9.hentnummer2("YOUR_CLIENT_ID", err, callerId);
+                using ServiceReference1.Service1Client client = new ServiceReference1.Service1Client(myb, myea);
+                string result = client.hentnummer2("YOUR_CLIENT_ID", err, callerId);
                 logg("Apioppslag1881nyver: " + result);
-                string pos = "";
+                string rest = "";
                 int _startpos = result.IndexOf("}{");
                 string _txt1881tekst2w = result.Substring(1, _startpos - 1);
-                pos = result.Substring(_startpos + 1, result.Length - _startpos - 1);
+                rest = result.Substring(_startpos + 1, result.Length - _startpos - 1);
 
-                _startpos = pos.IndexOf("}{");
-                string _txt1881tekst3w = pos.Substring(1, _startpos - 1);
-                pos = pos.Substring(_startpos + 1, pos.Length - _startpos - 1);
+                _startpos = rest.IndexOf("}{");
+                string _txt1881tekst3w = rest.Substring(1, _startpos - 1);
+                rest = rest.Substring(_startpos + 1, rest.Length - _startpos - 1);
 
-                _startpos = pos.IndexOf("}{");
-                string _id1881 = pos.Substring(1, _startpos - 1);
-                pos = pos.Substring(_startpos + 1, pos.Length - _startpos - 1);
+                _startpos = rest.IndexOf("}{");
+                string _id1881 = rest.Substring(1, _startpos - 1);
+                rest = rest.Substring(_startpos + 1, rest.Length - _startpos - 1);
 
 
-                _startpos = pos.IndexOf("}{");
-                string _txt1881orgnummerw = pos.Substring(1, _startpos - 1);
-                pos = pos.Substring(_startpos + 1, pos.Length - _startpos - 1);
+                _startpos = rest.IndexOf("}{");
+                string _txt1881orgnummerw = rest.Substring(1, _startpos - 1);
+                rest = rest.Substring(_startpos + 1, rest.Length - _startpos - 1);
 
-                string retSiffer = pos.Substring(1, pos.Length - 2);
+                string retSiffer = rest.Substring(1, rest.Length - 2);
 
                 _txt1881tekst2 = _txt1881tekst2w.Trim();
                 if (callerId.Length > 8) callerId = callerId.Substring(callerId.Length - 8, 8);
