@@ -33,8 +33,8 @@ namespace ZenneLin
                     {
                         await SOonlineSjekkAccesToken("lookupCrmDatabase");
                         var agent = new SuperOffice.WebApi.Agents.FindAgent(soOnlineConfig);
-                        personer = soRader((await agent.FindFromRestrictionsColumns2Async("person.mobilephone contains '" + nr + "'", string.Join(",", soPersonKolonner), "Dynamic", 100, 0)).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")));
-                        firma = soRader((await agent.FindFromRestrictionsColumns2Async("contact.phone contains '" + nr + "'", string.Join(",", soFirmaKolonner), "Dynamic", 100, 0)).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")));
+                        personer = (await agent.FindFromRestrictionsColumns2Async("person.mobilephone contains '" + nr + "'", string.Join(",", soPersonKolonner), "Dynamic", 100, 0)).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")).ToList();
+                        firma = (await agent.FindFromRestrictionsColumns2Async("contact.phone contains '" + nr + "'", string.Join(",", soFirmaKolonner), "Dynamic", 100, 0)).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")).ToList();
                     }
                     else
                     {
@@ -59,8 +59,8 @@ namespace ZenneLin
                             status = "3";
                             using (FindAgent agent = new FindAgent())
                             {
-                                personer = soRader(agent.FindFromRestrictionsColumns(new[] { new ArchiveRestrictionInfo("person.mobilephone", "contains", nr) }, "Dynamic", soPersonKolonner, 100, 0).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")));
-                                firma = soRader(agent.FindFromRestrictionsColumns(new[] { new ArchiveRestrictionInfo("contact.phone", "contains", nr) }, "Dynamic", soFirmaKolonner, 100, 0).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")));
+                                personer = agent.FindFromRestrictionsColumns(new[] { new ArchiveRestrictionInfo("person.mobilephone", "contains", nr) }, "Dynamic", soPersonKolonner, 100, 0).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")).ToList();
+                                firma = agent.FindFromRestrictionsColumns(new[] { new ArchiveRestrictionInfo("contact.phone", "contains", nr) }, "Dynamic", soFirmaKolonner, 100, 0).ArchiveRows.Select(r => r.ColumnData.ToDictionary(k => k.Key, k => k.Value.DisplayValue ?? "")).ToList();
                             }
                             SoState = mySoSession.Suspend();
                         }
@@ -91,8 +91,6 @@ namespace ZenneLin
             }
             return resultat;
         }
-
-        static List<Dictionary<string, string>> soRader(IEnumerable<Dictionary<string, string>> rader) => rader.ToList();
 
         // "[I:123]" -> "123"
         static string soId(string verdi) => new string((verdi ?? "").Where(char.IsDigit).ToArray());
