@@ -41,8 +41,8 @@ namespace ZenneLin
                         client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
                     }
                     string api = DynamicsOrganizationUri + "api/data/v9.2/";
-                    string nr = crmOppslagUrl.Replace("'", "''"), f = xrmTelefon(crmOppslagUrl).Replace("'", "''");
-                    string filter = string.Join(" or ", new[] { "telephone1", "mobilephone", "telephone2" }.SelectMany(felt => new[] { nr, f }.Distinct().Select(v => felt + " eq '" + v + "'")));
+                    string nr = crmOppslagUrl.Replace("'", "''"), formatert = xrmTelefon(crmOppslagUrl).Replace("'", "''");
+                    string filter = string.Join(" or ", new[] { "telephone1", "mobilephone", "telephone2" }.SelectMany(felt => new[] { nr, formatert }.Distinct().Select(v => felt + " eq '" + v + "'")));
                     status = "2";
                     string svar = await client.GetStringAsync(api + "contacts?$select=contactid,yomifullname,address1_line1,address1_postalcode,address1_city&$expand=parentcustomerid_account($select=accountid,name)&$filter=" + Uri.EscapeDataString(filter)).ConfigureAwait(false);
                     foreach (xrmContact c in JsonConvert.DeserializeObject<xrmRootobjectContacts>(svar).value)
@@ -51,7 +51,7 @@ namespace ZenneLin
                         if (lagreCrmTreff(c.contactid, true, c.parentcustomerid_account?.accountid ?? "", c.yomifullname, c.parentcustomerid_account?.name ?? "", "", vanlig1881oppslag)) resultat = 2;
                     }
                     status = "3";
-                    filter = string.Join(" or ", new[] { nr, f }.Distinct().Select(v => "telephone1 eq '" + v + "'"));
+                    filter = string.Join(" or ", new[] { nr, formatert }.Distinct().Select(v => "telephone1 eq '" + v + "'"));
                     svar = await client.GetStringAsync(api + "accounts?$select=accountid,name,address1_line1,address1_postalcode,address1_city&$filter=" + Uri.EscapeDataString(filter)).ConfigureAwait(false);
                     foreach (xrmAccount a in JsonConvert.DeserializeObject<xrmRootobjectAccounts>(svar).value)
                     {
