@@ -1,4 +1,3 @@
-using BusylightSDK;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Results;
 using Microsoft.Identity.Client;

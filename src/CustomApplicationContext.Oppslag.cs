@@ -1,4 +1,3 @@
-using BusylightSDK;
 using IdentityModel;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;

@@ -1,4 +1,4 @@
-// Stand-in for the Kuando Busylight SDK (namespaces Busylight and BusylightSDK), which no package
+// Stand-in for the Kuando Busylight SDK (namespace Busylight), which no package
 // serves; the device is a USB lamp. KuandoSDK logs each light it is asked to show as one line in
 // Busylight.log in the temp folder and keeps the last one in KuandoSDK.SisteTilstand.
 using System;
@@ -52,10 +52,4 @@ namespace Busylight
             }
         }
     }
-}
-
-namespace BusylightSDK
-{
-    // Only named in using directives.
-    internal static class Marker { }
 }
